@@ -1,0 +1,114 @@
+using UnityEngine;
+
+public class LifeBar : MonoBehaviour {
+
+	public float health;
+	public GameObject player;
+    public GameObject fxDeath;
+
+    private bool damageGiven;
+	private Cac _scriptIACac;
+	private EnemyDist _scriptIADist;
+	[Tooltip("Multiplicateur si l'ennemi est taggué")]
+	public float damageMultiplicator;
+	private float lastHealth;
+    private bool dmgFX;
+
+    public float maxHealth = 100f;
+
+
+	void Start ()
+	{
+		lastHealth = health;
+		player = GameObject.FindGameObjectWithTag("Player");
+        if (GetComponent<Cac>() != null)
+        {
+            _scriptIACac = GetComponent<Cac>();
+        }
+        else
+        {
+			_scriptIADist = GetComponent<EnemyDist>();
+        }
+	}
+	
+	System.Collections.IEnumerator RefreshBlood()
+	{
+		yield return new WaitForSeconds(0.5f);
+		dmgFX = false;
+	}
+	void Update () 
+	{
+		// The blood effect plays at most once every 0.5 s, whatever number of health changes
+		// happen in between.
+		if(lastHealth != health && !dmgFX){
+			dmgFX = true;
+			GameObject go = BloodPooler.instance.GetPooledObject();
+			go.transform.rotation = Quaternion.identity;
+			
+			go.SetActive(true);
+
+			// The sixth character of the object name picks where the blood spawns; the name needs
+			// at least six characters.
+			if(gameObject.name[5] == 'C'){
+				go.transform.position = transform.position;
+			}else{
+				go.transform.position = transform.position + Vector3.up;
+			}
+
+			StartCoroutine("RefreshBlood");
+		}
+
+        // Death stops the slow effect, extends the player's dash, releases a stun focused on this
+        // enemy, refills the light bomb gauge, then deactivates this object rather than destroying
+        // it.
+        if (health <= 0)
+        {
+            if (_scriptIACac != null)
+            {
+                _scriptIACac.slowFx.GetComponent<PKFxFX>().StopEffect();
+            }
+            else
+            {
+                _scriptIADist.slowFx.GetComponent<PKFxFX>().StopEffect();
+            }
+            Dash.instance.t = Dash.instance.t + Dash.instance.currentDashDuration;
+            if (ShootManager.instance.tempEnemy == gameObject)
+            {
+                lightBombManager.instance.StopStunMono();
+            }
+            LightBombGauge.instance.RefillAll();
+
+            Instantiate(fxDeath, transform.position, Quaternion.identity);
+            gameObject.SetActive(false);
+        }
+
+		lastHealth = health;
+	}
+
+    void TakeDamage(float damage)
+    {
+        if (_scriptIACac != null)
+        {
+            // Tagged enemies take multiplied damage. Any hit also makes the enemy engage the
+            // player.
+            if (_scriptIACac.GetStatusTagged())
+            {
+                damage *= damageMultiplicator;
+            }
+
+            GetComponent<IACac>().OnTarget();
+        }
+        else
+        {
+            if (_scriptIADist.GetStatusTagged())
+            {
+                damage *= damageMultiplicator;
+            }
+
+			GetComponent<IADistance>().OnTarget();
+        }
+		
+		health -= damage;
+	}
+
+}
