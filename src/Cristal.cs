@@ -1,9 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using UnityStandardAssets.CinematicEffects;
-using UnityStandardAssets.ImageEffects;
-using FX.Screenshake;
 
 /// <summary>
 /// Singleton crystal the player charges and warps between the points in cristalWarps, setting

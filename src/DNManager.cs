@@ -1,6 +1,4 @@
 using UnityEngine;
-using UnityStandardAssets.ImageEffects;
-using UnityStandardAssets.CinematicEffects;
 
 
 /// <summary>

@@ -197,6 +197,20 @@ public class EnemyIA : MonoBehaviour {
     }
     #endregion
 
+    #region Berserk
+
+    // Modelled on IaDIST: faster and firing quicker for the duration, then back to the base speed.
+    IEnumerator BerserkMode(float duration)
+    {
+        myNavMesh.speed = myNavMesh.speed * berserkCoefSpeed;
+        fireRate = 0.5f;
+        yield return new WaitForSeconds(duration);
+        fireRate = 0.9f;
+        ApplySpeed(false, state);
+        isBerserk = false;
+    }
+    #endregion
+
     // Applique la bonne vitesse en fonction du type d'ennemi, gère aussi le ralentissement bullet time et de slow 
     private void ApplySpeed(bool isSlowed, int currentState)
     {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using FX.Screenshake;
 
 public class RespawnDetector : MonoBehaviour {
 

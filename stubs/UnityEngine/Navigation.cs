@@ -1,0 +1,70 @@
+// Stands in for Unity 4's navigation: NavMeshAgent walks straight to its destination, NavMeshPath.
+
+namespace UnityEngine
+{
+	public enum NavMeshPathStatus { PathComplete = 0, PathPartial = 1, PathInvalid = 2 }
+
+	public class NavMeshPath
+	{
+		public NavMeshPathStatus status { get; internal set; }
+	}
+
+	public class NavMeshAgent : Behaviour
+	{
+		public float speed = 3.5f;
+		public float stoppingDistance;
+		Vector3 target;
+		bool hasTarget, stopped;
+
+		public Vector3 velocity { get; private set; }
+
+		// Setting a destination (re)starts the walk, as after Stop() in Unity 4.
+		public Vector3 destination
+		{
+			get { return target; }
+			set { target = value; hasTarget = true; stopped = false; }
+		}
+
+		public float remainingDistance { get { return hasTarget ? Vector3.Distance(transform.position, target) : 0f; } }
+
+		public bool SetDestination(Vector3 target)
+		{
+			destination = target;
+			return true;
+		}
+
+		public void Stop()
+		{
+			stopped = true;
+			velocity = Vector3.zero;
+		}
+
+		public void Resume()
+		{
+			stopped = false;
+		}
+
+		// No navmesh here: every straight path is complete.
+		public bool CalculatePath(Vector3 targetPosition, NavMeshPath path)
+		{
+			path.status = NavMeshPathStatus.PathComplete;
+			return true;
+		}
+
+		internal override void EngineUpdate()
+		{
+			Vector3 to = target - transform.position;
+			float d = to.magnitude, dt = Time.deltaTime;
+			if (!hasTarget || stopped || d <= Mathf.Max(stoppingDistance, 1e-4f) || dt <= 0f)
+			{
+				velocity = Vector3.zero;
+				return;
+			}
+			Vector3 dir = to / d;
+			transform.position += dir * Mathf.Min(speed * dt, d);
+			velocity = dir * Mathf.Min(speed, d / dt);
+			Vector3 flat = new Vector3(dir.x, 0f, dir.z);
+			if (flat.sqrMagnitude > 1e-6f) transform.rotation = Quaternion.LookRotation(flat);
+		}
+	}
+}
