@@ -4,5 +4,9 @@ public static partial class Scenes
 {
 	static void MainScene ()
 	{
+		MainPowers();
+		MainEnemies();
+		MainStory();
+		MainSound();
 	}
 }
