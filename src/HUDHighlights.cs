@@ -30,12 +30,11 @@ public class HUDHighlights : MonoBehaviour {
 		textureWidth = 100;
 		screenHeight = Screen.height;
 		screenWidth = Screen.width;
-		// Integer division: a 1920x1080 screen gives 1, and 100/260 gives 0, so the next division
-		// by textureAspectRatio throws DivideByZeroException.
+		// Integer division: a 1920x1080 screen gives 1.
 		screenAspectRatio = screenWidth / screenHeight;
 		textureAspectRatio = textureWidth / textureHeight;
 		scaledWidth = textureWidth * screenAspectRatio;
-		scaledHeight = scaledWidth / textureAspectRatio; //Hauteur/largeur a augmenter
+		scaledHeight = scaledWidth * textureHeight / textureWidth; //Hauteur/largeur a augmenter
 		
 		xPosition = 0;
 		yPosition = 0;

@@ -456,7 +456,8 @@ namespace UnityEngine
 			foreach (Component c in components.ToArray())
 				StartIfNeeded(c);
 			Physics.Simulate();
-			foreach (Component c in components.ToArray())
+			// As in Unity, behaviours enabled during the Update pass get their first Update next frame.
+			foreach (Component c in components.Where(x => x.live).ToArray())
 			{
 				if (c.live && c is MonoBehaviour)
 				{

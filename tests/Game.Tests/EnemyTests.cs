@@ -1,0 +1,284 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class EnemyTests
+{
+	// Loads "Main" with the intro and the tutorial skipped and the heroine put where the test needs her.
+	static GameObject Play (Vector3 at)
+	{
+		Scenes.Register();
+		Host.LoadLevel("Main");
+		Object.FindObjectOfType<IntroductionFTUE>().skipIntro = true;
+		Object.FindObjectOfType<FTUE>().ftueCurrentState = 99;
+		GameObject player = GameObject.FindWithTag("Player");
+		player.transform.position = at;
+		Host.Step();
+		return player;
+	}
+
+	static int Count (string name)
+	{
+		return Object.FindObjectsOfType<Transform>().Count(t => t.name == name);
+	}
+
+	static float Flat (GameObject a, GameObject b)
+	{
+		Vector3 d = a.transform.position - b.transform.position;
+		return new Vector2(d.x, d.z).magnitude;
+	}
+
+	[Fact]
+	public void Job21_MeleeEnemyNoticesChasesSwingsJumpsTakesCoverAndIsStunned ()
+	{
+		GameObject player = Play(Scenes.MeleeSpot + new Vector3(0f, 0f, 5f));
+		GameObject cac = GameObject.Find("EnemyCac");
+		IACac ai = cac.GetComponent<IACac>();
+		LaunchAnim anim = cac.GetComponentInChildren<LaunchAnim>();
+		Assert.Equal("attack", ai.GetState());
+		Assert.True(cac.GetComponentInChildren<Sfx_EnemyCacSounds>().voiceSource.isPlaying);
+		// Within 6 m it leaps: the jump clip and a burst of speed.
+		Assert.True(anim.doAJump);
+		Assert.Equal("Cac_jump", anim.animation.clip.name);
+		Assert.Equal(12f, ai.GetNavhMesh().speed);
+
+		Host.Run(1.5f);
+		Assert.True(Flat(cac, player) < 1.5f);
+		Assert.True(lifeGauje.instance.hp < 95f);
+		Assert.True(cac.transform.Find("Sword").animation.isPlaying);
+
+		// Out of reach above it: it runs to the cover farthest from her.
+		player.transform.position += new Vector3(0f, 10f, 0f);
+		Host.Step();
+		Host.Step();
+		Assert.Equal("", ai.GetState());
+		Assert.Equal(GameObject.Find("CoverCac1").transform.position, ai.GetNavhMesh().destination);
+
+		// Stunned: pinned in place with the stun clip for 3 s, then back on her.
+		player.transform.position = cac.transform.position + new Vector3(0f, 0f, 3f);
+		cac.GetComponent<Cac>().SetStunValue(true);
+		Host.Step();
+		Vector3 pinned = cac.transform.position;
+		Assert.Equal("Cac_stun", anim.animation.clip.name);
+		Host.Run(2.5f);
+		Assert.Equal(pinned, cac.transform.position);
+		Assert.True(cac.GetComponent<Cac>()._isStunned);
+		Host.Run(1f);
+		Assert.False(cac.GetComponent<Cac>()._isStunned);
+		Assert.Equal("attack", ai.GetState());
+		Assert.Empty(Host.Errors);
+	}
+
+	[Fact]
+	public void Job22_RangedEnemyNoticesKeepsItsDistanceShootsTakesCoverAndIsStunned ()
+	{
+		GameObject player = Play(Scenes.RangedSpot + new Vector3(0f, 0f, 6f));
+		GameObject dist = GameObject.Find("EnemyDist");
+		IADistance ai = dist.GetComponent<IADistance>();
+		Assert.Equal("attacking", ai.GetState());
+		Assert.Equal("Dist_atkLeft", dist.GetComponentInChildren<LaunchAnim>().animation.clip.name);
+
+		// The shot clip's event fires a bullet from the gun that flies and hurts her.
+		Host.Run(0.6f);
+		GameObject bullet = GameObject.Find("EnemyBulletDark(Clone)");
+		Assert.NotNull(bullet);
+		Assert.True(bullet.GetComponentInChildren<SfxShootEnemyDistance>().audio.isPlaying);
+		Vector3 from = bullet.transform.position;
+		Host.Step();
+		Assert.True((bullet.transform.position - from).magnitude > 0.5f);
+		Host.Run(0.3f);
+		Assert.True(lifeGauje.instance.hp < 95f);
+
+		// Inside its safe zone it backs off toward the cover farthest from her.
+		Host.Run(1f);
+		Assert.True(Flat(dist, player) > 7f);
+		Assert.Equal(GameObject.Find("CoverDist0").transform.position, ai.GetNavhMesh().destination);
+
+		// Height out of reach: cover state.
+		player.transform.position += new Vector3(0f, 10f, 0f);
+		Host.Step();
+		Host.Step();
+		Assert.Equal("", ai.GetState());
+
+		// Stunned: pinned, then back to the fight.
+		player.transform.position = dist.transform.position + new Vector3(0f, 0f, 6f);
+		dist.GetComponent<EnemyDist>().SetStunValue(true);
+		Host.Step();
+		Vector3 pinned = dist.transform.position;
+		Assert.Equal("Dist_stun", dist.GetComponentInChildren<LaunchAnim>().animation.clip.name);
+		Host.Run(2.5f);
+		Assert.Equal(pinned, dist.transform.position);
+		Host.Run(1f);
+		Assert.False(dist.GetComponent<EnemyDist>()._isStunned);
+		Assert.Equal("attacking", ai.GetState());
+		Assert.Empty(Host.Errors);
+	}
+
+	[Fact]
+	public void Job23_DamageBleedsAndEngages_DeathPlaysFxRefillsDashAndBombsAndRemovesTheEnemy ()
+	{
+		Play(Vector3.zero);
+		GameObject cac = GameObject.Find("EnemyCac");
+		LifeBar life = cac.GetComponent<LifeBar>();
+		Assert.Equal("idle", cac.GetComponent<IACac>().GetState());
+		cac.SendMessage("TakeDamage", 30f);
+		Host.Step();
+		Assert.Equal(70f, life.health);
+		Assert.Equal("attack", cac.GetComponent<IACac>().GetState());
+		GameObject blood = BloodPooler.instance.pooledObjects.Single(b => b.activeSelf);
+		Assert.Equal(cac.transform.position, blood.transform.position);
+		Host.Run(1.2f);
+		Assert.False(blood.activeSelf);
+
+		Assert.True(Dash.instance.t < Dash.instance.currentDashDuration);
+		Assert.Equal(0f, LightBombGauge.instance.qte1);
+		cac.SendMessage("TakeDamage", 80f);
+		Host.Step();
+		Assert.False(cac.activeSelf);
+		Assert.Equal(1, Count("FX_EnemyDeath(Clone)"));
+		Assert.Equal(Dash.instance.currentDashDuration, Dash.instance.t);
+		Assert.Equal(100f, LightBombGauge.instance.qte1);
+		Sfx_EnemyCacSounds vanish = Object.FindObjectsOfType<Sfx_EnemyCacSounds>().Single(s => s.transform.parent == null);
+		Assert.True(vanish.sfxSource.isPlaying);
+		Assert.Null(GameObject.Find("EnemyCac"));
+
+		// The ranged enemy's death and vanish sounds play from a clone left where it died.
+		GameObject dist = GameObject.Find("EnemyDist");
+		dist.SendMessage("TakeDamage", 100f);
+		Host.Step();
+		Assert.False(dist.activeSelf);
+		SfxEnemyDistance sounds = Object.FindObjectOfType<SfxEnemyDistance>();
+		Assert.True(sounds.deathSource.isPlaying && sounds.disparitionSource.isPlaying);
+		Assert.Equal(dist.transform.position, sounds.transform.position);
+		Host.Run(5.1f);
+		Assert.Null(Object.FindObjectOfType<SfxEnemyDistance>());
+		Assert.Empty(Host.Errors);
+	}
+
+	[Fact]
+	public void Job24_OlderAIsPatrolChaseShootBerserkAndTakeShots ()
+	{
+		GameObject player = Play(Vector3.zero);
+		GameObject creep = GameObject.Find("OldCreepLight");
+		EnemyIA creepAI = creep.GetComponent<EnemyIA>();
+		// Patrol: to the first waypoint, a wait, then on to the second.
+		Host.Run(3.5f);
+		Assert.Equal(0, creepAI.state);
+		Assert.True(creep.transform.position.z > 5f);
+		Host.Run(3f);
+		Assert.True(creep.transform.position.z < 4f);
+
+		// Chase at run speed, then the sword.
+		player.transform.position = creep.transform.position + new Vector3(0f, 0f, 5f);
+		Host.Step();
+		Assert.Equal(1, creepAI.state);
+		Assert.Equal(6f, creep.GetComponent<NavMeshAgent>().speed);
+		Host.Run(1.5f);
+		Assert.Equal(2, creepAI.state);
+		Assert.True(lifeGauje.instance.hp < 95f);
+
+		// The caster shoots from range through its clip's event.
+		GameObject caster = GameObject.Find("OldCasterOmbre");
+		EnemyIA casterAI = caster.GetComponent<EnemyIA>();
+		player.transform.position = caster.transform.position + new Vector3(0f, 0f, 12f);
+		Host.Run(1f);
+		Assert.Equal(2, casterAI.state);
+		Assert.True(Count("EnemyBulletDark(Clone)") > 0);
+
+		// A dark shot on a dark enemy ('e') makes it berserk: faster fire.
+		Object.Instantiate(Scenes.DarkShot, caster.transform.position + Vector3.up, Quaternion.identity);
+		Host.Step();
+		Host.Step();
+		Assert.True(casterAI.isBerserk);
+		Assert.Equal(0.5f, casterAI.fireRate);
+		Assert.Equal(0, Count("darkShot(Clone)"));
+		Host.Run(5.2f);
+		Assert.False(casterAI.isBerserk);
+		Assert.Equal(0.9f, casterAI.fireRate);
+	}
+
+	[Fact]
+	public void ShotsHurtOldEnemiesByBalanceAndName ()
+	{
+		Play(Vector3.zero);
+		GameObject creep = GameObject.Find("OldCreepLight"), caster = GameObject.Find("OldCasterOmbre");
+		// At balance 0 a dark shot does nothing to a light enemy ('t') but alerts it.
+		Object.Instantiate(Scenes.DarkShot, creep.transform.position + Vector3.up, Quaternion.identity);
+		Host.Step();
+		Assert.Equal(100f, creep.GetComponent<LifeBar>().health);
+		Assert.Equal(1, creep.GetComponent<EnemyIA>().state);
+		// At balance 1 it hurts 10 * 1.1 and leaves its feedback.
+		Balance.instance.balance = 1;
+		Object.Instantiate(Scenes.DarkShot, creep.transform.position + Vector3.up, Quaternion.identity);
+		Host.Step();
+		Assert.Equal(89f, creep.GetComponent<LifeBar>().health, 3);
+		Assert.Equal(1, Count("FeedbackDegat(Clone)"));
+		// A light shot hurts a dark enemy ('e') only at balance -1.
+		Object.Instantiate(Scenes.LightShot, caster.transform.position + Vector3.up, Quaternion.identity);
+		Host.Step();
+		Assert.Equal(100f, caster.GetComponent<LifeBar>().health);
+		Balance.instance.balance = -1;
+		Object.Instantiate(Scenes.LightShot, caster.transform.position + Vector3.up, Quaternion.identity);
+		Host.Step();
+		Assert.Equal(89f, caster.GetComponent<LifeBar>().health, 3);
+	}
+
+	[Fact]
+	public void IaDistSpotsShootsTakesCoverAndSearchesAfterAStun ()
+	{
+		GameObject player = Play(Scenes.OldIaDistSpot + new Vector3(0f, 0f, 15f));
+		IaDIST ai = GameObject.Find("OldIaDist").GetComponent<IaDIST>();
+		Host.Step();
+		Assert.Equal(2, ai.state);
+		Host.Run(1f);
+		Assert.True(Count("EnemyBulletDark(Clone)") >= 2);
+		// Closer than 10 m: cover, still shooting.
+		player.transform.position = Scenes.OldIaDistSpot + new Vector3(0f, 0f, 5f);
+		Host.Step();
+		Assert.Equal(4, ai.state);
+		Assert.Equal("OldCover", ai.coverToReach.name);
+		ai.isStunned = true;
+		Host.Step();
+		Assert.True(ai.StunTXT.activeSelf);
+		Host.Run(5.1f);
+		Assert.False(ai.StunTXT.activeSelf);
+		Assert.False(ai.isStunned);
+	}
+
+	[Fact]
+	public void Job25_ZonesShowTheNextEnemyAndSendEnemiesToPoints_TheDPadSpawnsFourKinds ()
+	{
+		GameObject player = Play(Scenes.TriggerAISpot);
+		GameObject zoneCac = GameObject.Find("EnemyCacZone");
+		Assert.False(zoneCac.activeSelf);
+		GameObject zoneDist = Object.FindObjectOfType<AIManager>().Enemies[1];
+		Assert.True(zoneDist.activeSelf);
+		Assert.Null(GameObject.Find("TriggerAI"));
+
+		GameObject guard = GameObject.Find("OldCreepGuard");
+		player.transform.position = Scenes.DestinationSetterSpot;
+		Host.Step();
+		Assert.Equal(Scenes.GuardPoint, guard.GetComponent<NavMeshAgent>().destination);
+		Host.Step();
+		Assert.Null(GameObject.Find("EnemyDestinationSetter"));
+		Host.Run(8f);
+		Assert.True(Vector3.Distance(guard.transform.position, Scenes.GuardPoint) < 1f);
+
+		// The d-pad spawns one enemy per press at her aim marker; holding it spawns no more.
+		player.transform.position = new Vector3(0f, 0f, -10f);
+		Host.Step();
+		Vector3 marker = GameObject.Find("New Game Object").transform.position;
+		string[] kinds = { "EnemyCacLumiere", "EnemyCacOmbre", "EnemyDistOmbre", "EnemyDistLumiere" };
+		(string, float)[] pads = { ("HorizontalArrow", -1f), ("HorizontalArrow", 1f), ("VerticalArrow", -1f), ("VerticalArrow", 1f) };
+		for (int i = 0; i < pads.Length; i++)
+		{
+			Host.SetAxis(pads[i].Item1, pads[i].Item2);
+			Host.Step();
+			Assert.Equal(marker, GameObject.Find(kinds[i]).transform.position);
+			Host.Step();
+			Host.SetAxis(pads[i].Item1, 0f);
+			Host.Step();
+			Assert.Equal(1, Count(kinds[i]));
+		}
+	}
+}

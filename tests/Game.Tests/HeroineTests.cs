@@ -1,0 +1,274 @@
+using UnityEngine;
+using Xunit;
+
+public class HeroineTests
+{
+	// Loads "Main" with the intro skipped, so the heroine is under control from the first frame.
+	static GameObject Play (Vector3 start = default(Vector3), string yAxis = "false")
+	{
+		Scenes.Register();
+		PlayerPrefs.SetString("YAxis", yAxis);
+		Host.LoadLevel("Main");
+		Object.FindObjectOfType<IntroductionFTUE>().skipIntro = true;
+		GameObject player = GameObject.FindWithTag("Player");
+		player.transform.position = start;
+		Host.Step();
+		return player;
+	}
+
+	static void Press (string button)
+	{
+		Host.SetButton(button, true);
+		Host.Step();
+		Host.SetButton(button, false);
+		Host.Step();
+	}
+
+	// One step of a menu's stick, once its scroll timer has run out.
+	static void Stick (string axis, float value)
+	{
+		Host.Run(0.25f);
+		Host.SetAxis(axis, value);
+		Host.Step();
+		Host.SetAxis(axis, 0f);
+	}
+
+	static GameObject Trigger<T> (string name, Vector3 position, Vector3 size) where T : Component
+	{
+		GameObject go = new GameObject(name);
+		go.transform.position = position;
+		BoxCollider box = go.AddComponent<BoxCollider>();
+		box.isTrigger = true;
+		box.size = size;
+		go.AddComponent<T>();
+		return go;
+	}
+
+	[Fact]
+	public void Job07_StickMovesHerRelativeToTheCamera_SpeedsFlagsClipsAndFootstepSurface ()
+	{
+		GameObject player = Play(new Vector3(0f, 2f, 0f));
+		Animation anim = GameObject.Find("Player/Arthya").animation;
+		StateManager states = player.GetComponent<StateManager>();
+		Host.Run(1f);
+		Assert.InRange(player.transform.position.y, -0.05f, 0.05f);
+		Assert.True(anim.IsPlaying("Arthya_idle"));
+
+		// The camera looks along +z: a light push walks her that way.
+		SfxFootstepTrigger snow = Trigger<SfxFootstepTrigger>("SnowVolume", new Vector3(0f, 1f, 1f), new Vector3(4f, 4f, 4f)).GetComponent<SfxFootstepTrigger>();
+		snow.type = SfxFootstepTrigger.Type.Snow;
+		snow.exitType = SfxFootstepTrigger.Type.Stone;
+		Host.SetAxis("Vertical", 0.75f);
+		Host.Run(1f);
+		ThirdPersonControllerCS controller = player.GetComponent<ThirdPersonControllerCS>();
+		Assert.InRange(controller.moveSpeed, 1.45f, 1.51f);
+		Assert.True(player.transform.position.z > 1f);
+		Assert.InRange(player.transform.position.x, -0.05f, 0.05f);
+		Assert.True(states.isWalking && !states.isRunning);
+		Assert.True(anim.IsPlaying("Arthya_walk_event"));
+		PlayerFootsteps steps = Object.FindObjectOfType<PlayerFootsteps>();
+		Assert.Equal(PlayerFootsteps.GroundSurface.Snow, steps.groundSurface);
+		Assert.StartsWith("WalkSnow", steps.walkSource.lastPlayedOneShot.name);
+
+		// Past trotAfterSeconds of walking she trots; a full push runs.
+		Host.Run(3f);
+		Assert.InRange(controller.moveSpeed, 2.9f, 3.01f);
+		Assert.Equal(PlayerFootsteps.GroundSurface.Stone, steps.groundSurface);
+		Host.SetAxis("Vertical", 0f);
+		Host.SetAxis("Horizontal", 1f);
+		Host.Run(1f);
+		Assert.InRange(controller.moveSpeed, 5.8f, 6.01f);
+		Assert.True(player.transform.position.x > 3f);
+		Assert.True(states.isRunning && !states.isWalking);
+		Assert.True(anim.IsPlaying("Arthya_runV2_event"));
+		Assert.StartsWith("RunStone", steps.runSource.lastPlayedOneShot.name);
+		Assert.True(Host.Errors.Count == 0, string.Join("\n", Host.Errors));
+	}
+
+	[Fact]
+	public void Job08_RightStickOrbits_YInversion_R3Recentres_WallPullsIn_TargetLocks ()
+	{
+		// Away from the crystal, whose tutorial freezes time when it comes to the screen centre.
+		GameObject player = Play(new Vector3(-20f, 0f, -20f), "true");
+		PFA_CamControl3 cam = Camera.main.GetComponent<PFA_CamControl3>();
+		Assert.True(cam.isAxeYInvert);
+		Host.Run(0.5f);
+		float far = Vector3.Distance(cam.transform.position, player.transform.position);
+
+		Host.SetAxis("HorizontalLook", 1f);
+		Host.SetAxis("VerticalLook", 0.5f);
+		Host.Run(0.5f);
+		Host.SetAxis("HorizontalLook", 0f);
+		Host.SetAxis("VerticalLook", 0f);
+		Assert.InRange(cam.angleH, 80f, 100f);
+		Assert.True(cam.angleV < 0f);
+		Assert.Equal(cam.angleH, cam.transform.eulerAngles.y, 1);
+		Press("Select");
+		Assert.False(cam.isAxeYInvert);
+
+		Press("R3");
+		Host.Run(1f);
+		Assert.Equal(0f, cam.angleH, 1);
+		Assert.Equal(4.6f, cam.angleV, 1);
+
+		GameObject wall = new GameObject("Wall");
+		wall.transform.position = player.transform.position - Camera.main.transform.forward * 1.5f;
+		wall.AddComponent<BoxCollider>().size = new Vector3(6f, 6f, 0.2f);
+		Host.Run(0.5f);
+		Assert.True(Vector3.Distance(cam.transform.position, player.transform.position) < far - 0.5f);
+		Object.Destroy(wall);
+
+		GameObject target = new GameObject("LockTarget");
+		target.transform.position = new Vector3(-10f, 0f, -10f);
+		cam.target = target.transform;
+		Host.Run(1f);
+		Assert.False(cam.playerCanRotate);
+		Assert.InRange(player.transform.eulerAngles.y, 44f, 46f);
+		Assert.True(Vector3.Dot(cam.transform.forward, (target.transform.position - cam.transform.position).normalized) > 0.99f);
+		Assert.True(Host.Errors.Count == 0, string.Join("\n", Host.Errors));
+	}
+
+	[Fact]
+	public void Job09_StartPausesAndTheMenuResumesOpensSettingsOrQuits ()
+	{
+		Play();
+		TimeManager time = TimeManager.instance;
+		Press("Start");
+		Assert.True(time.gamePaused);
+		Assert.Equal(0f, time.playerTimeScale);
+		Assert.True(GameObject.Find("PauseMenu").activeSelf);
+		Assert.False(LightBombGauge.instance.gameObject.activeSelf);
+		Assert.Null(GameObject.Find("gauge_BG"));
+		Press("A");
+		Assert.False(time.gamePaused);
+		Assert.Equal(1f, time.camTimeScale);
+		Assert.Null(GameObject.Find("PauseMenu"));
+		Assert.True(GameObject.Find("gauge_BG").activeSelf);
+
+		Press("Start");
+		Stick("Vertical", -1f);
+		Assert.Equal(1, GameObject.Find("PauseMenu/Pause").GetComponent<PauseIngame>().menuItem);
+		Press("A");
+		Assert.NotNull(GameObject.Find("PauseMenu/OptionsInGame"));
+		Assert.Null(GameObject.Find("PauseMenu/Pause"));
+		Press("B");
+		PauseIngame pause = GameObject.Find("PauseMenu/Pause").GetComponent<PauseIngame>();
+		Stick("Vertical", -1f);
+		Assert.Equal(2, pause.menuItem);
+		Press("A");
+		Assert.Equal("MainMenu", Application.loadedLevelName);
+	}
+
+	[Fact]
+	public void Job10_InGameOptionsInvertTheCameraAndSwapTheTextureSets ()
+	{
+		Play();
+		Press("Start");
+		Stick("Vertical", -1f);
+		Press("A");
+		OptionsInGame options = Object.FindObjectOfType<OptionsInGame>();
+		Assert.Equal("Reprendre", options.newGame.text);
+		Stick("Vertical", -1f);
+		Stick("Vertical", -1f);
+		Assert.Equal(2, options.menuItem);
+		Stick("Horizontal", 1f);
+		Assert.Equal("Oui", options.yGUI.text);
+		Assert.False(PFA_CamControl3.instance.isAxeYInvert);
+
+		Stick("Vertical", -1f);
+		Stick("Horizontal", -1f);
+		Assert.Equal("English", options.language.text);
+		Assert.Equal("Continue", options.newGame.text);
+		Assert.Equal("DialEN0", DialoguesHolder.instance.FTUEDialBox[0].name);
+		Assert.Equal("ObjectifEN0", ObjectifsImgHolder.instance.objectifs[0].name);
+		Assert.Equal("PopupEN0", Object.FindObjectOfType<FTUEImgHolder>().tutoPopUps[0].name);
+		Assert.Equal("IntroEN0", DialoguesHolder.instance.IntroDialBox[0].name);
+
+		Press("A");
+		Assert.True(PFA_CamControl3.instance.isAxeYInvert);
+		Assert.Equal("true", PlayerPrefs.GetString("YAxis"));
+		Assert.Equal("EN", PlayerPrefs.GetString("Language"));
+		Press("B");
+		Assert.NotNull(GameObject.Find("PauseMenu/Pause"));
+		Assert.True(Host.Errors.Count == 0, string.Join("\n", Host.Errors));
+	}
+
+	[Fact]
+	public void Job11_HitsHurtSoundAndFlash_HpRegenerates_DeathRespawnsHerAtFullHp ()
+	{
+		GameObject player = Play();
+		lifeGauje life = player.GetComponent<lifeGauje>();
+		GUITexture overlay = GameObject.Find("DamagesGUI").guiTexture;
+		life.TakeDammage(30f, false, false, null);
+		Assert.Equal(70f, life.hp);
+		Assert.True(GameObject.Find("Player/AUDIO_Hit").GetComponent<SfxplayerHitCac>().sourceImpact.isPlaying);
+		Host.Run(0.1f);
+		Assert.True(overlay.color.a > 0.2f);
+		Host.Run(2f);
+		Assert.Equal(0f, overlay.color.a);
+		Assert.InRange(life.hp, 79f, 81f);
+
+		player.transform.position = new Vector3(30f, 0f, 30f);
+		Balance.instance.balance = 1;
+		Host.Step();
+		life.TakeDammage(200f, true, false, null);
+		Host.Step();
+		Assert.True(TimeManager.instance.inCinematic);
+		Assert.True(GameObject.Find("iTween Camera Fade").guiTexture.color.a > 0.5f);
+		Host.Run(3.2f);
+		Assert.False(TimeManager.instance.inCinematic);
+		Assert.Equal(100f, life.hp);
+		Assert.Equal(0, Balance.instance.balance);
+		Assert.Equal(3, LightBombGauge.instance.currentSlot);
+		Assert.True(Vector3.Distance(Vector3.zero, player.transform.position) < 0.5f);
+	}
+
+	[Fact]
+	public void Job12_FallZonePutsHerBackAtTheLastCheckpointWithDamageAndFade ()
+	{
+		GameObject player = Play();
+		GameObject checkpoint = Trigger<RespawnCheckPoint>("Checkpoint2", new Vector3(10f, 1f, 0f), new Vector3(2f, 2f, 2f));
+		player.transform.position = new Vector3(10f, 0f, 0f);
+		Host.Step();
+		Assert.Same(checkpoint, ThirdPersonControllerCS.instance.lastRespawnPoint);
+		player.transform.position = new Vector3(5f, -20f, 5f);
+		Host.Step();
+		Assert.Equal(new Vector3(10f, 1f, 0f), player.transform.position);
+		Assert.InRange(player.GetComponent<lifeGauje>().hp, 79f, 81f);
+		Assert.True(GameObject.Find("iTween Camera Fade").guiTexture.color.a > 0.8f);
+		Assert.True(Host.Errors.Count == 0, string.Join("\n", Host.Errors));
+	}
+
+	[Fact]
+	public void HpIsClampedTo0To100AndDeathRestoresItBeforeTheRespawnWait ()
+	{
+		GameObject player = Play();
+		lifeGauje life = player.GetComponent<lifeGauje>();
+		life.hp = 130f;
+		Host.Step();
+		Assert.Equal(100f, life.hp);
+		life.hp = -5f;
+		Host.Step();
+		Assert.InRange(life.hp, 0f, 0.1f);
+		life.TakeDammage(150f, false, false, null);
+		Assert.Equal(100f, life.hp);
+		Assert.True(TimeManager.instance.inCinematic);
+	}
+
+	[Fact]
+	public void DoesNotMoveWhilePausedAndStrafesWithTheShotAtTheMatchingBalance ()
+	{
+		GameObject player = Play();
+		Press("Start");
+		Host.SetAxis("Horizontal", 1f);
+		Host.Run(0.5f);
+		Assert.True(player.transform.position.magnitude < 0.01f);
+		Press("Start");
+		Balance.instance.balance = -1;
+		Host.SetAxis("Shot", 1f);
+		Host.Run(0.5f);
+		ThirdPersonControllerCS controller = player.GetComponent<ThirdPersonControllerCS>();
+		Assert.True(controller.isStrafing);
+		Assert.InRange(player.transform.eulerAngles.y, -1f, 1f);
+	}
+}
