@@ -48,7 +48,7 @@ public static class Program
 		Host.SetKey(KeyCode.KeypadEnter, true);   // skip the intro
 		run(0.1f);
 		Host.SetKey(KeyCode.KeypadEnter, false);
-		run(1f);
+		run(7f);                                  // the intro camera path
 		GameObject player = GameObject.FindWithTag("Player");
 		Say("heroine at " + player.transform.position);
 		Host.SetAxis("Vertical", 1f);             // run forward

@@ -127,6 +127,7 @@ public static partial class Scenes
 	static GameObject Bullet (string name, bool dark, GameObject sfx)
 	{
 		GameObject b = Host.Prefab(name);
+		b.layer = 2; // Ignore Raycast: the shooters' sight rays pass their own bullets
 		Add<SphereCollider>(b, s => { s.isTrigger = true; s.radius = 0.3f; });
 		Add<Rigidbody>(b, r => { r.isKinematic = true; r.useGravity = false; });
 		Add<MoveThis>(b);
@@ -137,6 +138,7 @@ public static partial class Scenes
 	static GameObject PlayerShot (string name, GameObject feedback)
 	{
 		GameObject s = Host.Prefab(name);
+		s.layer = 2;
 		Add<SphereCollider>(s, c => { c.isTrigger = true; c.radius = 0.3f; });
 		Add<Rigidbody>(s, r => { r.isKinematic = true; r.useGravity = false; });
 		Add<MoveThis>(s, m => m.translationSpeedZ = 30f);

@@ -32,10 +32,7 @@ public static partial class Scenes
 		GameObject bridgeMusic = Obj("MusicAmbientBridge");
 		Add<MusicAmbientBridge>(bridgeMusic, m => { m.introSource = Loop("BridgeIntro", bridgeMusic, 0.8f, false).audio; m.loopSource = Loop("BridgeLoop", bridgeMusic).audio; m.introTime = 3f; m.loopFadeInTime = 2f; m.loopFadeOutTime = 2f; });
 		GameObject fight = Obj("FightMusicPlayer");
-		FightMusicPlayer fmp = Add<FightMusicPlayer>(fight, f => f.musics = new[] { Fight("FightMusic01", fight), Fight("FightMusic02", fight) });
-		PersoAnimManager anim = UnityEngine.Object.FindObjectOfType<PersoAnimManager>();
-		if (anim != null && anim._scriptFightMusicPlayer == null)
-			anim._scriptFightMusicPlayer = fmp;
+		Add<FightMusicPlayer>(fight, f => f.musics = new[] { Fight("FightMusic01", fight), Fight("FightMusic02", fight) });
 
 		// ---- zone triggers, walking +x: each pair's return trigger lies just before its one-way trigger ----
 		var ftue01Back = Zone<AUDIO_Trigger_Corridor01_to_FTUE01>("AUDIO_Trigger_Corridor01_to_FTUE01", 10f, false);

@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -78,8 +77,9 @@ public static partial class Scenes
 		Transform[] spawners = new Transform[4];
 		for (int i = 0; i < spawners.Length; i++)
 			spawners[i] = Obj("Spawner" + i, arena, ArenaZone + new Vector3(8f * Mathf.Cos(i * 1.57f), 0f, 8f * Mathf.Sin(i * 1.57f))).transform;
-		Add<EndManager>(arena, e => { e.enemyCacPref = Melee("EnemyCacArena", Vector3.zero, true, true); e.enemyDistPref = Ranged("EnemyDistArena", Vector3.zero, true, false); e.fxSpawn = Host.Prefab("FX_Spawn");
-			e.timers = new float[] { 2f, 6f, 8f, 10f, 12f }; e.spawners = spawners; });
+		GameObject[] covers = { CoverPoint("ArenaCover0", ArenaZone + new Vector3(12f, 0f, 12f)), CoverPoint("ArenaCover1", ArenaZone + new Vector3(-12f, 0f, 12f)) };
+		Add<EndManager>(arena, e => { e.enemyCacPref = Melee("EnemyCacArena", Vector3.zero, true, true); e.enemyDistPref = Ranged("EnemyDistArena", Vector3.zero, true, false, covers);
+			e.fxSpawn = Host.Prefab("FX_Spawn"); e.timers = new float[] { 2f, 6f, 8f, 10f, 12f }; e.spawners = spawners; });
 		Add<FinalCinematic>(StoryZone("FinalCinematic", FinalZone, new Vector3(10f, 4f, 2f)), f => { f.endFR = Tex("EndFR"); f.endEN = Tex("EndEN"); });
 
 		// Collectibles: artefacts the heroine takes with A, and the counter that fades in and out.
@@ -90,8 +90,6 @@ public static partial class Scenes
 		GUIText counter = GuiText("ArtefactTXT");
 		counter.color = new Color(1f, 1f, 1f, 0f);
 		Add<ArtefactTXT>(counter.gameObject);
-		GameObject heroine = GameObject.FindWithTag("Player");
-		if (heroine != null)
-			Add<Collectible>(heroine, c => { c.pressA = pressA; c.artefactUnlock = counter; c.pressATextFR = Tex("PressA_FR"); });
+		Add<Collectible>(GameObject.FindWithTag("Player"), c => { c.pressA = pressA; c.artefactUnlock = counter; c.pressATextFR = Tex("PressA_FR"); });
 	}
 }

@@ -40,3 +40,14 @@ public class BootTests
 		Assert.Equal("SplashScreen", Application.loadedLevelName);
 	}
 }
+
+public class FlowTests
+{
+	[Fact]
+	public void TheStartPlaysTheWholeFlow_ReachesTheEndOfThePrologueAndComesBackToSceneZero ()
+	{
+		Assert.Equal("SplashScreen IntroVideoLogo MainMenu Main EndOfPrologue SplashScreen IntroVideoLogo MainMenu", Program.Play());
+		Assert.True(Host.QuitRequested);
+		Assert.Empty(Host.Errors);
+	}
+}

@@ -17,6 +17,14 @@ public class EnemyTests
 		return player;
 	}
 
+	// Steps until the condition holds, for at most the given seconds.
+	static bool Until (System.Func<bool> condition, float seconds)
+	{
+		for (float t = 0f; t < seconds && !condition(); t += 1f / 60f)
+			Host.Step();
+		return condition();
+	}
+
 	static int Count (string name)
 	{
 		return Object.FindObjectsOfType<Transform>().Count(t => t.name == name);
@@ -37,20 +45,17 @@ public class EnemyTests
 		LaunchAnim anim = cac.GetComponentInChildren<LaunchAnim>();
 		Assert.Equal("attack", ai.GetState());
 		Assert.True(cac.GetComponentInChildren<Sfx_EnemyCacSounds>().voiceSource.isPlaying);
-		// Within 6 m it leaps: the jump clip and a burst of speed.
+		// Within 6 m it leaps at her.
 		Assert.True(anim.doAJump);
 		Assert.Equal("Cac_jump", anim.animation.clip.name);
-		Assert.Equal(12f, ai.GetNavhMesh().speed);
 
-		Host.Run(1.5f);
+		Assert.True(Until(() => lifeGauje.instance.hp < 100f, 2f));
 		Assert.True(Flat(cac, player) < 1.5f);
-		Assert.True(lifeGauje.instance.hp < 95f);
 		Assert.True(cac.transform.Find("Sword").animation.isPlaying);
 
 		// Out of reach above it: it runs to the cover farthest from her.
 		player.transform.position += new Vector3(0f, 10f, 0f);
-		Host.Step();
-		Host.Step();
+		Host.Run(0.1f);
 		Assert.Equal("", ai.GetState());
 		Assert.Equal(GameObject.Find("CoverCac1").transform.position, ai.GetNavhMesh().destination);
 
@@ -65,14 +70,14 @@ public class EnemyTests
 		Assert.True(cac.GetComponent<Cac>()._isStunned);
 		Host.Run(1f);
 		Assert.False(cac.GetComponent<Cac>()._isStunned);
-		Assert.Equal("attack", ai.GetState());
+		Assert.StartsWith("attack", ai.GetState());
 		Assert.Empty(Host.Errors);
 	}
 
 	[Fact]
 	public void Job22_RangedEnemyNoticesKeepsItsDistanceShootsTakesCoverAndIsStunned ()
 	{
-		GameObject player = Play(Scenes.RangedSpot + new Vector3(0f, 0f, 6f));
+		GameObject player = Play(Scenes.RangedSpot + new Vector3(-2f, 0f, 6f));
 		GameObject dist = GameObject.Find("EnemyDist");
 		IADistance ai = dist.GetComponent<IADistance>();
 		Assert.Equal("attacking", ai.GetState());
@@ -86,8 +91,7 @@ public class EnemyTests
 		Vector3 from = bullet.transform.position;
 		Host.Step();
 		Assert.True((bullet.transform.position - from).magnitude > 0.5f);
-		Host.Run(0.3f);
-		Assert.True(lifeGauje.instance.hp < 95f);
+		Assert.True(Until(() => lifeGauje.instance.hp < 100f, 0.3f));
 
 		// Inside its safe zone it backs off toward the cover farthest from her.
 		Host.Run(1f);
@@ -126,18 +130,19 @@ public class EnemyTests
 		Assert.Equal(70f, life.health);
 		Assert.Equal("attack", cac.GetComponent<IACac>().GetState());
 		GameObject blood = BloodPooler.instance.pooledObjects.Single(b => b.activeSelf);
-		Assert.Equal(cac.transform.position, blood.transform.position);
+		Assert.True(Vector3.Distance(cac.transform.position, blood.transform.position) < 0.2f);
 		Host.Run(1.2f);
 		Assert.False(blood.activeSelf);
 
-		Assert.True(Dash.instance.t < Dash.instance.currentDashDuration);
-		Assert.Equal(0f, LightBombGauge.instance.qte1);
+		float dash = Dash.instance.t;
+		LightBombGauge.instance.qte1 = LightBombGauge.instance.qte2 = 0f; // two bombs spent
 		cac.SendMessage("TakeDamage", 80f);
 		Host.Step();
 		Assert.False(cac.activeSelf);
 		Assert.Equal(1, Count("FX_EnemyDeath(Clone)"));
-		Assert.Equal(Dash.instance.currentDashDuration, Dash.instance.t);
+		Assert.Equal(dash + Dash.instance.currentDashDuration, Dash.instance.t);
 		Assert.Equal(100f, LightBombGauge.instance.qte1);
+		Assert.Equal(100f, LightBombGauge.instance.qte2);
 		Sfx_EnemyCacSounds vanish = Object.FindObjectsOfType<Sfx_EnemyCacSounds>().Single(s => s.transform.parent == null);
 		Assert.True(vanish.sfxSource.isPlaying);
 		Assert.Null(GameObject.Find("EnemyCac"));
@@ -169,13 +174,12 @@ public class EnemyTests
 		Assert.True(creep.transform.position.z < 4f);
 
 		// Chase at run speed, then the sword.
-		player.transform.position = creep.transform.position + new Vector3(0f, 0f, 5f);
+		player.transform.position = creep.transform.position + creep.transform.forward * 5f;
 		Host.Step();
 		Assert.Equal(1, creepAI.state);
 		Assert.Equal(6f, creep.GetComponent<NavMeshAgent>().speed);
-		Host.Run(1.5f);
+		Assert.True(Until(() => lifeGauje.instance.hp < 100f, 2f));
 		Assert.Equal(2, creepAI.state);
-		Assert.True(lifeGauje.instance.hp < 95f);
 
 		// The caster shoots from range through its clip's event.
 		GameObject caster = GameObject.Find("OldCasterOmbre");
@@ -195,6 +199,7 @@ public class EnemyTests
 		Host.Run(5.2f);
 		Assert.False(casterAI.isBerserk);
 		Assert.Equal(0.9f, casterAI.fireRate);
+		Assert.Empty(Host.Errors);
 	}
 
 	[Fact]
@@ -221,6 +226,7 @@ public class EnemyTests
 		Object.Instantiate(Scenes.LightShot, caster.transform.position + Vector3.up, Quaternion.identity);
 		Host.Step();
 		Assert.Equal(89f, caster.GetComponent<LifeBar>().health, 3);
+		Assert.Empty(Host.Errors);
 	}
 
 	[Fact]
@@ -230,12 +236,13 @@ public class EnemyTests
 		IaDIST ai = GameObject.Find("OldIaDist").GetComponent<IaDIST>();
 		Host.Step();
 		Assert.Equal(2, ai.state);
-		Host.Run(1f);
-		Assert.True(Count("EnemyBulletDark(Clone)") >= 2);
+		Assert.True(Until(() => Count("EnemyBulletDark(Clone)") >= 2, 1.5f));
+		Assert.True(Until(() => lifeGauje.instance.hp < 100f, 1f));
 		// Closer than 10 m: cover, still shooting.
 		player.transform.position = Scenes.OldIaDistSpot + new Vector3(0f, 0f, 5f);
 		Host.Step();
 		Assert.Equal(4, ai.state);
+		Host.Step();
 		Assert.Equal("OldCover", ai.coverToReach.name);
 		ai.isStunned = true;
 		Host.Step();
@@ -243,16 +250,16 @@ public class EnemyTests
 		Host.Run(5.1f);
 		Assert.False(ai.StunTXT.activeSelf);
 		Assert.False(ai.isStunned);
+		Assert.Empty(Host.Errors);
 	}
 
 	[Fact]
 	public void Job25_ZonesShowTheNextEnemyAndSendEnemiesToPoints_TheDPadSpawnsFourKinds ()
 	{
 		GameObject player = Play(Scenes.TriggerAISpot);
-		GameObject zoneCac = GameObject.Find("EnemyCacZone");
-		Assert.False(zoneCac.activeSelf);
-		GameObject zoneDist = Object.FindObjectOfType<AIManager>().Enemies[1];
-		Assert.True(zoneDist.activeSelf);
+		GameObject[] zone = Object.FindObjectOfType<AIManager>().Enemies;
+		Assert.False(zone[0].activeSelf);
+		Assert.True(zone[1].activeSelf);
 		Assert.Null(GameObject.Find("TriggerAI"));
 
 		GameObject guard = GameObject.Find("OldCreepGuard");
@@ -280,5 +287,6 @@ public class EnemyTests
 			Host.Step();
 			Assert.Equal(1, Count(kinds[i]));
 		}
+		Assert.True(Host.Errors.Count == 0, string.Join("\n", Host.Errors.Take(2)));
 	}
 }

@@ -16,6 +16,39 @@ public class PowerTests
 		return GameObject.FindWithTag("Player");
 	}
 
+	// Stands her a distance in front of an enemy (facing it along +z) and aims the right stick at it, as a player tracks it.
+	static GameObject Face (string enemy, float distance, float seconds = 1f)
+	{
+		GameObject e = GameObject.Find(enemy);
+		GameObject.FindWithTag("Player").transform.position = e.transform.position - new Vector3(0f, 0f, distance);
+		Aim(e, seconds);
+		return e;
+	}
+
+	static void Aim (GameObject e, float seconds)
+	{
+		// A melee enemy is aimed at its feet: just below the centre, so the centre ray passes over the ground there.
+		Transform at = e.transform.FindChild("Cube") ?? e.transform;
+		float y = at == e.transform ? 0.47f : 0.5f;
+		for (float t = 0f; t < seconds; t += 1f / 60f)
+		{
+			Vector3 v = Camera.main.WorldToViewportPoint(at.position);
+			Host.SetAxis("VerticalLook", Mathf.Clamp((v.y - y) * 4f, -1f, 1f));
+			Host.SetAxis("HorizontalLook", Mathf.Clamp((v.x - 0.5f) * 4f, -1f, 1f));
+			Host.Step();
+		}
+		Host.SetAxis("VerticalLook", 0f);
+		Host.SetAxis("HorizontalLook", 0f);
+	}
+
+	static void Press (string button)
+	{
+		Host.SetButton(button, true);
+		Host.Step();
+		Host.SetButton(button, false);
+		Host.Step();
+	}
+
 	[Fact]
 	public void Job13_HoldingShotAtTheCrystalChargesThenTurnsTheDayAndWarpsIt_LettingGoCancels ()
 	{
@@ -104,6 +137,159 @@ public class PowerTests
 		Assert.True(player.transform.position.y > 1f);
 		Host.SetButton("R1", false);
 		Host.Step();
+		Assert.Empty(Host.Errors);
+	}
+
+	[Fact]
+	public void Job15_TheEnemyAtScreenCentreBecomesTheTarget_CrosshairAndHealthBarShow ()
+	{
+		Play(1);
+		GameObject viseur = GameObject.Find("Viseur");
+		GameObject enemy = Face("EnemyCac", 7f);
+		Assert.Same(enemy, ShootManager.instance.tempEnemy);
+		Assert.True(ShootManager.instance.canUsePowers);
+		Assert.Equal("Viseur1", viseur.guiTexture.texture.name);
+		Assert.True(GameObject.Find("EnemyLifeHUD").activeSelf);
+		Assert.Equal(100f, EnemyLifeBar.instance.currentHealth);
+		Assert.Contains(Host.GuiDraws, d => d.texture != null && d.texture.name == "EnemyLifeFrame");
+
+		// Looking away drops the target: the bar hides and the crosshair goes back.
+		Host.SetAxis("HorizontalLook", 1f);
+		Host.Run(0.5f);
+		Assert.Null(ShootManager.instance.tempEnemy);
+		Assert.Null(GameObject.Find("EnemyLifeHUD"));
+		Assert.Equal("Viseur0", viseur.guiTexture.texture.name);
+		Assert.Empty(Host.Errors);
+	}
+
+	[Fact]
+	public void Job16_AtBalanceOneTheShotTriggerChannelsOnTheTarget_ReleasingBetweenOneAndAHalfAndTwoSecondsBursts ()
+	{
+		Play(1);
+		GameObject melee = Face("EnemyCac", 7f);
+		LifeBar life = melee.GetComponent<LifeBar>();
+		Host.SetAxis("Shot", -1f);
+		Host.Run(1f);
+		Assert.InRange(life.health, 75f, 85f);
+		Assert.True(GameObject.Find("Player/AUDIO_DarkAttack").GetComponent<PlayerDarkAttack_QTE>().loopSource.isPlaying);
+		Assert.True(GameObject.Find("Player/Rune").renderer.material.color.a > 0f);
+
+		// The first burst is the tutorial's: a signal and bullet time, then on release the camera shows it.
+		Host.Run(0.6f);
+		Assert.NotNull(GameObject.Find("FtueDarkBurstSignal(Clone)"));
+		Assert.True(TimeManager.instance.inBulletTime);
+		Host.SetAxis("Shot", 0f);
+		Host.Run(3f);
+		Assert.True(life.health <= 0f);
+		Assert.False(TimeManager.instance.inCinematic);
+
+		// From then on a release between 1.5 and 2 s bursts on the target.
+		GameObject ranged = Face("EnemyDist", 6f);
+		life = ranged.GetComponent<LifeBar>();
+		Host.SetAxis("Shot", -1f);
+		Aim(ranged, 1.7f);
+		Assert.NotNull(GameObject.Find("SigneDeflagration(Clone)"));
+		float before = life.health;
+		Host.SetAxis("Shot", 0f);
+		Host.Step();
+		Assert.NotNull(GameObject.Find("DarkBoom(Clone)"));
+		Assert.InRange(before - life.health, 20f, 30f);
+		Assert.Empty(Host.Errors);
+	}
+
+	[Fact]
+	public void Job17_AtBalanceMinusOneTheShotTriggerTurnsTheLightShotOnAndItHurtsEnemiesInside ()
+	{
+		GameObject player = Play(-1);
+		GameObject enemy = GameObject.Find("EnemyCac");
+		player.transform.position = enemy.transform.position - new Vector3(0f, 0f, 5f);
+		Host.Step();
+		GameObject shot = GameObject.Find("Player/LightShot");
+		Assert.False(shot.activeSelf);
+		Host.SetAxis("Shot", 1f);
+		Host.Run(0.5f);
+		Assert.True(shot.activeSelf);
+		Assert.True(GameObject.Find("Player/AUDIO_LightAOE").audio.isPlaying);
+		Assert.InRange(enemy.GetComponent<LifeBar>().health, 70f, 90f);
+		Host.SetAxis("Shot", 0f);
+		Host.Step();
+		Assert.False(shot.activeSelf);
+		Assert.Empty(Host.Errors);
+	}
+
+	[Fact]
+	public void Job18_L1ThrowsALightBombThatStunsAndOpensBarrages_SpendsASlotThatRefills_BarragesHurtHer ()
+	{
+		GameObject player = Play(-1);
+		lifeGauje life = lifeGauje.instance;
+		player.transform.position = new Vector3(-6f, 0f, 0f);
+		Host.Run(0.2f);
+		Assert.InRange(life.hp, 85f, 95f);
+
+		player.transform.position = new Vector3(0f, 0f, 0f);
+		GameObject wall = GameObject.Find("LightBarrage/FX wall");
+		Host.SetButton("L1", true);
+		Host.Step();
+		Assert.NotNull(GameObject.Find("LightBombProjection(Clone)"));
+		Host.SetButton("L1", false);
+		Host.Step();
+		Assert.NotNull(GameObject.Find("LightBomb(Clone)"));
+		Assert.Null(GameObject.Find("LightBombProjection(Clone)"));
+		Assert.Equal(2, LightBombGauge.instance.currentSlot);
+		Assert.False(wall.activeSelf);
+		Assert.False(GameObject.Find("LightBarrage").collider.enabled);
+
+		GameObject enemy = GameObject.Find("EnemyCac");
+		player.transform.position = enemy.transform.position - new Vector3(0f, 0f, 6f);
+		Host.Step();
+		Press("L1");
+		Assert.True(enemy.GetComponent<Cac>()._isStunned);
+		Assert.Equal(1, LightBombGauge.instance.currentSlot);
+		Host.Run(5.2f);
+		Assert.Equal(2, LightBombGauge.instance.currentSlot);
+		Assert.True(wall.activeSelf);
+		Assert.Empty(Host.Errors);
+	}
+
+	[Fact]
+	public void Job19_AtBalanceOneL1OnTheTargetStunsItAndLocksTheCameraWhileTheGaugeDrains_ReleaseEndsIt ()
+	{
+		Play(1);
+		GameObject enemy = Face("EnemyCac", 7f);
+		Cac cac = enemy.GetComponent<Cac>();
+		Host.SetButton("L1", true);
+		Host.Step();
+		Assert.True(cac._isStunned);
+		Assert.Same(enemy.transform, PFA_CamControl3.instance.target);
+		Assert.True(GameObject.Find("Player/AUDIO_DarkStun").GetComponent<SfxPlayerDarkStun>().darkStunLoopSource.isPlaying);
+		Host.Run(1f);
+		Assert.InRange(LightBombGauge.instance.qte3, 40f, 60f);
+		Assert.True(cac._isStunned);
+		Host.SetButton("L1", false);
+		Host.Step();
+		Assert.False(cac._isStunned);
+		Assert.Null(PFA_CamControl3.instance.target);
+		Assert.True(LightBombGauge.instance.refillCoroutineRunning);
+		Assert.Empty(Host.Errors);
+	}
+
+	[Fact]
+	public void Job20_AfterTheTutorialAFullGaugeAndBGiveBulletTimeWhileTheGaugeDrains ()
+	{
+		Play();
+		SuperPouvoirGauje super = SuperPouvoirGauje.instance;
+		Assert.True(super.gaujeCharged);
+		Assert.NotNull(GameObject.Find("BtnB(Clone)"));
+		Press("B");
+		Host.Run(1f);
+		Assert.True(super.inSuperPouvoir);
+		Assert.Equal(0.2f, TimeManager.instance.playerTimeScale);
+		Assert.Equal(0.1f, TimeManager.instance.otherTimeScale);
+		Assert.InRange(super.hp, 75f, 82f);
+		Host.Run(4.5f);
+		Assert.Equal(1f, TimeManager.instance.playerTimeScale);
+		Assert.False(super.inSuperPouvoir);
+		Assert.Null(GameObject.Find("BtnB(Clone)"));
 		Assert.Empty(Host.Errors);
 	}
 }

@@ -18,13 +18,16 @@ public class ScratchEnemies
 		GameObject player = GameObject.FindWithTag("Player");
 		Host.Step();
 		foreach (string e in Host.Errors) o.WriteLine("ERR " + e);
-		GameObject cac = GameObject.Find("EnemyDist");
-		player.transform.position = Scenes.RangedSpot + new Vector3(0f, 0f, 6f);
-		for (int i = 0; i < 120; i++)
+		GameObject cac = GameObject.Find("OldCreepLight");
+		GameObject ia = GameObject.Find("OldIaDist");
+		player.transform.position = cac.transform.position + new Vector3(0f, 0f, 5f);
+		for (int i = 0; i < 200; i++)
 		{
+			if (i == 100) player.transform.position = Scenes.OldIaDistSpot + new Vector3(0f, 0f, 15f);
 			Host.Step();
-			GameObject b = GameObject.Find("EnemyBulletDark(Clone)");
-			if (i % 5 == 0) o.WriteLine(i + " dist " + cac.transform.position + " state " + cac.GetComponent<IADistance>().GetState() + " hp " + lifeGauje.instance.hp + " anim " + cac.transform.Find("Ennemi_Distance_Pose_Neutre_V1").animation.clip?.name + " player " + player.transform.position + " bullet " + (b ? b.transform.position.ToString() + b.transform.forward : "-") + " shooter " + cac.transform.Find("Shooter").position);
+			EnemyIA a = cac.GetComponent<EnemyIA>();
+			IaDIST d = ia.GetComponent<IaDIST>();
+			if (i % 5 == 0) o.WriteLine(i + " creep " + cac.transform.position + " state " + a.state + " atk " + a.isAttacking + " hp " + lifeGauje.instance.hp + " player " + player.transform.position + " sword " + cac.transform.Find("Sword").collider.enabled + " ia " + ia.transform.position + " " + d.state + " t " + d.timer + " bullets " + UnityEngine.Object.FindObjectsOfType<enemyBulletScript>().Length);
 		}
 		foreach (string e in Host.Errors) o.WriteLine("ERR " + e);
 	}

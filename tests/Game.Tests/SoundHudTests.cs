@@ -88,6 +88,15 @@ public class SoundHudTests
 		Host.Run(2.1f);
 		Assert.False(cave.isPlaying);
 
+		// Onto the bridge: its intro plays, then its loop; the trigger is spent.
+		MusicAmbientBridge bridge = MusicAmbientBridge.instance;
+		Walk(player, 132.5f, 127.5f);
+		Assert.True(bridge.introSource.isPlaying);
+		Assert.False(bridge.loopSource.isPlaying);
+		Host.Run(3f);
+		Assert.True(bridge.loopSource.isPlaying);
+		Assert.Null(GameObject.Find("MUSIC_Trigger_Bridge"));
+
 		// An enemy reports a fight: one of the fight musics fades its first layer in.
 		FightMusicPlayer fight = FightMusicPlayer.instance;
 		fight.SetStatusFight(true);

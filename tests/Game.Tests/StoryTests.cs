@@ -44,7 +44,7 @@ public class StoryTests
 		// Step 0: time stops and the dash prompt and arrow show until the stick is up and R1 is held.
 		Put(heroine, Scenes.FtueZones[0]);
 		Assert.Equal(0f, time.playerTimeScale);
-		Assert.Equal("TutoEN0", gui.leftGUI.texture.name.Replace("FR", "EN"));
+		Assert.Equal("TutoEN0", gui.leftGUI.texture.name);
 		Assert.True(gui.enabled && FTUEArrow.instance.gameObject.activeSelf);
 		Host.Run(2f);
 		Assert.True(gui.leftGUI.transform.position.x > -1f);
@@ -133,6 +133,11 @@ public class StoryTests
 		Put(heroine, Scenes.IntroZones[1]);
 		Host.Run(1.2f);
 		Assert.Equal(1.5f, IntroHolder.instance.transform.position.x, 2);
+		Put(heroine, Scenes.IntroZones[0]);
+		Host.Run(1.2f);
+		Put(heroine, Scenes.IntroZones[2]);
+		Host.Run(1.2f);
+		Assert.Equal(-0.5f, IntroHolder.instance.transform.position.x, 2);
 		Assert.Empty(Host.Errors);
 	}
 
@@ -178,5 +183,67 @@ public class StoryTests
 		Host.Run(4.5f);
 		Assert.True(counter.color.a <= 0f);
 		Assert.Empty(Host.Errors);
+	}
+
+	[Fact]
+	public void DarkWallStep_WaitsForTheFirstEnemies_OutOfDarkTalksOnceAndStays_InDarkSkipsTheTalk ()
+	{
+		GameObject heroine = Load();
+		Put(heroine, Scenes.FtueZones[3]);
+		Host.Run(0.5f);
+		Assert.Null(LastLine("DialogEimera"));
+
+		Put(heroine, Vector3.zero);
+		GameObject.Find("EnemyCac").SendMessage("TakeDamage", 1000f);
+		GameObject.Find("EnemyDist").SendMessage("TakeDamage", 1000f);
+		Host.Step();
+		Put(heroine, Scenes.FtueZones[3]);
+		Assert.Equal("Eimera3", LastLine("DialogEimera"));
+		Assert.Equal(0f, TimeManager.instance.playerTimeScale);
+		Host.Run(6.5f);
+		Assert.Equal("Eimera4", LastLine("DialogEimera"));
+		Assert.Equal(1f, TimeManager.instance.playerTimeScale);
+		Assert.Equal(ObjectifsImgHolder.instance.objectifs[3], ObjectifsImgHolder.instance.myGUITexture.texture);
+		Assert.True(GameObject.Find("FTUETrigger3") != null);
+
+		Put(heroine, Vector3.zero);
+		Balance.instance.balance = -1;
+		Put(heroine, Scenes.FtueZones[3]);
+		Host.Step();
+		Assert.True(GameObject.Find("FTUETrigger3") == null);
+		Assert.Equal("TutoEN14", FTUEGUI.instance.leftGUI.texture.name);
+		Assert.True(FTUEArrow.instance.gameObject.activeSelf);
+		Assert.True(TimeManager.instance.gamePaused);
+		Press("L1");
+		Assert.False(TimeManager.instance.gamePaused);
+		Assert.False(FTUEArrow.instance.gameObject.activeSelf);
+		Assert.Empty(Host.Errors);
+	}
+
+	[Fact]
+	public void ArenaWavesStopAtTheLastSpawnerRow_AndTheFightEndsWithTheLastTimer ()
+	{
+		GameObject heroine = Load();
+		Put(heroine, Scenes.ArenaZone);
+		Host.Run(40f);
+		Assert.Equal(10, Object.FindObjectsOfType<Transform>().Count(t => t.name == "FX_Spawn(Clone)"));
+		EndManager arena = Object.FindObjectOfType<EndManager>();
+		Assert.Equal(4, arena.waveNumber);
+		Assert.True(arena.timers[4] < 0f);
+		Assert.Empty(Host.Errors);
+	}
+
+	[Fact]
+	public void AAwayFromArtefactsTakesNothing_LeavingHidesThePrompt ()
+	{
+		GameObject heroine = Load();
+		Press("A");
+		Assert.Equal("", GameObject.Find("ArtefactTXT").guiText.text);
+		Put(heroine, Scenes.ArtefactSpots[1]);
+		Host.Step();
+		Assert.True(GameObject.Find("PressA") != null);
+		Put(heroine, Vector3.zero);
+		Assert.True(GameObject.Find("PressA") == null);
+		Assert.Equal(3, GameObject.FindGameObjectsWithTag("Artefact").Length);
 	}
 }
