@@ -53,7 +53,7 @@ public static partial class Scenes
 		foreach (string bone in path.Split('/'))
 			at = Obj(bone, at);
 		Obj("fx tir nuit", at);
-		Obj("Fx stun mono cible", at);
+		Add<Monostun>(Obj("Fx stun mono cible", at), m => m._SFXLightBomb = MonostunSfx).gameObject.SetActive(false); // Powers: its sound when it shows
 	}
 
 	static GameObject EnemyRoot (string name, bool prefab, string tag = "Enemy")
@@ -206,8 +206,10 @@ public static partial class Scenes
 		Add<BloodPooler>(Obj("BloodPooler"), b => { b.objectToPool = blood; b.poolAmount = 5f; b.canGrow = true; });
 
 		// The melee and the ranged enemy of the first fight, with their covers
-		Melee("EnemyCac", MeleeSpot, false, true, CoverPoint("CoverCac0", MeleeSpot + new Vector3(10f, 0f, 10f)), CoverPoint("CoverCac1", MeleeSpot + new Vector3(10f, 0f, -10f)));
-		Ranged("EnemyDist", RangedSpot, false, true, CoverPoint("CoverDist0", RangedSpot + new Vector3(12f, 0f, 0f)), CoverPoint("CoverDist1", RangedSpot + new Vector3(-12f, 0f, 0f)));
+		GameObject[] cacCovers = { CoverPoint("CoverCac0", MeleeSpot + new Vector3(10f, 0f, 10f)), CoverPoint("CoverCac1", MeleeSpot + new Vector3(10f, 0f, -10f)) };
+		GameObject[] distCovers = { CoverPoint("CoverDist0", RangedSpot + new Vector3(12f, 0f, 0f)), CoverPoint("CoverDist1", RangedSpot + new Vector3(-12f, 0f, 0f)) };
+		Melee("EnemyCac", MeleeSpot, false, true, cacCovers);
+		Ranged("EnemyDist", RangedSpot, false, true, distCovers);
 
 		// The older AIs, on their own side of the map
 		GameObject feedback = Host.Prefab("FeedbackDegat");
@@ -236,21 +238,22 @@ public static partial class Scenes
 		iaDist.transform.position = OldIaDistSpot;
 
 		// Encounters: a zone that shows the next enemy, one that sends the guard to its point
-		GameObject zoneCac = Melee("EnemyCacZone", new Vector3(0f, 0f, -70f), false, true);
-		GameObject zoneDist = Ranged("EnemyDistZone", new Vector3(0f, 0f, -75f), false, true);
+		GameObject[] zoneCovers = { CoverPoint("CoverZone0", new Vector3(10f, 0f, -80f)), CoverPoint("CoverZone1", new Vector3(-10f, 0f, -80f)) };
+		GameObject zoneCac = Melee("EnemyCacZone", new Vector3(0f, 0f, -70f), false, true, zoneCovers);
+		GameObject zoneDist = Ranged("EnemyDistZone", new Vector3(0f, 0f, -75f), false, true, zoneCovers);
 		zoneDist.SetActive(false);
 		AIManager ai = Add<AIManager>(Obj("AIManager"), m => m.Enemies = new[] { zoneCac, zoneDist });
 		Add<TriggerAI>(EnemyZone("TriggerAI", TriggerAISpot), t => t.aiManager = ai);
 		Add<EnemyDestinationSetter>(EnemyZone("EnemyDestinationSetter", DestinationSetterSpot), d => { d.enemies = new[] { guard }; d.pointsToGo = new[] { Obj("GuardPoint", null, GuardPoint).transform }; });
 
-		// The d-pad debug spawner and its four kinds, spawned at the heroine's aim marker
+		// The d-pad debug spawner and its four kinds, spawned at the heroine's aim marker (covers: the first fight's)
 		Add<instantiateEnemy>(Obj("EnemySpawner"), s =>
 		{
 			s.feedBackRaycast = GameObject.Find("New Game Object");
-			s.cacOmbre = Melee("EnemyCacOmbre", Vector3.zero, true, true);
-			s.cacLumiere = Melee("EnemyCacLumiere", Vector3.zero, true, false);
-			s.distOmbre = Ranged("EnemyDistOmbre", Vector3.zero, true, true);
-			s.distLumiere = Ranged("EnemyDistLumiere", Vector3.zero, true, false);
+			s.cacOmbre = Melee("EnemyCacOmbre", Vector3.zero, true, true, cacCovers);
+			s.cacLumiere = Melee("EnemyCacLumiere", Vector3.zero, true, false, cacCovers);
+			s.distOmbre = Ranged("EnemyDistOmbre", Vector3.zero, true, true, distCovers);
+			s.distLumiere = Ranged("EnemyDistLumiere", Vector3.zero, true, false, distCovers);
 		});
 	}
 }

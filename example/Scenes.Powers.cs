@@ -10,6 +10,7 @@ public static partial class Scenes
 		return r;
 	}
 
+	// A trigger volume out of the rays' way (Dash and ShootManager cast rays that, as in Unity 4, hit triggers).
 	static GameObject Trigger (GameObject go, Vector3 size)
 	{
 		go.layer = LayerMask.NameToLayer("Ignore Raycast");
@@ -38,7 +39,7 @@ public static partial class Scenes
 		GuiTexture("ChargeDark", hud);
 		GameObject gauge = Host.Prefab("ChargeGauge", typeof(GUITexture));
 		gauge.guiTexture.pixelInset = new Rect(0f, 0f, 128f, 128f);
-		Add<KeepButtonPushed>(gauge, k => { k.circularTextures = Texs("ChargeCircle", 12); k.btnAStates = Texs("BtnA", 2); });
+		Add<KeepButtonPushed>(gauge, k => k.circularTextures = Texs("ChargeCircle", 12));
 		Add<CristalHUD>(hud, h => h.chargeGauge = gauge);
 		GameObject sounds = Host.Prefab("CristalSounds");
 		Add<SfxCrystal>(sounds, s =>
@@ -58,8 +59,7 @@ public static partial class Scenes
 		});
 
 		// Day and night: ambient light and fog, sky spheres, zone lights, braziers, god rays, ambient light groups
-		GlobalFog fog = Add<GlobalFog>(camera);
-		Add<AmplifyColorEffect>(camera);
+		Add<GlobalFog>(camera);
 		GameObject freeCamera = Obj("FreeCamera", null, new Vector3(0f, 10f, -10f));
 		Add<Camera>(freeCamera);
 		freeCamera.SetActive(false);
@@ -85,7 +85,7 @@ public static partial class Scenes
 		GameObject skyDay = Obj("SkyDay", dayNight), skyNight = Obj("SkyNight", dayNight);
 		Tinted(skyDay, "_Color", new Color(0.5f, 0.7f, 1f, 1f));
 		Tinted(skyNight, "_Color", new Color(0.1f, 0.1f, 0.3f, 1f));
-		Add<GameAmbiance>(dayNight, a => { a.dayNight = new Material((Shader)null) { name = "DayNightSky" }; a.daySphere = skyDay; a.nightSphere = skyNight; a.transitionDuration = 2f; });
+		Add<GameAmbiance>(dayNight, a => { a.daySphere = skyDay; a.nightSphere = skyNight; a.transitionDuration = 2f; });
 		Add<DNManager>(dayNight, d =>
 		{
 			d._dayLight = new Color(0.6f, 0.6f, 0.6f, 1f); d._nightLight = new Color(0.1f, 0.1f, 0.25f, 1f);
@@ -93,10 +93,8 @@ public static partial class Scenes
 			d._dayManager = day; d._nightManager = night;
 			d._dayCaverneManager = zone("DayCaverneLights"); d._nightCaverneManager = zone("NightCaverneLights");
 			d._dayLD3Manager = zone("DayLD3Lights"); d._nightLD3Manager = zone("NightLD3Lights");
-			d._dayCaverneLight = new Color(0.3f, 0.3f, 0.4f, 1f); d._nightCaverneLight = new Color(0.05f, 0.05f, 0.1f, 1f);
 			d.icyShader = Add<UpdateIcyShader>(icy);
 			d._mainCamera = d.mainCamera = camera; d.freeCamera = freeCamera;
-			d.lutTextureLD3 = Tex("LutLD3");
 		});
 		GameObject ambient = Obj("AmbientLights", dayNight);
 		Add<Light>(Obj("AmbientLight0", ambient));
@@ -127,6 +125,9 @@ public static partial class Scenes
 		Add<AttackLightDamages>(lightShot);
 		Add<ReplacePosition>(Obj("LightParticles", lightShot), r => { Add<ParticleSystem>(r.gameObject); r.spawnPosition = player.transform.FindChild("LightShotSpawn"); r.attack = ReplacePosition.AttackType.Jour; });
 		ShootManager shoot = player.GetComponent<ShootManager>();
+		shoot.damageLightPerTick = 0.5f; // per physics step while inside the shot
+		// What hides an enemy from the centre ray: walls, not the ground its feet stand on (the lock-on camera looks at them).
+		shoot.enemyLayer = LayerMask.GetMask("Default");
 		shoot.darkBoom = Host.Prefab("DarkBoom");
 		shoot.signeDeflagration = Host.Prefab("SigneDeflagration");
 		shoot.ftueDarkBurstSignal = Host.Prefab("FtueDarkBurstSignal");
@@ -161,14 +162,11 @@ public static partial class Scenes
 		Obj("FX wall", barrage);
 		Add<LightBarrageDamages>(Trigger(Obj("CollisionBox", barrage, new Vector3(-6f, 1.5f, 0f)), new Vector3(1f, 3f, 4f)), l => { l.damagesToPlayer = 10f; l.durationHide = 3f; });
 
-		// The mono stun's mark: spawns its sound where it appears
-		GameObject stunSfx = Host.Prefab("SfxMonostun");
-		Audio(stunSfx);
-		Add<SfxLightBomb>(stunSfx, s => s.lightBombExplosionAssets = Sounds("Monostun"));
-		monostunPrefab = Host.Prefab("Fx stun mono cible");
-		Add<Monostun>(monostunPrefab, m => m._SFXLightBomb = stunSfx);
+		// The mono stun's mark on the enemies (Scenes.Enemies) carries Monostun, which spawns this sound where it shows
+		MonostunSfx = Host.Prefab("SfxMonostun");
+		Audio(MonostunSfx);
+		Add<SfxLightBomb>(MonostunSfx, s => s.lightBombExplosionAssets = Sounds("Monostun"));
 	}
 
-	/// <summary>The mono stun mark the enemies carry (Monostun spawns its sound when it shows).</summary>
-	static GameObject monostunPrefab;
+	static GameObject MonostunSfx;
 }

@@ -141,7 +141,8 @@ namespace UnityEngine
 					Debug.LogError("Coroutine '" + name + "' couldn't be started on " + c.GetType().Name + ": no such method");
 				return null;
 			}
-			MethodInfo m = found.FirstOrDefault(x => x.GetParameters().Length == (arg == null ? 0 : 1)) ?? found[0];
+			MethodInfo m = found.FirstOrDefault(x => arg != null && x.GetParameters().Length == 1 && x.GetParameters()[0].ParameterType.IsInstanceOfType(arg))
+				?? found.FirstOrDefault(x => x.GetParameters().Length == (arg == null ? 0 : 1)) ?? found[0];
 			object[] args = null;
 			if (m.GetParameters().Length == 1)
 			{
@@ -456,6 +457,9 @@ namespace UnityEngine
 			foreach (Component c in components.ToArray())
 				StartIfNeeded(c);
 			Physics.Simulate();
+			// Objects activated by physics messages get every Start before the first Update, as in Unity.
+			foreach (Component c in components.ToArray())
+				StartIfNeeded(c);
 			// As in Unity, behaviours enabled during the Update pass get their first Update next frame.
 			foreach (Component c in components.Where(x => x.live).ToArray())
 			{

@@ -161,6 +161,30 @@ public class EnemyTests
 	}
 
 	[Fact]
+	public void DashSlowsTheMeleeForThreeSecondsAndTagsTheRangedForDoubleDamage ()
+	{
+		Play(Vector3.zero);
+		GameObject cac = GameObject.Find("EnemyCac"), dist = GameObject.Find("EnemyDist");
+		// What DashEffect starts on an enemy its dash runs through.
+		cac.GetComponent<Cac>().StartCoroutine("AffectedByDash", "slow");
+		dist.GetComponent<EnemyDist>().StartCoroutine("AffectedByDash", "tag");
+		Host.Step();
+		Assert.Equal(3f, cac.GetComponent<IACac>().GetCurrentSpeed());
+		Assert.True(cac.GetComponent<Cac>().slowFx.Alive());
+		dist.SendMessage("TakeDamage", 10f);
+		Host.Step();
+		Assert.Equal(80f, dist.GetComponent<LifeBar>().health);
+		Host.Run(3f);
+		Assert.Equal(6.3f, cac.GetComponent<IACac>().GetCurrentSpeed());
+		Assert.False(cac.GetComponent<Cac>().slowFx.Alive());
+		Host.Run(2f);
+		dist.SendMessage("TakeDamage", 10f);
+		Host.Step();
+		Assert.Equal(70f, dist.GetComponent<LifeBar>().health);
+		Assert.Empty(Host.Errors);
+	}
+
+	[Fact]
 	public void Job24_OlderAIsPatrolChaseShootBerserkAndTakeShots ()
 	{
 		GameObject player = Play(Vector3.zero);

@@ -27,13 +27,11 @@ public class PowerTests
 
 	static void Aim (GameObject e, float seconds)
 	{
-		// A melee enemy is aimed at its feet: just below the centre, so the centre ray passes over the ground there.
 		Transform at = e.transform.FindChild("Cube") ?? e.transform;
-		float y = at == e.transform ? 0.47f : 0.5f;
 		for (float t = 0f; t < seconds; t += 1f / 60f)
 		{
 			Vector3 v = Camera.main.WorldToViewportPoint(at.position);
-			Host.SetAxis("VerticalLook", Mathf.Clamp((v.y - y) * 4f, -1f, 1f));
+			Host.SetAxis("VerticalLook", Mathf.Clamp((v.y - 0.5f) * 4f, -1f, 1f));
 			Host.SetAxis("HorizontalLook", Mathf.Clamp((v.x - 0.5f) * 4f, -1f, 1f));
 			Host.Step();
 		}
@@ -52,10 +50,11 @@ public class PowerTests
 	[Fact]
 	public void Job13_HoldingShotAtTheCrystalChargesThenTurnsTheDayAndWarpsIt_LettingGoCancels ()
 	{
-		GameObject player = Play();
+		Play();
 		Cristal cristal = Cristal.instance;
-		cristal.canPushHUD = true;
-		LightBombGauge.instance.SlotConsumed();
+		cristal.canPushHUD = true; // as the crystal tutorial does once she has looked at it
+		Press("L1");
+		Assert.Equal(2, LightBombGauge.instance.currentSlot);
 		Host.Run(0.2f);
 		Assert.NotNull(GameObject.Find("CristalHUD(Clone)"));
 
@@ -165,20 +164,24 @@ public class PowerTests
 	[Fact]
 	public void Job16_AtBalanceOneTheShotTriggerChannelsOnTheTarget_ReleasingBetweenOneAndAHalfAndTwoSecondsBursts ()
 	{
+		// She holds the target with a mono stun (L1), as the tutorial teaches, and channels on it.
 		Play(1);
 		GameObject melee = Face("EnemyCac", 7f);
 		LifeBar life = melee.GetComponent<LifeBar>();
+		Host.SetButton("L1", true);
 		Host.SetAxis("Shot", -1f);
-		Host.Run(1f);
+		Host.Run(0.2f);
+		Assert.True(GameObject.Find("Player/Rune").renderer.material.color.a > 0.5f);
+		Host.Run(0.8f);
 		Assert.InRange(life.health, 75f, 85f);
 		Assert.True(GameObject.Find("Player/AUDIO_DarkAttack").GetComponent<PlayerDarkAttack_QTE>().loopSource.isPlaying);
-		Assert.True(GameObject.Find("Player/Rune").renderer.material.color.a > 0f);
 
 		// The first burst is the tutorial's: a signal and bullet time, then on release the camera shows it.
 		Host.Run(0.6f);
 		Assert.NotNull(GameObject.Find("FtueDarkBurstSignal(Clone)"));
 		Assert.True(TimeManager.instance.inBulletTime);
 		Host.SetAxis("Shot", 0f);
+		Host.SetButton("L1", false);
 		Host.Run(3f);
 		Assert.True(life.health <= 0f);
 		Assert.False(TimeManager.instance.inCinematic);
@@ -186,14 +189,16 @@ public class PowerTests
 		// From then on a release between 1.5 and 2 s bursts on the target.
 		GameObject ranged = Face("EnemyDist", 6f);
 		life = ranged.GetComponent<LifeBar>();
+		Host.SetButton("L1", true);
 		Host.SetAxis("Shot", -1f);
-		Aim(ranged, 1.7f);
+		Host.Run(1.7f);
 		Assert.NotNull(GameObject.Find("SigneDeflagration(Clone)"));
 		float before = life.health;
 		Host.SetAxis("Shot", 0f);
 		Host.Step();
 		Assert.NotNull(GameObject.Find("DarkBoom(Clone)"));
 		Assert.InRange(before - life.health, 20f, 30f);
+		Assert.True(GameObject.Find("Player/AUDIO_DarkAttack").GetComponent<PlayerDarkAttack_QTE>().qteSource.isPlaying);
 		Assert.Empty(Host.Errors);
 	}
 
@@ -204,7 +209,7 @@ public class PowerTests
 		GameObject enemy = GameObject.Find("EnemyCac");
 		player.transform.position = enemy.transform.position - new Vector3(0f, 0f, 5f);
 		Host.Step();
-		GameObject shot = GameObject.Find("Player/LightShot");
+		GameObject shot = player.transform.FindChild("LightShot").gameObject;
 		Assert.False(shot.activeSelf);
 		Host.SetAxis("Shot", 1f);
 		Host.Run(0.5f);
@@ -233,6 +238,7 @@ public class PowerTests
 		Assert.NotNull(GameObject.Find("LightBombProjection(Clone)"));
 		Host.SetButton("L1", false);
 		Host.Step();
+		Host.Step();
 		Assert.NotNull(GameObject.Find("LightBomb(Clone)"));
 		Assert.Null(GameObject.Find("LightBombProjection(Clone)"));
 		Assert.Equal(2, LightBombGauge.instance.currentSlot);
@@ -243,6 +249,7 @@ public class PowerTests
 		player.transform.position = enemy.transform.position - new Vector3(0f, 0f, 6f);
 		Host.Step();
 		Press("L1");
+		Host.Step();
 		Assert.True(enemy.GetComponent<Cac>()._isStunned);
 		Assert.Equal(1, LightBombGauge.instance.currentSlot);
 		Host.Run(5.2f);
@@ -262,6 +269,8 @@ public class PowerTests
 		Assert.True(cac._isStunned);
 		Assert.Same(enemy.transform, PFA_CamControl3.instance.target);
 		Assert.True(GameObject.Find("Player/AUDIO_DarkStun").GetComponent<SfxPlayerDarkStun>().darkStunLoopSource.isPlaying);
+		Host.Step();
+		Assert.NotNull(GameObject.Find("SfxMonostun(Clone)"));
 		Host.Run(1f);
 		Assert.InRange(LightBombGauge.instance.qte3, 40f, 60f);
 		Assert.True(cac._isStunned);
@@ -290,6 +299,103 @@ public class PowerTests
 		Assert.Equal(1f, TimeManager.instance.playerTimeScale);
 		Assert.False(super.inSuperPouvoir);
 		Assert.Null(GameObject.Find("BtnB(Clone)"));
+		Assert.Empty(Host.Errors);
+	}
+
+	// DashEffect: at balance 0 enemies she dashes past are slowed, unhurt; at balance 1 they are hurt too.
+	[Fact]
+	public void DashSlowsEnemiesAtBalanceZero_HurtsThemAtBalanceOne ()
+	{
+		GameObject player = Play();
+		GameObject melee = GameObject.Find("EnemyCac");
+		player.transform.position = melee.transform.position - new Vector3(0f, 0f, 4f);
+		Host.Step();
+		Host.SetAxis("Vertical", 1f);
+		Host.SetButton("R1", true);
+		Host.Run(0.3f);
+		Host.SetButton("R1", false);
+		Host.SetAxis("Vertical", 0f);
+		Host.Step();
+		Assert.True(melee.GetComponent<Cac>().slowFx.Alive());
+		Assert.Equal(100f, melee.GetComponent<LifeBar>().health);
+
+		Host.Run(1f);
+		Balance.instance.balance = 1;
+		GameObject ranged = GameObject.Find("EnemyDist");
+		player.transform.position = ranged.transform.position - new Vector3(0f, 0f, 4f);
+		Host.Step();
+		Host.SetAxis("Vertical", 1f);
+		Host.SetButton("R1", true);
+		Host.Run(0.3f);
+		Assert.True(ranged.GetComponent<EnemyDist>().slowFx.Alive());
+		Assert.True(ranged.GetComponent<LifeBar>().health < 100f);
+		Assert.Empty(Host.Errors);
+	}
+
+	// After the first warp the crystal is filled: at balance 1 only the other (dark-side) trigger charges it,
+	// and it flips the balance and turns the night back to day; it then warps on from point 1 to point 2.
+	[Fact]
+	public void AFilledCrystalChargesOnlyFromTheOtherSideAndFlipsTheBalance ()
+	{
+		GameObject player = Play();
+		Cristal cristal = Cristal.instance;
+		cristal.canPushHUD = true;
+		Host.SetAxis("Shot", -1f);
+		Host.Run(3.2f);
+		Host.SetAxis("Shot", 0f);
+		Host.Run(3f);
+		Assert.Equal(1, Balance.instance.balance);
+		Assert.False(cristal.isEmpty);
+		Assert.False(cristal.canPushHUD);
+
+		cristal.canPushHUD = true; // as the crystal tutorial after the first fight does
+		player.transform.position = cristal.cristalWarps[1].transform.position + new Vector3(2f, 0f, 0f);
+		Host.Step();
+		Host.SetAxis("Shot", -1f);
+		Host.Run(0.5f);
+		Assert.False(cristal.isCharging);
+		Host.SetAxis("Shot", 1f);
+		Host.Run(3.2f);
+		Assert.Equal(-1, Balance.instance.balance);
+		Assert.Equal(GameAmbiance.skyStates.Day, GameAmbiance.instance.sky);
+		Assert.Equal(cristal.cristalWarps[2].transform.position + Vector3.up * 1.5f, cristal.transform.position);
+		Assert.True(cristal.isDark);
+		Assert.Equal(2, cristal.nbWarps);
+		Assert.Empty(Host.Errors);
+	}
+
+	// The mono stun lasts while the gauge holds: all three slots drain, then it ends by itself.
+	[Fact]
+	public void TheMonoStunEndsWhenTheGaugeRunsDry ()
+	{
+		Play(1);
+		GameObject enemy = Face("EnemyCac", 7f);
+		Host.SetButton("L1", true);
+		Host.Run(5f);
+		Assert.True(enemy.GetComponent<Cac>()._isStunned);
+		Host.Run(1.2f);
+		Assert.Equal(0, LightBombGauge.instance.currentSlot);
+		Assert.Null(PFA_CamControl3.instance.target);
+		Host.SetButton("L1", false);
+		Host.Run(0.2f);
+		Assert.Equal(0, LightBombGauge.instance.currentSlot);
+		Assert.Empty(Host.Errors);
+	}
+
+	// At balance 0 the bomb is the small one with the middle range; with no slot left none is thrown.
+	[Fact]
+	public void AtBalanceZeroTheBombIsSmall_WithNoSlotLeftNoneIsThrown ()
+	{
+		Play();
+		Press("L1");
+		LightExplosionBehaviour bomb = GameObject.Find("LightBombSmall(Clone)").GetComponent<LightExplosionBehaviour>();
+		Assert.Equal(5f, bomb.AoE);
+		Press("L1");
+		Press("L1");
+		Assert.Equal(0, LightBombGauge.instance.currentSlot);
+		Host.Run(1.1f);
+		Press("L1");
+		Assert.Null(GameObject.Find("LightBombSmall(Clone)"));
 		Assert.Empty(Host.Errors);
 	}
 }
