@@ -67,6 +67,13 @@ public static class Program
 		run(0.5f);
 		Say("paused: " + TimeManager.instance.gamePaused);
 
+		Say("the host puts her near the melee enemy");
+		player.transform.position = Scenes.MeleeSpot + new Vector3(0f, 0f, 8f);
+		run(1f);
+		Press("L1", run);                         // a light bomb
+		run(2f);
+		Say("heroine at " + player.transform.position + ", bomb slots " + LightBombGauge.instance.qte1.ToString("0") + " " + LightBombGauge.instance.qte2.ToString("0") + " " + LightBombGauge.instance.qte3.ToString("0"));
+
 		Say("the host puts her at the final trigger");
 		player.transform.position = Scenes.FinalZone + new Vector3(0f, 0.1f, 0f);
 		run(25f);                                 // last lines, fades, "EndOfPrologue"
@@ -105,8 +112,8 @@ public static class Program
 	{
 		if (Application.loadedLevelName != "Main" || Balance.instance == null || lifeGauje.instance == null)
 			return;
-		string enemies = string.Join(", ", UnityEngine.Object.FindObjectsOfType<IACac>().Select(e => e.name + " " + e.GetState())
-			.Concat(UnityEngine.Object.FindObjectsOfType<IADistance>().Select(e => e.name + " " + e.GetState())));
+		string enemies = string.Join(", ", UnityEngine.Object.FindObjectsOfType<IACac>().Select(e => e.name + " " + (e.GetComponent<Cac>()._isStunned ? "stunned" : e.GetState()))
+			.Concat(UnityEngine.Object.FindObjectsOfType<IADistance>().Select(e => e.name + " " + (e.GetComponent<EnemyDist>()._isStunned ? "stunned" : e.GetState()))));
 		string texts = string.Join(" | ", UnityEngine.Object.FindObjectsOfType<GUIText>().Where(t => t.enabled && t.text != "" && t.color.a > 0.05f).Select(t => t.text));
 		string line = "balance " + Balance.instance.balance + ", hp " + lifeGauje.instance.hp.ToString("0") + ", enemies: " + enemies + (texts != "" ? ", HUD: " + texts : "");
 		if (line != _watched)
