@@ -35,12 +35,10 @@ namespace UnityEngine
 		public T[] GetComponentsInChildren<T> () where T : Component { return owner.GetComponentsInChildren<T>(); }
 		public T[] GetComponentsInChildren<T> (bool includeInactive) where T : Component { return owner.GetComponentsInChildren<T>(includeInactive); }
 		public Component[] GetComponentsInChildren (Type type, bool includeInactive = false) { return owner.GetComponentsInChildren(type, includeInactive); }
-		public T GetComponentInParent<T> () where T : Component { return owner.GetComponentInParent<T>(); }
 
 		public void SendMessage (string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { owner.SendMessage(methodName, value, options); }
 		public void SendMessage (string methodName, SendMessageOptions options) { owner.SendMessage(methodName, null, options); }
 		public void BroadcastMessage (string methodName, object parameter = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { owner.BroadcastMessage(methodName, parameter, options); }
-		public void SendMessageUpwards (string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { owner.SendMessageUpwards(methodName, value, options); }
 
 		public Rigidbody rigidbody { get { return owner.rigidbody; } }
 		public Collider collider { get { return owner.collider; } }

@@ -48,11 +48,6 @@ namespace UnityEngine
 			frame = 0;
 		}
 
-		internal static Type FindType (string name)
-		{
-			return AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(name)).FirstOrDefault(t => t != null);
-		}
-
 		// ---- life cycle ----
 
 		internal static Component Attach (GameObject go, Type type)

@@ -13,16 +13,15 @@ namespace UnityEngine
 		public static Event current { get; } = new Event();
 	}
 
-	/// <summary>One thing OnGUI drew this frame: a texture or a text, at a screen rect.</summary>
+	/// <summary>One texture OnGUI drew this frame, at a screen rect.</summary>
 	public class GUIDraw
 	{
 		public Texture texture;
-		public string text;
 		public Rect rect;
 		public Color color;
 		public int depth;
 		public float angle;
-		public override string ToString () { return (texture != null ? "texture " + texture.name : "text \"" + text + "\"") + " at " + rect; }
+		public override string ToString () { return "texture " + (texture != null ? texture.name : "none") + " at " + rect; }
 	}
 
 	public static class GUI
@@ -45,15 +44,13 @@ namespace UnityEngine
 			angle = 0f;
 		}
 
-		static void Record (Rect position, Texture texture, string text)
+		static void Record (Rect position, Texture texture)
 		{
-			draws.Add(new GUIDraw { texture = texture, text = text, rect = new Rect(position.x + _offset.x, position.y + _offset.y, position.width, position.height), color = color, depth = depth, angle = angle });
+			draws.Add(new GUIDraw { texture = texture, rect = new Rect(position.x + _offset.x, position.y + _offset.y, position.width, position.height), color = color, depth = depth, angle = angle });
 		}
 
-		public static void DrawTexture (Rect position, Texture image) { Record(position, image, null); }
-		public static void DrawTexture (Rect position, Texture image, ScaleMode scaleMode, bool alphaBlend = true, float imageAspect = 0f) { Record(position, image, null); }
-		public static void Label (Rect position, string text) { Record(position, null, text); }
-		public static void Box (Rect position, string text) { Record(position, null, text); }
+		public static void DrawTexture (Rect position, Texture image) { Record(position, image); }
+		public static void DrawTexture (Rect position, Texture image, ScaleMode scaleMode, bool alphaBlend = true, float imageAspect = 0f) { Record(position, image); }
 
 		public static void BeginGroup (Rect position)
 		{
@@ -80,7 +77,6 @@ namespace UnityEngine
 		public int fontSize;
 		Material _material;
 		public Material material { get { return _material ?? (_material = new Material((Shader)null)); } set { _material = value; } }
-		public Vector2 pixelOffset;
 	}
 
 	/// <summary>A screen-space image: holds its texture, colour and pixel rect.</summary>

@@ -31,7 +31,6 @@ namespace UnityEngine
 		public Transform transform { get { return _transform; } }
 		public GameObject gameObject { get { return this; } }
 		public bool activeSelf { get { return _activeSelf; } }
-		public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
 
 		public bool activeInHierarchy
 		{
@@ -56,7 +55,6 @@ namespace UnityEngine
 
 		public Component AddComponent (Type type) { return Engine.Attach(this, type); }
 		public T AddComponent<T> () where T : Component { return (T)AddComponent(typeof(T)); }
-		public Component AddComponent (string className) { return AddComponent(Engine.FindType(className)); }
 
 		public Component GetComponent (Type type) { return componentList.FirstOrDefault(c => !c.destroyed && type.IsInstanceOfType(c)); }
 		public T GetComponent<T> () where T : Component { return (T)GetComponent(typeof(T)); }
@@ -84,15 +82,6 @@ namespace UnityEngine
 		public Component GetComponentInChildren (Type type) { return GetComponentsInChildren(type).FirstOrDefault(); }
 		public T GetComponentInChildren<T> () where T : Component { return (T)GetComponentInChildren(typeof(T)); }
 
-		public Component GetComponentInParent (Type type)
-		{
-			for (Transform t = _transform; t != null; t = t.parent)
-				if (t.gameObject.activeInHierarchy && t.GetComponent(type) != null)
-					return t.GetComponent(type);
-			return null;
-		}
-		public T GetComponentInParent<T> () where T : Component { return (T)GetComponentInParent(typeof(T)); }
-
 		public void SendMessage (string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
 		{
 			Engine.SendMessage(this, methodName, value, options);
@@ -105,12 +94,6 @@ namespace UnityEngine
 				Engine.SendMessage(go, methodName, parameter, SendMessageOptions.DontRequireReceiver);
 		}
 		public void BroadcastMessage (string methodName, SendMessageOptions options) { BroadcastMessage(methodName, null, options); }
-
-		public void SendMessageUpwards (string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-		{
-			for (Transform t = _transform; t != null; t = t.parent)
-				Engine.SendMessage(t.gameObject, methodName, value, SendMessageOptions.DontRequireReceiver);
-		}
 
 		public static GameObject Find (string name)
 		{

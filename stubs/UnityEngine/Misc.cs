@@ -17,9 +17,7 @@ namespace UnityEngine
 		public static float time { get; private set; }
 		public static float realtimeSinceStartup { get; private set; }
 		public static float timeSinceLevelLoad { get; internal set; }
-		public static int frameCount { get; private set; }
 		public static float timeScale = 1f;
-		public static float fixedDeltaTime = 0.02f;
 
 		internal static void Advance (float dt)
 		{
@@ -28,13 +26,11 @@ namespace UnityEngine
 			time += deltaTime;
 			timeSinceLevelLoad += deltaTime;
 			realtimeSinceStartup += dt;
-			frameCount++;
 		}
 
 		internal static void Reset ()
 		{
 			deltaTime = unscaledDeltaTime = time = realtimeSinceStartup = timeSinceLevelLoad = 0f;
-			frameCount = 0;
 			timeScale = 1f;
 		}
 	}
@@ -55,7 +51,6 @@ namespace UnityEngine
 		public static bool GetButtonUp (string buttonName) { return !_reset && !buttons.Contains(buttonName) && _lastButtons.Contains(buttonName); }
 		public static bool GetKey (KeyCode key) { return !_reset && keys.Contains(key); }
 		public static bool GetKeyDown (KeyCode key) { return GetKey(key) && !_lastKeys.Contains(key); }
-		public static bool GetKeyUp (KeyCode key) { return !_reset && !keys.Contains(key) && _lastKeys.Contains(key); }
 
 		/// <summary>Zeroes every axis and button for the rest of this frame.</summary>
 		public static void ResetInputAxes () { _reset = true; }
@@ -102,15 +97,10 @@ namespace UnityEngine
 		internal static readonly Dictionary<string, object> values = new Dictionary<string, object>();
 
 		public static bool HasKey (string key) { return values.ContainsKey(key); }
-		public static void DeleteKey (string key) { values.Remove(key); }
 		public static void DeleteAll () { values.Clear(); }
 		public static void Save () { }
 		public static string GetString (string key, string defaultValue = "") { return values.TryGetValue(key, out object v) && v is string s ? s : defaultValue; }
 		public static void SetString (string key, string value) { values[key] = value; }
-		public static int GetInt (string key, int defaultValue = 0) { return values.TryGetValue(key, out object v) && v is int i ? i : defaultValue; }
-		public static void SetInt (string key, int value) { values[key] = value; }
-		public static float GetFloat (string key, float defaultValue = 0f) { return values.TryGetValue(key, out object v) && v is float f ? f : defaultValue; }
-		public static void SetFloat (string key, float value) { values[key] = value; }
 	}
 
 	public static class QualitySettings
@@ -126,18 +116,11 @@ namespace UnityEngine
 	public static class RenderSettings
 	{
 		public static Color ambientLight = Color.gray;
-		public static bool fog;
-		public static Color fogColor = Color.gray;
-		public static float fogDensity = 0.01f;
-		public static float fogStartDistance;
-		public static float fogEndDistance = 300f;
-		public static Material skybox;
 	}
 
 	public static class Debug
 	{
 		public static void Log (object message) { Console.WriteLine(message); }
-		public static void LogWarning (object message) { Console.WriteLine("Warning: " + message); }
 		public static void LogError (object message) { Host.errors.Add(Convert.ToString(message)); Console.WriteLine("Error: " + message); }
 		public static void LogException (Exception exception) { LogError(exception.GetType().Name + ": " + exception.Message + "\n" + exception.StackTrace); }
 		public static void DrawRay (Vector3 start, Vector3 dir, Color color = default(Color), float duration = 0f) { }

@@ -29,8 +29,6 @@ namespace UnityEngine
 
 	public class MonoBehaviour : Behaviour
 	{
-		public bool useGUILayout = true;
-
 		public static void print (object message) { Debug.Log(message); }
 
 		public Coroutine StartCoroutine (IEnumerator routine) { return Engine.StartCoroutine(this, routine, null); }
@@ -40,8 +38,6 @@ namespace UnityEngine
 			object result = Engine.Call(this, methodName, value, true);
 			return result is IEnumerator routine ? Engine.StartCoroutine(this, routine, methodName) : null;
 		}
-
-		public Coroutine StartCoroutine_Auto (IEnumerator routine) { return StartCoroutine(routine); }
 
 		public void StopCoroutine (string methodName)
 		{
@@ -74,9 +70,5 @@ namespace UnityEngine
 		public void CancelInvoke () { Engine.invokes.RemoveAll(i => i.owner == (object)this); }
 
 		public void CancelInvoke (string methodName) { Engine.invokes.RemoveAll(i => i.owner == (object)this && i.method == methodName); }
-
-		public bool IsInvoking (string methodName) { return Engine.invokes.Any(i => i.owner == (object)this && i.method == methodName); }
-
-		public bool IsInvoking () { return Engine.invokes.Any(i => i.owner == (object)this); }
 	}
 }

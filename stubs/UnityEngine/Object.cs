@@ -13,11 +13,7 @@ namespace UnityEngine
 
 		public virtual string name { get { return _name; } set { _name = value; } }
 
-		public int GetInstanceID () { return _id; }
-
 		public static void Destroy (Object obj, float t = 0f) { Engine.Destroy(obj, t); }
-
-		public static void DestroyImmediate (Object obj) { Engine.DestroyNow(obj); }
 
 		public static void DontDestroyOnLoad (Object target)
 		{

@@ -22,8 +22,6 @@ namespace UnityEngine
 			set { SetParent(value, true); }
 		}
 
-		public void SetParent (Transform value) { SetParent(value, true); }
-
 		public void SetParent (Transform value, bool worldPositionStays)
 		{
 			Vector3 pos = position;
@@ -59,8 +57,6 @@ namespace UnityEngine
 		public int childCount { get { return children.Count; } }
 		public Transform GetChild (int index) { return children[index]; }
 		public IEnumerator GetEnumerator () { return children.ToList().GetEnumerator(); }
-		public void DetachChildren () { foreach (Transform child in children.ToArray()) child.parent = null; }
-		public bool IsChildOf (Transform other) { for (Transform t = this; t != null; t = t._parent) if (t == other) return true; return false; }
 
 		public Transform Find (string name)
 		{
@@ -111,7 +107,6 @@ namespace UnityEngine
 		}
 
 		public Vector3 TransformDirection (Vector3 direction) { return rotation * direction; }
-		public Vector3 TransformDirection (float x, float y, float z) { return TransformDirection(new Vector3(x, y, z)); }
 		public Vector3 InverseTransformDirection (Vector3 direction) { return Quaternion.Inverse(rotation) * direction; }
 
 		public void Translate (Vector3 translation, Space relativeTo = Space.Self)
@@ -120,11 +115,6 @@ namespace UnityEngine
 		}
 
 		public void Translate (float x, float y, float z, Space relativeTo = Space.Self) { Translate(new Vector3(x, y, z), relativeTo); }
-
-		public void Translate (Vector3 translation, Transform relativeTo)
-		{
-			position += relativeTo != null ? relativeTo.TransformDirection(translation) : translation;
-		}
 
 		public void Rotate (Vector3 eulerAngles, Space relativeTo = Space.Self)
 		{
@@ -136,14 +126,6 @@ namespace UnityEngine
 		}
 
 		public void Rotate (float x, float y, float z, Space relativeTo = Space.Self) { Rotate(new Vector3(x, y, z), relativeTo); }
-
-		public void Rotate (Vector3 axis, float angle, Space relativeTo = Space.Self)
-		{
-			if (relativeTo == Space.Self)
-				localRotation = localRotation * Quaternion.AngleAxis(angle, axis);
-			else
-				rotation = Quaternion.AngleAxis(angle, axis) * rotation;
-		}
 
 		public void RotateAround (Vector3 point, Vector3 axis, float angle)
 		{
@@ -161,6 +143,5 @@ namespace UnityEngine
 
 		public void LookAt (Vector3 worldPosition) { LookAt(worldPosition, Vector3.up); }
 		public void LookAt (Transform target) { LookAt(target.position, Vector3.up); }
-		public void LookAt (Transform target, Vector3 worldUp) { LookAt(target.position, worldUp); }
 	}
 }
