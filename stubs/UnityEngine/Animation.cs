@@ -162,14 +162,12 @@ namespace UnityEngine
 		{
 			object arg = null;
 			foreach (MonoBehaviour b in GetComponents<MonoBehaviour>())
-				for (Type t = b.GetType(); t != null && arg == null; t = t.BaseType)
-					foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-					{
-						if (m.Name != e.functionName || m.GetParameters().Length != 1) continue;
-						Type p = m.GetParameters()[0].ParameterType;
-						arg = p == typeof(int) ? e.intParameter : p == typeof(float) ? e.floatParameter : p == typeof(string) ? e.stringParameter : p == typeof(AnimationEvent) ? e : (object)e.objectReferenceParameter;
-						break;
-					}
+				foreach (MethodInfo m in Engine.Methods(b.GetType(), e.functionName))
+				{
+					if (arg != null || m.GetParameters().Length != 1) continue;
+					Type p = m.GetParameters()[0].ParameterType;
+					arg = p == typeof(int) ? e.intParameter : p == typeof(float) ? e.floatParameter : p == typeof(string) ? e.stringParameter : p == typeof(AnimationEvent) ? e : (object)e.objectReferenceParameter;
+				}
 			gameObject.SendMessage(e.functionName, arg, SendMessageOptions.DontRequireReceiver);
 		}
 	}

@@ -110,7 +110,7 @@ namespace UnityEngine
 
 		// ---- messages ----
 
-		static MethodInfo[] Methods (Type type, string name)
+		internal static MethodInfo[] Methods (Type type, string name)
 		{
 			if (!_methods.TryGetValue((type, name), out MethodInfo[] found))
 			{
