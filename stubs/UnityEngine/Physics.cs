@@ -255,12 +255,13 @@ namespace UnityEngine
 			List<Collider> all = Live();
 			HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>(new PairComparer());
 			List<(Collider, Collider)> order = new List<(Collider, Collider)>();
+			Rigidbody[] bodies = all.ConvertAll(c => c.attachedRigidbody).ToArray();
 			for (int i = 0; i < all.Count; i++)
 				for (int j = i + 1; j < all.Count; j++)
 				{
 					Collider a = all[i], b = all[j];
 					if (!a.isTrigger && !b.isTrigger || a.gameObject == b.gameObject) continue;
-					Rigidbody ra = a.attachedRigidbody, rb = b.attachedRigidbody;
+					Rigidbody ra = bodies[i], rb = bodies[j];
 					if (ra != null && ra == rb) continue;
 					if (ra == null && rb == null && !(a is CharacterController) && !(b is CharacterController)) continue;
 					if (Overlap(a, b) && now.Add((a, b))) order.Add((a, b));
