@@ -7,11 +7,7 @@ public class EnemyTests
 	// Loads "Main" with the intro and the tutorial skipped and the heroine put where the test needs her.
 	static GameObject Play (Vector3 at)
 	{
-		Scenes.Register();
-		Host.LoadLevel("Main");
-		Object.FindObjectOfType<IntroductionFTUE>().skipIntro = true;
-		Object.FindObjectOfType<FTUE>().ftueCurrentState = 99;
-		GameObject player = GameObject.FindWithTag("Player");
+		GameObject player = Playing.Main();
 		player.transform.position = at;
 		Host.Step();
 		return player;

@@ -6,22 +6,10 @@ public class HeroineTests
 	// Loads "Main" with the intro skipped, so the heroine is under control from the first frame.
 	static GameObject Play (Vector3 start = default(Vector3), string yAxis = "false")
 	{
-		Scenes.Register();
-		PlayerPrefs.SetString("YAxis", yAxis);
-		Host.LoadLevel("Main");
-		Object.FindObjectOfType<IntroductionFTUE>().skipIntro = true;
-		GameObject player = GameObject.FindWithTag("Player");
+		GameObject player = Playing.Main(false, yAxis);
 		player.transform.position = start;
 		Host.Step();
 		return player;
-	}
-
-	static void Press (string button)
-	{
-		Host.SetButton(button, true);
-		Host.Step();
-		Host.SetButton(button, false);
-		Host.Step();
 	}
 
 	// One step of a menu's stick, once its scroll timer has run out.
@@ -103,10 +91,10 @@ public class HeroineTests
 		Assert.InRange(cam.angleH, 80f, 100f);
 		Assert.True(cam.angleV < 0f);
 		Assert.Equal(cam.angleH, cam.transform.eulerAngles.y, 1);
-		Press("Select");
+		Playing.Press("Select");
 		Assert.False(cam.isAxeYInvert);
 
-		Press("R3");
+		Playing.Press("R3");
 		Host.Run(1f);
 		Assert.Equal(0f, cam.angleH, 1);
 		Assert.Equal(4.6f, cam.angleV, 1);
@@ -133,29 +121,29 @@ public class HeroineTests
 	{
 		Play();
 		TimeManager time = TimeManager.instance;
-		Press("Start");
+		Playing.Press("Start");
 		Assert.True(time.gamePaused);
 		Assert.Equal(0f, time.playerTimeScale);
 		Assert.True(GameObject.Find("PauseMenu").activeSelf);
 		Assert.False(LightBombGauge.instance.gameObject.activeSelf);
 		Assert.Null(GameObject.Find("gauge_BG"));
-		Press("A");
+		Playing.Press("A");
 		Assert.False(time.gamePaused);
 		Assert.Equal(1f, time.camTimeScale);
 		Assert.Null(GameObject.Find("PauseMenu"));
 		Assert.True(GameObject.Find("gauge_BG").activeSelf);
 
-		Press("Start");
+		Playing.Press("Start");
 		Stick("Vertical", -1f);
 		Assert.Equal(1, GameObject.Find("PauseMenu/Pause").GetComponent<PauseIngame>().menuItem);
-		Press("A");
+		Playing.Press("A");
 		Assert.NotNull(GameObject.Find("PauseMenu/OptionsInGame"));
 		Assert.Null(GameObject.Find("PauseMenu/Pause"));
-		Press("B");
+		Playing.Press("B");
 		PauseIngame pause = GameObject.Find("PauseMenu/Pause").GetComponent<PauseIngame>();
 		Stick("Vertical", -1f);
 		Assert.Equal(2, pause.menuItem);
-		Press("A");
+		Playing.Press("A");
 		Assert.Equal("MainMenu", Application.loadedLevelName);
 	}
 
@@ -163,9 +151,9 @@ public class HeroineTests
 	public void Job10_InGameOptionsInvertTheCameraAndSwapTheTextureSets ()
 	{
 		Play();
-		Press("Start");
+		Playing.Press("Start");
 		Stick("Vertical", -1f);
-		Press("A");
+		Playing.Press("A");
 		OptionsInGame options = Object.FindObjectOfType<OptionsInGame>();
 		Assert.Equal("Reprendre", options.newGame.text);
 		Stick("Vertical", -1f);
@@ -184,11 +172,11 @@ public class HeroineTests
 		Assert.Equal("PopupEN0", Object.FindObjectOfType<FTUEImgHolder>().tutoPopUps[0].name);
 		Assert.Equal("IntroEN0", DialoguesHolder.instance.IntroDialBox[0].name);
 
-		Press("A");
+		Playing.Press("A");
 		Assert.True(PFA_CamControl3.instance.isAxeYInvert);
 		Assert.Equal("true", PlayerPrefs.GetString("YAxis"));
 		Assert.Equal("EN", PlayerPrefs.GetString("Language"));
-		Press("B");
+		Playing.Press("B");
 		Assert.NotNull(GameObject.Find("PauseMenu/Pause"));
 		Assert.True(Host.Errors.Count == 0, string.Join("\n", Host.Errors));
 	}
@@ -259,11 +247,11 @@ public class HeroineTests
 	public void DoesNotMoveWhilePausedAndStrafesWithTheShotAtTheMatchingBalance ()
 	{
 		GameObject player = Play();
-		Press("Start");
+		Playing.Press("Start");
 		Host.SetAxis("Horizontal", 1f);
 		Host.Run(0.5f);
 		Assert.True(player.transform.position.magnitude < 0.01f);
-		Press("Start");
+		Playing.Press("Start");
 		Balance.instance.balance = -1;
 		Host.SetAxis("Shot", 1f);
 		Host.Run(0.5f);

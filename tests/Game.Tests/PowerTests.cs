@@ -7,13 +7,10 @@ public class PowerTests
 	// "Main" with the intro skipped and the tutorial over, so her powers answer from the first frame.
 	static GameObject Play (int balance = 0)
 	{
-		Scenes.Register();
-		Host.LoadLevel("Main");
-		Object.FindObjectOfType<IntroductionFTUE>().skipIntro = true;
-		Object.FindObjectOfType<FTUE>().ftueCurrentState = 99;
+		GameObject player = Playing.Main();
 		Object.FindObjectOfType<Balance>().balance = balance;
 		Host.Step();
-		return GameObject.FindWithTag("Player");
+		return player;
 	}
 
 	// Stands her a distance in front of an enemy (facing it along +z) and aims the right stick at it, as a player tracks it.
@@ -39,21 +36,13 @@ public class PowerTests
 		Host.SetAxis("HorizontalLook", 0f);
 	}
 
-	static void Press (string button)
-	{
-		Host.SetButton(button, true);
-		Host.Step();
-		Host.SetButton(button, false);
-		Host.Step();
-	}
-
 	[Fact]
 	public void Job13_HoldingShotAtTheCrystalChargesThenTurnsTheDayAndWarpsIt_LettingGoCancels ()
 	{
 		Play();
 		Cristal cristal = Cristal.instance;
 		cristal.canPushHUD = true; // as the crystal tutorial does once she has looked at it
-		Press("L1");
+		Playing.Press("L1");
 		Assert.Equal(2, LightBombGauge.instance.currentSlot);
 		Host.Run(0.2f);
 		Assert.NotNull(GameObject.Find("CristalHUD(Clone)"));
@@ -248,7 +237,7 @@ public class PowerTests
 		GameObject enemy = GameObject.Find("EnemyCac");
 		player.transform.position = enemy.transform.position - new Vector3(0f, 0f, 6f);
 		Host.Step();
-		Press("L1");
+		Playing.Press("L1");
 		Host.Step();
 		Assert.True(enemy.GetComponent<Cac>()._isStunned);
 		Assert.Equal(1, LightBombGauge.instance.currentSlot);
@@ -289,7 +278,7 @@ public class PowerTests
 		SuperPouvoirGauje super = SuperPouvoirGauje.instance;
 		Assert.True(super.gaujeCharged);
 		Assert.NotNull(GameObject.Find("BtnB(Clone)"));
-		Press("B");
+		Playing.Press("B");
 		Host.Run(1f);
 		Assert.True(super.inSuperPouvoir);
 		Assert.Equal(0.2f, TimeManager.instance.playerTimeScale);
@@ -387,14 +376,14 @@ public class PowerTests
 	public void AtBalanceZeroTheBombIsSmall_WithNoSlotLeftNoneIsThrown ()
 	{
 		Play();
-		Press("L1");
+		Playing.Press("L1");
 		LightExplosionBehaviour bomb = GameObject.Find("LightBombSmall(Clone)").GetComponent<LightExplosionBehaviour>();
 		Assert.Equal(5f, bomb.AoE);
-		Press("L1");
-		Press("L1");
+		Playing.Press("L1");
+		Playing.Press("L1");
 		Assert.Equal(0, LightBombGauge.instance.currentSlot);
 		Host.Run(1.1f);
-		Press("L1");
+		Playing.Press("L1");
 		Assert.Null(GameObject.Find("LightBombSmall(Clone)"));
 		Assert.Empty(Host.Errors);
 	}

@@ -7,12 +7,9 @@ public class SoundHudTests
 	// Loads "Main" with the intro skipped, so the heroine is under control from the first frame.
 	static GameObject Play ()
 	{
-		Scenes.Register();
-		Host.LoadLevel("Main");
-		Object.FindObjectOfType<IntroductionFTUE>().skipIntro = true;
-		Object.FindObjectOfType<FTUE>().ftueCurrentState = 99;
+		GameObject player = Playing.Main();
 		Host.Step();
-		return GameObject.FindWithTag("Player");
+		return player;
 	}
 
 	// Walks the heroine's CharacterController along the sound zones' strip to x, a step a frame

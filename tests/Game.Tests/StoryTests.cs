@@ -7,11 +7,10 @@ public class StoryTests
 	// Loads "Main"; skipIntro is the game's own switch that lets the heroine play at once.
 	static GameObject Load (bool skipIntro = true)
 	{
-		Scenes.Register();
-		Host.LoadLevel("Main");
+		GameObject heroine = Playing.Main(false);
 		IntroductionFTUE.instance.skipIntro = skipIntro;
 		Host.Step();
-		return GameObject.FindWithTag("Player");
+		return heroine;
 	}
 
 	static void Put (GameObject heroine, Vector3 position)
