@@ -11,14 +11,6 @@ public static partial class Scenes
 		return clips;
 	}
 
-	static Texture2D[] Texs (string name, int count)
-	{
-		Texture2D[] texs = new Texture2D[count];
-		for (int i = 0; i < count; i++)
-			texs[i] = Tex(name + i);
-		return texs;
-	}
-
 	static AnimationEvent Event (string function, float time, int arg)
 	{
 		AnimationEvent e = Event(function, time);

@@ -9,14 +9,6 @@ public static partial class Scenes
 	public static readonly Vector3 FinalZone = new Vector3(0f, 0f, 180f), ArenaZone = new Vector3(0f, 0f, 150f);
 	public static readonly Vector3[] ArtefactSpots = { new Vector3(-20f, 0f, 40f), new Vector3(-20f, 0f, 60f), new Vector3(-20f, 0f, 80f) };
 
-	static Texture2D[] StoryTexs (string name, int count)
-	{
-		Texture2D[] t = new Texture2D[count];
-		for (int i = 0; i < count; i++)
-			t[i] = Tex(name + i);
-		return t;
-	}
-
 	static AudioClip[] StoryLines (string name, params float[] lengths)
 	{
 		AudioClip[] a = new AudioClip[lengths.Length];
@@ -44,21 +36,21 @@ public static partial class Scenes
 
 		// Screen holders, parked off screen until slid in.
 		Add<DialoguesHolder>(GuiTexture("DialoguesHolder").gameObject, d => { d.viewPosX = 0.5f; d.viewPosY = 0.1f;
-			d.FTUEDialBox = StoryTexs("FTUEDial", 10); d.IntroDialBox = StoryTexs("IntroDial", 5); d.dialoguesBox = StoryTexs("Dial", 8); });
-		Add<ObjectifsImgHolder>(GuiTexture("ObjectifsImgHolder").gameObject, o => { o.viewPosX = 0.85f; o.objectifs = StoryTexs("Objectif", 6); });
-		Add<FTUEImgHolder>(GuiTexture("FTUEImgHolder").gameObject, f => { f.viewPosX = 0.15f; f.tutoPopUps = StoryTexs("PopUp", 1); });
+			d.FTUEDialBox = Texs("FTUEDial", 10); d.IntroDialBox = Texs("IntroDial", 5); d.dialoguesBox = Texs("Dial", 8); });
+		Add<ObjectifsImgHolder>(GuiTexture("ObjectifsImgHolder").gameObject, o => { o.viewPosX = 0.85f; o.objectifs = Texs("Objectif", 6); });
+		Add<FTUEImgHolder>(GuiTexture("FTUEImgHolder").gameObject, f => { f.viewPosX = 0.15f; f.tutoPopUps = Texs("PopUp", 1); });
 		GameObject ftueGui = Obj("FTUEGUI");
 		GuiTexture("LeftGUI", ftueGui);
 		GuiTexture("RightGUI", ftueGui);
 		Add<FTUEGUI>(ftueGui, f => { f.viewPosXLeftLight = 0.1f; f.viewPosXLeftDark = 0.2f; f.viewPosXRightLight = 0.8f; f.viewPosXRightDark = 0.7f;
-			f.texturesFR = StoryTexs("TutoFR", 22); f.texturesEN = StoryTexs("TutoEN", 22); f.textures = new List<Texture>(); });
-		Add<FTUEArrow>(GuiTexture("FTUEArrow").gameObject, a => { a.viewPosXLeft = 0.3f; a.viewPosXRight = 0.7f; a.arrows = StoryTexs("Arrow", 2); });
+			f.texturesFR = Texs("TutoFR", 22); f.texturesEN = Texs("TutoEN", 22); f.textures = new List<Texture>(); });
+		Add<FTUEArrow>(GuiTexture("FTUEArrow").gameObject, a => { a.viewPosXLeft = 0.3f; a.viewPosXRight = 0.7f; a.arrows = Texs("Arrow", 2); });
 		Add<IntroHolder>(GuiTexture("IntroHolder").gameObject);
 
 		// Tutorial: the flow and its trigger steps 0 to 5 along the way.
 		GameObject[] first = { GameObject.Find("EnemyCac"), GameObject.Find("EnemyDist") };
 		Add<FTUE>(Obj("FTUE"), f => { f.firstEnemy = first; f.backUpBeginFTUE = new GameObject[0]; f.backUpEndFTUE = new GameObject[0];
-			f.FTUETexturesFR = StoryTexs("FtueFR", 2); f.FTUETexturesEN = StoryTexs("FtueEN", 2); f.usedTextures = new List<Texture2D>(); f.cristal = GameObject.Find("Cristal"); });
+			f.FTUETexturesFR = Texs("FtueFR", 2); f.FTUETexturesEN = Texs("FtueEN", 2); f.usedTextures = new List<Texture2D>(); f.cristal = GameObject.Find("Cristal"); });
 		for (int i = 0; i < FtueZones.Length; i++)
 		{
 			int step = i;

@@ -7,8 +7,6 @@ using UnityEngine;
 /// </summary>
 public static partial class Scenes
 {
-	public static readonly string[] BuildOrder = { "SplashScreen", "IntroVideoLogo", "MainMenu", "Main", "EndOfPrologue" };
-
 	/// <summary>Resets the engine and registers every scene in build order.</summary>
 	public static void Register ()
 	{
@@ -49,6 +47,15 @@ public static partial class Scenes
 	public static Texture2D Tex (string name, int width = 64, int height = 64)
 	{
 		return new Texture2D(width, height) { name = name };
+	}
+
+	/// <summary>Blank textures named name0, name1, ...</summary>
+	static Texture2D[] Texs (string name, int count)
+	{
+		Texture2D[] texs = new Texture2D[count];
+		for (int i = 0; i < count; i++)
+			texs[i] = Tex(name + i);
+		return texs;
 	}
 
 	/// <summary>A silent clip of a length.</summary>
