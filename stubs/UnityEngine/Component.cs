@@ -64,7 +64,7 @@ namespace UnityEngine
 				if (_enabled == value)
 					return;
 				_enabled = value;
-				Engine.RefreshLife(this);
+				Engine.Refresh(this);
 			}
 		}
 

@@ -75,9 +75,7 @@ namespace UnityEngine
 			}
 		}
 
-		internal static void RefreshLife (Component c) { Refresh(c); }
-
-		static void Refresh (Component c)
+		internal static void Refresh (Component c)
 		{
 			if (suspended > 0 || c.destroyed)
 				return;
