@@ -56,8 +56,10 @@ public static class Program
 		Host.SetAxis("Vertical", 0f);
 		run(0.5f);
 		Say("heroine at " + player.transform.position);
-		Host.SetAxis("Horizontal", 1f);           // dash to the right
-		Press("R1", run);
+		Host.SetAxis("Horizontal", 1f);           // dash to the right, R1 held as a player does
+		Host.SetButton("R1", true);
+		run(0.5f);
+		Host.SetButton("R1", false);
 		run(0.5f);
 		Host.SetAxis("Horizontal", 0f);
 		Say("heroine at " + player.transform.position + " after a dash, dash gauge " + DashGauge.instance.hp.ToString("0"));

@@ -82,8 +82,8 @@ public static partial class Scenes
 		Add<ShootManager>(player, s =>
 		{
 			s.lightShot = lightShot; s.feedbackRaycast = marker; s.darkShotSpawn = Obj("DarkShotSpawn", player);
-			s.lightShotSpawn = Obj("LightShotSpawn", player); s.enemyLayer = LayerMask.GetMask("LD");
-			s.damageLightPerTick = 20f; s.damageDarkPerTick = 20f; s.damageDarkFinal = 30f; s.canUseAttack = true; s.canUseDarkPower = true;
+			s.lightShotSpawn = Obj("LightShotSpawn", player);
+			s.damageDarkPerTick = 20f; s.damageDarkFinal = 30f; s.canUseAttack = true; s.canUseDarkPower = true;
 			s.darkAttackMinDist = 8f;
 		});
 		Add<lightBombManager>(player, l => { l.feedBackRaycast = marker; l.LDMask = ld; l.RangesOfEffect = new Vector3(8f, 5f, 30f); l.lightBombCD = 1f; });
@@ -257,9 +257,14 @@ public static partial class Scenes
 		Add<BoxCollider>(respawn, c => { c.isTrigger = true; c.size = new Vector3(4f, 2f, 4f); });
 		Add<RespawnCheckPoint>(respawn);
 		controller.lastRespawnPoint = respawn;
+		Add<RespawnCheckPoint>(Trigger(Obj("Respawn2", null, new Vector3(0f, 1f, 22f)), new Vector3(6f, 2f, 4f))); // the next one on her way
 		GameObject fall = Obj("FallZone", null, new Vector3(0f, -20f, 0f));
 		Add<BoxCollider>(fall, c => { c.isTrigger = true; c.size = new Vector3(400f, 2f, 400f); });
 		Add<RespawnDetector>(fall, r => { r.timerFade = 1f; r.FallDamage = 20f; r.refillDash = true; });
+
+		// Footstep surfaces in the dirt on her way out of the start (+z): snow, then ice
+		Add<SfxFootstepTrigger>(Trigger(Obj("SnowSurface", null, new Vector3(0f, 1f, 4f)), new Vector3(4f, 4f, 4f)), f => { f.type = SfxFootstepTrigger.Type.Snow; f.exitType = SfxFootstepTrigger.Type.Dirt; });
+		Add<SfxFootstepTrigger>(Trigger(Obj("IceSurface", null, new Vector3(0f, 1f, 12f)), new Vector3(4f, 4f, 6f)), f => { f.type = SfxFootstepTrigger.Type.Ice; f.exitType = SfxFootstepTrigger.Type.Dirt; });
 
 		MainPowers();
 		MainEnemies();

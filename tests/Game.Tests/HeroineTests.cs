@@ -21,17 +21,6 @@ public class HeroineTests
 		Host.SetAxis(axis, 0f);
 	}
 
-	static GameObject Trigger<T> (string name, Vector3 position, Vector3 size) where T : Component
-	{
-		GameObject go = new GameObject(name);
-		go.transform.position = position;
-		BoxCollider box = go.AddComponent<BoxCollider>();
-		box.isTrigger = true;
-		box.size = size;
-		go.AddComponent<T>();
-		return go;
-	}
-
 	[Fact]
 	public void Job07_StickMovesHerRelativeToTheCamera_SpeedsFlagsClipsAndFootstepSurface ()
 	{
@@ -42,15 +31,12 @@ public class HeroineTests
 		Assert.InRange(player.transform.position.y, -0.05f, 0.05f);
 		Assert.True(anim.IsPlaying("Arthya_idle"));
 
-		// The camera looks along +z: a light push walks her that way.
-		SfxFootstepTrigger snow = Trigger<SfxFootstepTrigger>("SnowVolume", new Vector3(0f, 1f, 1f), new Vector3(4f, 4f, 4f)).GetComponent<SfxFootstepTrigger>();
-		snow.type = SfxFootstepTrigger.Type.Snow;
-		snow.exitType = SfxFootstepTrigger.Type.Stone;
+		// The camera looks along +z: a light push walks her that way, onto the snow on her way.
 		Host.SetAxis("Vertical", 0.75f);
-		Host.Run(1f);
+		Host.Run(2.5f);
 		ThirdPersonControllerCS controller = player.GetComponent<ThirdPersonControllerCS>();
 		Assert.InRange(controller.moveSpeed, 1.45f, 1.51f);
-		Assert.True(player.transform.position.z > 1f);
+		Assert.True(player.transform.position.z > 3f);
 		Assert.InRange(player.transform.position.x, -0.05f, 0.05f);
 		Assert.True(states.isWalking && !states.isRunning);
 		Assert.True(anim.IsPlaying("Arthya_walk_event"));
@@ -58,18 +44,19 @@ public class HeroineTests
 		Assert.Equal(PlayerFootsteps.GroundSurface.Snow, steps.groundSurface);
 		Assert.StartsWith("WalkSnow", steps.walkSource.lastPlayedOneShot.name);
 
-		// Past trotAfterSeconds of walking she trots; a full push runs.
-		Host.Run(3f);
+		// Past trotAfterSeconds of walking she trots, off the snow and onto the ice; a full push runs her off it onto dirt.
+		Host.Run(3.5f);
 		Assert.InRange(controller.moveSpeed, 2.9f, 3.01f);
-		Assert.Equal(PlayerFootsteps.GroundSurface.Stone, steps.groundSurface);
+		Assert.Equal(PlayerFootsteps.GroundSurface.Ice, steps.groundSurface);
+		Assert.StartsWith("WalkIce", steps.walkSource.lastPlayedOneShot.name);
 		Host.SetAxis("Vertical", 0f);
 		Host.SetAxis("Horizontal", 1f);
-		Host.Run(1f);
+		Host.Run(1.5f);
 		Assert.InRange(controller.moveSpeed, 5.8f, 6.01f);
 		Assert.True(player.transform.position.x > 3f);
 		Assert.True(states.isRunning && !states.isWalking);
 		Assert.True(anim.IsPlaying("Arthya_runV2_event"));
-		Assert.StartsWith("RunStone", steps.runSource.lastPlayedOneShot.name);
+		Assert.StartsWith("RunDirt", steps.runSource.lastPlayedOneShot.name);
 		Assert.True(Host.Errors.Count == 0, string.Join("\n", Host.Errors));
 	}
 
@@ -214,14 +201,16 @@ public class HeroineTests
 	[Fact]
 	public void Job12_FallZonePutsHerBackAtTheLastCheckpointWithDamageAndFade ()
 	{
-		GameObject player = Play();
-		GameObject checkpoint = Trigger<RespawnCheckPoint>("Checkpoint2", new Vector3(10f, 1f, 0f), new Vector3(2f, 2f, 2f));
-		player.transform.position = new Vector3(10f, 0f, 0f);
-		Host.Step();
+		// On her way out of the start she runs through the next checkpoint.
+		GameObject player = Play(new Vector3(0f, 0f, 16f));
+		Host.SetAxis("Vertical", 1f);
+		Host.Run(1f);
+		Host.SetAxis("Vertical", 0f);
+		GameObject checkpoint = GameObject.Find("Respawn2");
 		Assert.Same(checkpoint, ThirdPersonControllerCS.instance.lastRespawnPoint);
 		player.transform.position = new Vector3(5f, -20f, 5f);
 		Host.Step();
-		Assert.Equal(new Vector3(10f, 1f, 0f), player.transform.position);
+		Assert.True(Vector3.Distance(checkpoint.transform.position, player.transform.position) < 0.3f);
 		Assert.InRange(player.GetComponent<lifeGauje>().hp, 79f, 81f);
 		Assert.True(GameObject.Find("iTween Camera Fade").guiTexture.color.a > 0.8f);
 		Assert.True(Host.Errors.Count == 0, string.Join("\n", Host.Errors));
