@@ -63,8 +63,11 @@ public class HeroineTests
 	[Fact]
 	public void Job08_RightStickOrbits_YInversion_R3Recentres_WallPullsIn_TargetLocks ()
 	{
-		// Away from the crystal, whose tutorial freezes time when it comes to the screen centre.
-		GameObject player = Play(new Vector3(-20f, 0f, -20f), "true");
+		// Away from the crystal, the tutorial over and the balance at 1 from the start, for the mono stun that locks the camera.
+		GameObject player = Playing.Main(true, "true");
+		Object.FindObjectOfType<Balance>().balance = 1;
+		player.transform.position = new Vector3(-20f, 0f, -20f);
+		Host.Step();
 		PFA_CamControl3 cam = Camera.main.GetComponent<PFA_CamControl3>();
 		Assert.True(cam.isAxeYInvert);
 		Host.Run(0.5f);
@@ -93,13 +96,16 @@ public class HeroineTests
 		Assert.True(Vector3.Distance(cam.transform.position, player.transform.position) < far - 0.5f);
 		Object.Destroy(wall);
 
-		GameObject target = new GameObject("LockTarget");
-		target.transform.position = new Vector3(-10f, 0f, -10f);
-		cam.target = target.transform;
+		// L1 on the enemy she aims at stuns it and locks the camera on it: stepping aside, she keeps facing it.
+		GameObject enemy = Playing.Face("EnemyCac", 7f);
+		Host.SetButton("L1", true);
+		Host.SetAxis("Horizontal", 1f);
 		Host.Run(1f);
+		Assert.Same(enemy.transform, cam.target);
 		Assert.False(cam.playerCanRotate);
-		Assert.InRange(player.transform.eulerAngles.y, 44f, 46f);
-		Assert.True(Vector3.Dot(cam.transform.forward, (target.transform.position - cam.transform.position).normalized) > 0.99f);
+		Assert.True(player.transform.position.x > enemy.transform.position.x + 1f);
+		Assert.True(Vector3.Dot(player.transform.forward, (enemy.transform.position - player.transform.position).normalized) > 0.99f);
+		Assert.True(Vector3.Dot(cam.transform.forward, (enemy.transform.position - cam.transform.position).normalized) > 0.99f);
 		Assert.True(Host.Errors.Count == 0, string.Join("\n", Host.Errors));
 	}
 
@@ -171,23 +177,30 @@ public class HeroineTests
 	[Fact]
 	public void Job11_HitsHurtSoundAndFlash_HpRegenerates_DeathRespawnsHerAtFullHp ()
 	{
+		// She runs west into the light barrage: its trigger hurts her.
 		GameObject player = Play();
 		lifeGauje life = player.GetComponent<lifeGauje>();
 		GUITexture overlay = GameObject.Find("DamagesGUI").guiTexture;
-		life.TakeDammage(30f, false, false, null);
-		Assert.Equal(70f, life.hp);
+		Host.SetAxis("Horizontal", -1f);
+		for (int i = 0; i < 180 && life.hp == 100f; i++)
+			Host.Step();
+		Host.SetAxis("Horizontal", 0f);
+		Assert.InRange(life.hp, 90f, 90.2f);
 		Assert.True(GameObject.Find("Player/AUDIO_Hit").GetComponent<SfxplayerHitCac>().sourceImpact.isPlaying);
 		Host.Run(0.1f);
 		Assert.True(overlay.color.a > 0.2f);
-		Host.Run(2f);
+		Host.Run(1f);
+		Assert.InRange(life.hp, 95f, 96f);
+		Host.Run(1f);
 		Assert.Equal(0f, overlay.color.a);
-		Assert.InRange(life.hp, 79f, 81f);
 
-		player.transform.position = new Vector3(30f, 0f, 30f);
+		// Into it again and again, she falls to 0 hp.
 		Balance.instance.balance = 1;
-		Host.Step();
-		life.TakeDammage(200f, true, false, null);
-		Host.Step();
+		for (int i = 0; i < 60 && !TimeManager.instance.inCinematic; i++)
+		{
+			player.transform.position = new Vector3(i % 2 == 0 ? -6f : -3f, 0f, 0f);
+			Host.Step();
+		}
 		Assert.True(TimeManager.instance.inCinematic);
 		Assert.True(GameObject.Find("iTween Camera Fade").guiTexture.color.a > 0.5f);
 		Host.Run(3.2f);

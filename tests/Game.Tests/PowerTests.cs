@@ -13,29 +13,6 @@ public class PowerTests
 		return player;
 	}
 
-	// Stands her a distance in front of an enemy (facing it along +z) and aims the right stick at it, as a player tracks it.
-	static GameObject Face (string enemy, float distance, float seconds = 1f)
-	{
-		GameObject e = GameObject.Find(enemy);
-		GameObject.FindWithTag("Player").transform.position = e.transform.position - new Vector3(0f, 0f, distance);
-		Aim(e, seconds);
-		return e;
-	}
-
-	static void Aim (GameObject e, float seconds)
-	{
-		Transform at = e.transform.FindChild("Cube") ?? e.transform;
-		for (float t = 0f; t < seconds; t += 1f / 60f)
-		{
-			Vector3 v = Camera.main.WorldToViewportPoint(at.position);
-			Host.SetAxis("VerticalLook", Mathf.Clamp((v.y - 0.5f) * 4f, -1f, 1f));
-			Host.SetAxis("HorizontalLook", Mathf.Clamp((v.x - 0.5f) * 4f, -1f, 1f));
-			Host.Step();
-		}
-		Host.SetAxis("VerticalLook", 0f);
-		Host.SetAxis("HorizontalLook", 0f);
-	}
-
 	[Fact]
 	public void Job13_HoldingShotAtTheCrystalChargesThenTurnsTheDayAndWarpsIt_LettingGoCancels ()
 	{
@@ -133,7 +110,7 @@ public class PowerTests
 	{
 		Play(1);
 		GameObject viseur = GameObject.Find("Viseur");
-		GameObject enemy = Face("EnemyCac", 7f);
+		GameObject enemy = Playing.Face("EnemyCac", 7f);
 		Assert.Same(enemy, ShootManager.instance.tempEnemy);
 		Assert.True(ShootManager.instance.canUsePowers);
 		Assert.Equal("Viseur1", viseur.guiTexture.texture.name);
@@ -155,7 +132,7 @@ public class PowerTests
 	{
 		// She holds the target with a mono stun (L1), as the tutorial teaches, and channels on it.
 		Play(1);
-		GameObject melee = Face("EnemyCac", 7f);
+		GameObject melee = Playing.Face("EnemyCac", 7f);
 		LifeBar life = melee.GetComponent<LifeBar>();
 		Host.SetButton("L1", true);
 		Host.SetAxis("Shot", -1f);
@@ -176,7 +153,7 @@ public class PowerTests
 		Assert.False(TimeManager.instance.inCinematic);
 
 		// From then on a release between 1.5 and 2 s bursts on the target.
-		GameObject ranged = Face("EnemyDist", 6f);
+		GameObject ranged = Playing.Face("EnemyDist", 6f);
 		life = ranged.GetComponent<LifeBar>();
 		Host.SetButton("L1", true);
 		Host.SetAxis("Shot", -1f);
@@ -251,7 +228,7 @@ public class PowerTests
 	public void Job19_AtBalanceOneL1OnTheTargetStunsItAndLocksTheCameraWhileTheGaugeDrains_ReleaseEndsIt ()
 	{
 		Play(1);
-		GameObject enemy = Face("EnemyCac", 7f);
+		GameObject enemy = Playing.Face("EnemyCac", 7f);
 		Cac cac = enemy.GetComponent<Cac>();
 		Host.SetButton("L1", true);
 		Host.Step();
@@ -358,7 +335,7 @@ public class PowerTests
 	public void TheMonoStunEndsWhenTheGaugeRunsDry ()
 	{
 		Play(1);
-		GameObject enemy = Face("EnemyCac", 7f);
+		GameObject enemy = Playing.Face("EnemyCac", 7f);
 		Host.SetButton("L1", true);
 		Host.Run(5f);
 		Assert.True(enemy.GetComponent<Cac>()._isStunned);

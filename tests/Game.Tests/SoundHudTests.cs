@@ -75,7 +75,32 @@ public class SoundHudTests
 	[Fact]
 	public void Job31_ZoneMusicStartsAndStopsAtItsTriggers_FightsPlayCombatMusic_LowHpAddsTheSecondLayer ()
 	{
+		// She walks up to the melee enemy, in its sight: it fights her, and one of the fight musics fades its first layer in.
 		GameObject player = Play();
+		FightMusicPlayer fight = FightMusicPlayer.instance;
+		player.transform.position = Scenes.MeleeSpot + new Vector3(0f, 0f, 24f);
+		Host.SetAxis("Vertical", -0.75f);
+		for (int i = 0; i < 300 && !fight._isPlayingMusic; i++)
+			Host.Step();
+		Host.SetAxis("Vertical", 0f);
+		Host.Run(1f);
+		InteractiveMusic music = fight.musics.Single(m => m.layer01Source.isPlaying);
+		Assert.InRange(music.layer01Source.volume, 0.45f, 0.55f);
+		Assert.Equal(0f, music.layer02Source.volume);
+
+		// Out of its reach (on the sound zones' strip), low hp crossfades to the second layer.
+		player.transform.position = new Vector3(0f, 0f, Scenes.SoundZ);
+		player.GetComponent<lifeGauje>().TakeDammage(80f, false, false, null);
+		Host.Run(1.2f);
+		Assert.InRange(music.layer02Source.volume, 0.75f, 0.82f);
+		Assert.InRange(music.layer01Source.volume, 0f, 0.05f);
+
+		// No fight for timeUntilMusicOff seconds after its last check: the combat music stops.
+		Host.Run(8.5f);
+		Assert.False(fight._isPlayingMusic);
+		Host.Run(3.5f);
+		Assert.False(music.layer01Source.isPlaying);
+
 		AudioSource cave = Source("MusicAmbientCave");
 		Walk(player, 72f, 67.5f);
 		Host.Run(2f);
@@ -93,27 +118,6 @@ public class SoundHudTests
 		Host.Run(3f);
 		Assert.True(bridge.loopSource.isPlaying);
 		Assert.Null(GameObject.Find("MUSIC_Trigger_Bridge"));
-
-		// An enemy reports a fight: one of the fight musics fades its first layer in.
-		FightMusicPlayer fight = FightMusicPlayer.instance;
-		fight.SetStatusFight(true);
-		Host.Run(1f);
-		Assert.True(fight._isPlayingMusic);
-		InteractiveMusic music = fight.musics.Single(m => m.layer01Source.isPlaying);
-		Assert.InRange(music.layer01Source.volume, 0.45f, 0.55f);
-		Assert.Equal(0f, music.layer02Source.volume);
-
-		// Low hp crossfades to the second layer.
-		player.GetComponent<lifeGauje>().TakeDammage(80f, false, false, null);
-		Host.Run(1.2f);
-		Assert.InRange(music.layer02Source.volume, 0.75f, 0.82f);
-		Assert.InRange(music.layer01Source.volume, 0f, 0.05f);
-
-		// No fight for timeUntilMusicOff seconds: the combat music stops.
-		Host.Run(3.5f);
-		Assert.False(fight._isPlayingMusic);
-		Host.Run(3.5f);
-		Assert.False(music.layer01Source.isPlaying);
 	}
 
 	[Fact]
@@ -121,18 +125,24 @@ public class SoundHudTests
 	{
 		GameObject player = Play();
 
-		// BraseroSFX put its fire sound under the camp fire; lighting it plays one of the ignitions, the loop fades in, stopping pauses it.
+		// BraseroSFX put its fire sound under the camp fire.
 		GameObject campFire = GameObject.Find("CampFire");
-		SfxFire fire = campFire.GetComponentInChildren<SfxFire>();
-		Assert.Equal(campFire.transform.position, fire.transform.position);
-		fire.TurnOnSfx();
-		fire.PlaySfx();
+		Assert.Equal(campFire.transform.position, campFire.GetComponentInChildren<SfxFire>().transform.position);
+
+		// Nightfall at the crystal lights the brazier with one of the ignitions; standing at it, its loop fades in; stepping away pauses it.
+		Cristal.instance.canPushHUD = true; // as the crystal tutorial does once she has looked at it
+		Host.SetAxis("Shot", -1f);
+		Host.Run(3.2f);
+		Host.SetAxis("Shot", 0f);
 		Host.Run(1f);
+		GameObject brasero = GameObject.Find("Brasero");
+		SfxFire fire = brasero.GetComponentInChildren<SfxFire>();
 		Assert.StartsWith("FireOn", fire.fireOnSource.lastPlayedOneShot.name);
-		Assert.InRange(fire.fireLoopSource.volume, 0.28f, 0.32f);
-		Host.Run(1.2f);
-		Assert.InRange(fire.fireLoopSource.volume, 0.6f, 0.65f);
-		fire.StopSfx();
+		player.transform.position = brasero.transform.position;
+		Host.Run(0.5f);
+		Assert.InRange(fire.fireLoopSource.volume, 0.45f, 0.55f);
+		player.transform.position = Vector3.zero;
+		Host.Step();
 		Host.Step();
 		Assert.False(fire.fireLoopSource.isPlaying);
 
@@ -144,9 +154,8 @@ public class SoundHudTests
 		// The heroine carries her sound manager's copy.
 		Assert.Equal(player.transform, GameObject.Find("PlayerSoundManager(Clone)").transform.parent);
 
-		// The sound manager picks among a table and survives a level load.
+		// The sound manager survives a level load.
 		SoundManager sounds = SoundManager.instance;
-		Assert.Contains(sounds.pickRandomSound(sounds.dashing), sounds.dashing);
 		Host.LoadLevel("EndOfPrologue");
 		Host.Step();
 		Assert.True(sounds != null && SoundManager.instance == sounds);

@@ -150,7 +150,7 @@ public class StoryTests
 		Host.Run(6f);
 		Assert.Equal(3, Object.FindObjectsOfType<Transform>().Count(t => t.name == "FX_Spawn(Clone)"));
 
-		MusicAmbientBridge.instance.PlayMusicBridge();
+		Put(heroine, GameObject.Find("MUSIC_Trigger_Bridge").transform.position); // the bridge's music on her way to the end
 		Host.Run(6f);
 		Put(heroine, Scenes.FinalZone);
 		Host.Run(1.1f);
