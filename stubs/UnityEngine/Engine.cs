@@ -29,6 +29,7 @@ namespace UnityEngine
 		internal static bool creatingAsset;
 		internal static object pendingLevel;
 		internal static int frame;
+		static float _fixedTime;
 
 		internal static void Reset ()
 		{
@@ -46,6 +47,7 @@ namespace UnityEngine
 			creatingAsset = false;
 			pendingLevel = null;
 			frame = 0;
+			_fixedTime = 0f;
 		}
 
 		// ---- life cycle ----
@@ -449,6 +451,11 @@ namespace UnityEngine
 			frame++;
 			foreach (Component c in components.ToArray())
 				StartIfNeeded(c);
+			// FixedUpdate before Update, once per Unity's default fixed step of 0.02 s of scaled time.
+			for (_fixedTime += Time.deltaTime; _fixedTime >= 0.02f; _fixedTime -= 0.02f)
+				foreach (Component c in components.ToArray())
+					if (c.live)
+						Call(c, "FixedUpdate");
 			Physics.Simulate();
 			// Objects activated by physics messages get every Start before the first Update, as in Unity.
 			foreach (Component c in components.ToArray())

@@ -283,9 +283,13 @@ public class PowerTests
 		Assert.True(super.inSuperPouvoir);
 		Assert.Equal(0.2f, TimeManager.instance.playerTimeScale);
 		Assert.Equal(0.1f, TimeManager.instance.otherTimeScale);
+		// The enemies' clips slow with it.
+		Animation enemy = GameObject.Find("EnemyCac").GetComponentInChildren<LaunchAnim>().animation;
+		Assert.Equal(0.1f, enemy[enemy.clip.name].speed);
 		Assert.InRange(super.hp, 75f, 82f);
 		Host.Run(4.5f);
 		Assert.Equal(1f, TimeManager.instance.playerTimeScale);
+		Assert.Equal(1f, enemy[enemy.clip.name].speed);
 		Assert.False(super.inSuperPouvoir);
 		Assert.Null(GameObject.Find("BtnB(Clone)"));
 		Assert.Empty(Host.Errors);
