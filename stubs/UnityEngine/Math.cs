@@ -82,7 +82,8 @@ namespace UnityEngine
 			float angle = (float)Math.Acos(Mathf.Clamp(Dot(a, b), -1f, 1f));
 			if (angle <= maxRadiansDelta) return b * m;
 			Vector3 axis = Cross(a, b);
-			if (axis.sqrMagnitude < 1E-10f) axis = Math.Abs(a.y) < 0.99f ? Cross(a, up) : Cross(a, right);
+			// Opposite directions turn about the normal to current that Unity picks: the vertical for a flat one.
+			if (axis.sqrMagnitude < 1E-10f) axis = Math.Abs(a.z) > 0.7071f ? new Vector3(0f, -a.z, a.y) : new Vector3(-a.y, a.x, 0f);
 			return Quaternion.AngleAxis(maxRadiansDelta * Mathf.Rad2Deg, axis) * a * m;
 		}
 

@@ -142,6 +142,14 @@ namespace UnityEngine
 
 		internal override Vector3 Half() { return Physics.CapsuleHalf(radius, height, 1); }
 
+		// As in Unity the capsule stays upright whatever the rotation, offset by center in world space.
+		internal override void World(out Vector3 c, out Vector3 e)
+		{
+			Vector3 s = transform.lossyScale, h = Half();
+			c = transform.position + center;
+			e = new Vector3(Mathf.Abs(h.x * s.x), Mathf.Abs(h.y * s.y), Mathf.Abs(h.z * s.z));
+		}
+
 		// Moves by motion; walls are ignored, a solid collider's top met on the way down stops the fall.
 		public CollisionFlags Move(Vector3 motion)
 		{

@@ -41,6 +41,10 @@ public class HeroineTests
 		Host.Run(1f);
 		Assert.InRange(player.transform.position.y, -0.05f, 0.05f);
 		Assert.True(anim.IsPlaying("Arthya_idle"));
+		// Tilted where she stands, she stays grounded: the controller's capsule stays upright.
+		player.transform.rotation = Quaternion.Euler(-30f, 0f, 0f);
+		Host.Step();
+		Assert.True(ThirdPersonControllerCS.instance.IsGrounded());
 
 		// The camera looks along +z: a light push walks her that way.
 		SfxFootstepTrigger snow = Trigger<SfxFootstepTrigger>("SnowVolume", new Vector3(0f, 1f, 1f), new Vector3(4f, 4f, 4f)).GetComponent<SfxFootstepTrigger>();
@@ -70,6 +74,13 @@ public class HeroineTests
 		Assert.True(states.isRunning && !states.isWalking);
 		Assert.True(anim.IsPlaying("Arthya_runV2_event"));
 		Assert.StartsWith("RunStone", steps.runSource.lastPlayedOneShot.name);
+
+		// The stick reversed at a run: she turns round on the ground.
+		Host.SetAxis("Horizontal", -1f);
+		Host.Run(0.2f);
+		Assert.InRange(player.transform.position.y, -0.05f, 0.05f);
+		Host.Run(0.3f);
+		Assert.True(player.transform.forward.x < -0.99f);
 		Assert.True(Host.Errors.Count == 0, string.Join("\n", Host.Errors));
 	}
 
