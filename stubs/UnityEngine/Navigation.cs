@@ -1,4 +1,4 @@
-// Stands in for Unity 4's navigation: NavMeshAgent walks straight to its destination, NavMeshPath.
+// Stands in for Unity 4's navigation: NavMeshAgent walks straight over flat ground to its destination, NavMeshPath.
 
 namespace UnityEngine
 {
@@ -13,6 +13,7 @@ namespace UnityEngine
 	{
 		public float speed = 3.5f;
 		public float stoppingDistance;
+		public float height = 2f;
 		Vector3 target;
 		bool hasTarget, stopped;
 
@@ -44,16 +45,18 @@ namespace UnityEngine
 			stopped = false;
 		}
 
-		// No navmesh here: every straight path is complete.
+		// No navmesh here: the ground is flat, so only a target more than height above or below is out of reach.
 		public bool CalculatePath(Vector3 targetPosition, NavMeshPath path)
 		{
-			path.status = NavMeshPathStatus.PathComplete;
+			path.status = Mathf.Abs(targetPosition.y - transform.position.y) > height ? NavMeshPathStatus.PathPartial : NavMeshPathStatus.PathComplete;
 			return true;
 		}
 
 		internal override void EngineUpdate()
 		{
+			// It keeps to its own ground height, as on a navmesh.
 			Vector3 to = target - transform.position;
+			to.y = 0f;
 			float d = to.magnitude, dt = Time.deltaTime;
 			if (!hasTarget || stopped || d <= Mathf.Max(stoppingDistance, 1e-4f) || dt <= 0f)
 			{

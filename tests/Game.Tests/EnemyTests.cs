@@ -49,6 +49,16 @@ public class EnemyTests
 		Assert.True(Flat(cac, player) < 1.5f);
 		Assert.True(cac.transform.Find("Sword").animation.isPlaying);
 
+		// On a 4 m ledge, still within its reach: it chases her on its own ground, not up into the air.
+		GameObject ledge = new GameObject("Ledge");
+		ledge.transform.position = player.transform.position + new Vector3(0f, 3.5f, 4f);
+		ledge.AddComponent<BoxCollider>().size = new Vector3(4f, 1f, 4f);
+		player.transform.position += new Vector3(0f, 4f, 4f);
+		Host.Run(1f);
+		Assert.Equal(4f, player.transform.position.y, 3);
+		Assert.True(Flat(cac, player) < 1.5f);
+		Assert.Equal(0f, cac.transform.position.y);
+
 		// Out of reach above it: it runs to the cover farthest from her.
 		player.transform.position += new Vector3(0f, 10f, 0f);
 		Host.Run(0.1f);
@@ -200,6 +210,17 @@ public class EnemyTests
 		Assert.Equal(6f, creep.GetComponent<NavMeshAgent>().speed);
 		Assert.True(Until(() => lifeGauje.instance.hp < 100f, 2f));
 		Assert.Equal(2, creepAI.state);
+
+		// Out of reach above it: it runs for its cover point instead of chasing.
+		GameObject cover = new GameObject("CoverCAC");
+		cover.tag = "CoverCAC";
+		GameObject point = new GameObject("Point");
+		point.transform.parent = cover.transform;
+		point.transform.position = creep.transform.position + new Vector3(6f, 0f, 0f);
+		player.transform.position += new Vector3(0f, 10f, 0f);
+		Host.Run(0.2f);
+		Assert.Equal(3, creepAI.state);
+		Assert.Equal(point.transform.position, creep.GetComponent<NavMeshAgent>().destination);
 
 		// The caster shoots from range through its clip's event.
 		GameObject caster = GameObject.Find("OldCasterOmbre");
