@@ -40,6 +40,7 @@ public class AUDIO_Trigger_CliffExit_to_LD3 : MonoBehaviour {
             amb2d_ExteriorStorm.StopAmbExteriorStorm();
 
             musicAmbientLD3.PlayMusicLD3();
+            FightMusicPlayer.instance.whereIam = "LD3";
 
             // parentedTrigger is switched off along with this one, and nothing here re-enables
             // either, so this transition happens once.

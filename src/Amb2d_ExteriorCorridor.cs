@@ -61,8 +61,7 @@ public class Amb2d_ExteriorCorridor : MonoBehaviour
 				
 		if(soundIsPlaying == false && windCorridor.audio.volume >= 0)
 		{
-			// The fade-out uses fadeInTime. fadeOutTime only delays the pause.
-			windCorridor.audio.volume -= Time.deltaTime * (1/fadeInTime*windCorridorTargetVolume);
+			windCorridor.audio.volume -= Time.deltaTime * (1/fadeOutTime*windCorridorTargetVolume);
 		}
 	}
 }

@@ -78,21 +78,19 @@ public class Amb2d_ExteriorStorm : MonoBehaviour
 			windInTrees.audio.volume += Time.deltaTime * (1/fadeInTime*windInTreesTargetVolume);
 		}
 				
-		// The fade-outs use fadeInTime. If fadeOutTime is shorter, the sources pause before
-		// reaching zero.
 		if(soundIsPlaying == false && windStormy.audio.volume >= 0)
 		{
-			windStormy.audio.volume -= Time.deltaTime * (1/fadeInTime*windStormyTargetVolume);
+			windStormy.audio.volume -= Time.deltaTime * (1/fadeOutTime*windStormyTargetVolume);
 		}
 		
 		if(soundIsPlaying == false && windCorridor.audio.volume >= 0)
 		{
-			windCorridor.audio.volume -= Time.deltaTime * (1/fadeInTime*windCorridorTargetVolume);
+			windCorridor.audio.volume -= Time.deltaTime * (1/fadeOutTime*windCorridorTargetVolume);
 		}
 		
 		if(soundIsPlaying == false && windInTrees.audio.volume >= 0)
 		{
-			windInTrees.audio.volume -= Time.deltaTime * (1/fadeInTime*windInTreesTargetVolume);
+			windInTrees.audio.volume -= Time.deltaTime * (1/fadeOutTime*windInTreesTargetVolume);
 		}
 	}
 }

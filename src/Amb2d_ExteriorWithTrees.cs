@@ -71,15 +71,14 @@ public class Amb2d_ExteriorWithTrees : MonoBehaviour
 			windInTrees.audio.volume += Time.deltaTime * (1/fadeInTime*windInTreesTargetVolume);
 		}
 				
-		// The fade-out uses fadeInTime. fadeOutTime only sets the delay before pausing.
 		if(soundIsPlaying == false && windBase.audio.volume >= 0)
 		{
-			windBase.audio.volume -= Time.deltaTime * (1/fadeInTime*windBaseTargetVolume);
+			windBase.audio.volume -= Time.deltaTime * (1/fadeOutTime*windBaseTargetVolume);
 		}
 		
 		if(soundIsPlaying == false && windInTrees.audio.volume >= 0)
 		{
-			windInTrees.audio.volume -= Time.deltaTime * (1/fadeInTime*windInTreesTargetVolume);
+			windInTrees.audio.volume -= Time.deltaTime * (1/fadeOutTime*windInTreesTargetVolume);
 		}
 	}
 }

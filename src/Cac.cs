@@ -299,7 +299,7 @@ public class Cac : MonoBehaviour {
             _scriptIACac.UpdateSpeed(_scriptIACac.attackRunSpeed);
             _isSlowed = false;
         } else if (effectType == "tag") {
-            // _isTagged is never set true in this method, only reset after tagTime.
+            _isTagged = true;
             yield return new WaitForSeconds(tagTime);
             _isTagged = false;
         }

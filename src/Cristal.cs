@@ -360,9 +360,11 @@ public class Cristal : MonoBehaviour {
         if (other.gameObject.tag == "Player")
         {
            
-            // Leaving the zone cancels the charge without stopping the charge sound.
+            // Leaving the zone cancels the charge and stops the charge sound.
             if(hud != null)
                 Destroy(hud);
+            if(isCharging)
+                _scriptSFX.StopSfxCrystal();
             isCharging = false;
 			cristalAnim.animation["Take 001"].speed = originalAnimSpeed;
 			

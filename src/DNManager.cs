@@ -84,12 +84,10 @@ public class DNManager : MonoBehaviour {
         #region Switch isDay
         if (_isInTransition)
         {
-            // The timer is divided by the duration here and compared to the duration below, so the
-            // lerp factor passes 1 only when the duration is 1; with a 2 second duration the fog
-            // lerp clamps at 1 halfway and the swap comes after four seconds.
+            // The timer runs from 0 to 1 over the duration.
             _timerTransition += Time.deltaTime / _timerTransitionAmbiantLight;
             UpdateAmbiantLight();
-            if (_timerTransition > _timerTransitionAmbiantLight)
+            if (_timerTransition > 1)
             {
                 // _isDay flips only at the end, so UpdateAmbiantLight always fades away from the
                 // current state.

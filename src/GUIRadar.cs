@@ -87,7 +87,7 @@ public class GUIRadar : MonoBehaviour
 
 				// Behind the camera, points inside the central blindSpot box are skipped, because
 				// their direction would be unreliable.
-				if( position.z > 0 || (position.z < 0 && ( position.x > 0.5f + blindSpot/2.0f || position.x < 0.5f-blindSpot/2.0f) && (position.y < 0.5f-blindSpot/2.0f || position.y > 0.5f+blindSpot/2.0f)))
+				if( position.z > 0 || (position.z < 0 && ( position.x > 0.5f + blindSpot/2.0f || position.x < 0.5f-blindSpot/2.0f || position.y < 0.5f-blindSpot/2.0f || position.y > 0.5f+blindSpot/2.0f)))
 				{
 					float x = position.x * cam.pixelWidth; //Reconvertir la position de la cam en position de la fenetre
 					// Viewport y grows upward and GUI y grows downward, so y is flipped.

@@ -346,9 +346,7 @@ public class IACac : MonoBehaviour
 		if (!_isCallingBackUp) {_scriptCac.CacSounds.GetComponent<Sfx_EnemyCacSounds>().PlaySfxCall() ;}
 		_isCallingBackUp = true;
 		_multiplicatorAggro = 10f;
-		// The caller itself carries the Enemy tag and is within range, so it re-enters
-		// UpdateState("attack") too; the running flag stops this from recursing.
-		GameObject[] _enemies = GameObject.FindGameObjectsWithTag("Enemy").Where( go => Vector3.Distance(_currentTransform.position, go.transform.position) < callArea ).ToArray();
+		GameObject[] _enemies = GameObject.FindGameObjectsWithTag("Enemy").Where( go => Vector3.Distance(_currentTransform.position, go.transform.position) < callArea && go != gameObject ).ToArray();
 		foreach (var go in _enemies)
 		{
 			// Ranged allies are checked through EnemyDist and melee allies through Cac; stunned

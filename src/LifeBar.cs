@@ -67,7 +67,7 @@ public class LifeBar : MonoBehaviour {
             {
                 _scriptIACac.slowFx.GetComponent<PKFxFX>().StopEffect();
             }
-            else
+            else if (_scriptIADist != null)
             {
                 _scriptIADist.slowFx.GetComponent<PKFxFX>().StopEffect();
             }
@@ -98,7 +98,7 @@ public class LifeBar : MonoBehaviour {
 
             GetComponent<IACac>().OnTarget();
         }
-        else
+        else if (_scriptIADist != null)
         {
             if (_scriptIADist.GetStatusTagged())
             {

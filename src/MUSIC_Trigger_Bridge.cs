@@ -22,6 +22,7 @@ public class MUSIC_Trigger_Bridge : MonoBehaviour {
             MusicAmbientLD3.instance.StopMusicLD3();
 
             musicAmbientBridge.PlayMusicBridge();
+            FightMusicPlayer.instance.whereIam = "bridge";
 
             gameObject.SetActive (false);
         }

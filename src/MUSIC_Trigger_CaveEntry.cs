@@ -22,6 +22,7 @@ public class MUSIC_Trigger_CaveEntry : MonoBehaviour {
         if(other.tag == "Player")
         {
             musicAmbientCave.PlayMusicCave();
+            FightMusicPlayer.instance.whereIam = "cave";
 
             gameObject.SetActive (false);
         }

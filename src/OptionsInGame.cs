@@ -79,7 +79,6 @@ public class OptionsInGame : MonoBehaviour {
 		{
 			isEnglish = false;
 		}
-		UpdateGUI ();
 		UpdateQualityTXT ();
 		UpdateLanguage ();
 
@@ -88,6 +87,7 @@ public class OptionsInGame : MonoBehaviour {
 		} else {
 			isYInverted = false;
 		}
+		UpdateGUI ();
 		
 		// Picks the first object tagged "Audio" that carries a MenuSounds; if none exists,
 		// FirstOrDefault yields null and the GetComponent call throws here.

@@ -282,12 +282,14 @@ public class ShootManager : MonoBehaviour
     }
 	
 	/// <summary>
-	/// Tutorial version of the burst. It assumes the enemy has Cac and LifeBar components.
+	/// Tutorial version of the burst. Its FX comes from Cac, or from EnemyDist when there is no Cac;
+	/// the enemy needs a LifeBar.
 	/// </summary>
 	public void DoFTUEBurst(GameObject enemy)
 	{
-    	Instantiate(darkBoom, enemy.GetComponent<Cac>().GetFxNight().transform.position, Quaternion.identity);
-    	enemy.GetComponent<Cac>().GetFxNight().SetActive(false);
+    	GameObject fxNight = enemy.GetComponent<Cac>() != null ? enemy.GetComponent<Cac>().GetFxNight() : enemy.GetComponent<EnemyDist>().GetFxNight();
+    	Instantiate(darkBoom, fxNight.transform.position, Quaternion.identity);
+    	fxNight.SetActive(false);
     	enemy.GetComponent<LifeBar>().health -= damageDarkFinal * 10;
 	}
 

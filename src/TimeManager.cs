@@ -122,6 +122,7 @@ public class TimeManager : MonoBehaviour
 		gamePaused = false;
 
 		LightBombGauge.instance.gameObject.SetActive(true);
+		LightBombGauge.instance.StartCoroutine("RefillSlot");
 		dashGaugeBG.SetActive(true);
 		FTUEArrow.instance.gameObject.guiTexture.enabled = true;
 		ObjectifsImgHolder.instance.gameObject.guiTexture.enabled = true;

@@ -41,8 +41,9 @@ public class EnemyTests
 		LaunchAnim anim = cac.GetComponentInChildren<LaunchAnim>();
 		Assert.Equal("attack", ai.GetState());
 		Assert.True(cac.GetComponentInChildren<Sfx_EnemyCacSounds>().voiceSource.isPlaying);
-		// Within 6 m it leaps at her.
+		// Within 6 m it leaps at her, at its jump speed.
 		Assert.True(anim.doAJump);
+		Assert.Equal(12f, ai.GetNavhMesh().speed);
 		Assert.Equal("Cac_jump", anim.animation.clip.name);
 
 		Assert.True(Until(() => lifeGauje.instance.hp < 100f, 2f));
@@ -51,7 +52,7 @@ public class EnemyTests
 
 		// Out of reach above it: it runs to the cover farthest from her.
 		player.transform.position += new Vector3(0f, 10f, 0f);
-		Host.Run(0.1f);
+		Host.Run(0.5f);
 		Assert.Equal("", ai.GetState());
 		Assert.Equal(GameObject.Find("CoverCac1").transform.position, ai.GetNavhMesh().destination);
 
@@ -219,6 +220,21 @@ public class EnemyTests
 		Host.Run(5.2f);
 		Assert.False(casterAI.isBerserk);
 		Assert.Equal(0.9f, casterAI.fireRate);
+		Assert.Empty(Host.Errors);
+	}
+
+	// The older AIs have neither Cac nor EnemyDist: a hit (what the light shot's particles send) hurts them,
+	// and the light shot brings them to 0, where they die.
+	[Fact]
+	public void OlderEnemiesTakeHitsAndDie ()
+	{
+		Play(Scenes.OldGuardSpot + new Vector3(0f, 0f, -4f));
+		GameObject guard = GameObject.Find("OldCreepGuard");
+		guard.SendMessage("TakeDamage", 10f);
+		Assert.Equal(90f, guard.GetComponent<LifeBar>().health);
+		Balance.instance.balance = -1;
+		Host.SetAxis("Shot", 1f);
+		Assert.True(Until(() => !guard.activeSelf, 5f));
 		Assert.Empty(Host.Errors);
 	}
 

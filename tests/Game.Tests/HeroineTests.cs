@@ -181,6 +181,18 @@ public class HeroineTests
 		Assert.True(Host.Errors.Count == 0, string.Join("\n", Host.Errors));
 	}
 
+	// A Y inversion saved before the game (in the main menu's options) shows in the settings row.
+	[Fact]
+	public void TheSettingsRowShowsTheYInversionSavedBeforeTheGame ()
+	{
+		Play(Vector3.zero, "true");
+		Playing.Press("Start");
+		Stick("Vertical", -1f);
+		Playing.Press("A");
+		Assert.True(PFA_CamControl3.instance.isAxeYInvert);
+		Assert.Equal("Oui", Object.FindObjectOfType<OptionsInGame>().yGUI.text);
+	}
+
 	[Fact]
 	public void Job11_HitsHurtSoundAndFlash_HpRegenerates_DeathRespawnsHerAtFullHp ()
 	{

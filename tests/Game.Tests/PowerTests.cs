@@ -42,6 +42,7 @@ public class PowerTests
 		Play();
 		Cristal cristal = Cristal.instance;
 		cristal.canPushHUD = true; // as the crystal tutorial does once she has looked at it
+		DNManager.instance._timerTransitionAmbiantLight = 2f;
 		Playing.Press("L1");
 		Assert.Equal(2, LightBombGauge.instance.currentSlot);
 		Host.Run(0.2f);
@@ -80,6 +81,27 @@ public class PowerTests
 		Assert.True(GameObject.Find("Brasero").GetComponent<PKFxFX>().Alive());
 		Assert.Null(GameObject.Find("GodRay0"));
 		Assert.False(GameObject.Find("DayNight").GetComponent<DayNightManager>().isDay);
+		Assert.False(DNManager.instance._isInTransition); // its two seconds are over
+		Assert.Empty(Host.Errors);
+	}
+
+	// Walking out of the crystal's zone while charging cancels the charge and stops its sound.
+	[Fact]
+	public void LeavingTheCrystalWhileChargingStopsTheChargeSound ()
+	{
+		Play();
+		Cristal.instance.canPushHUD = true;
+		AudioSource charge = Object.FindObjectOfType<SfxCrystal>().chargeSource;
+		Host.SetAxis("Shot", -1f);
+		Host.Run(1f);
+		Assert.True(charge.isPlaying);
+		Host.SetAxis("Horizontal", -1f);
+		Host.Run(1.5f);
+		Assert.False(Cristal.instance.isCharging);
+		Host.SetAxis("Horizontal", 0f);
+		Host.SetAxis("Shot", 0f);
+		Host.Run(1.5f);
+		Assert.False(charge.isPlaying);
 		Assert.Empty(Host.Errors);
 	}
 
@@ -191,6 +213,24 @@ public class PowerTests
 		Assert.Empty(Host.Errors);
 	}
 
+	// The tutorial's first burst given to the ranged enemy: the camera shows it, and the game goes on.
+	[Fact]
+	public void TheTutorialsFirstBurstOnTheRangedEnemyEndsItsCinematic ()
+	{
+		Play(1);
+		Face("EnemyDist", 6f);
+		Host.SetButton("L1", true);
+		Host.SetAxis("Shot", -1f);
+		Host.Run(1.6f);
+		Assert.NotNull(GameObject.Find("FtueDarkBurstSignal(Clone)"));
+		Host.SetAxis("Shot", 0f);
+		Host.SetButton("L1", false);
+		Host.Run(3f);
+		Assert.NotNull(GameObject.Find("DarkBoom(Clone)"));
+		Assert.False(TimeManager.instance.inCinematic);
+		Assert.Empty(Host.Errors);
+	}
+
 	[Fact]
 	public void Job17_AtBalanceMinusOneTheShotTriggerTurnsTheLightShotOnAndItHurtsEnemiesInside ()
 	{
@@ -244,6 +284,11 @@ public class PowerTests
 		Host.Run(5.2f);
 		Assert.Equal(2, LightBombGauge.instance.currentSlot);
 		Assert.True(wall.activeSelf);
+		// Paused and continued, the gauge goes on refilling.
+		Playing.Press("Start");
+		Playing.Press("A");
+		Host.Run(5.2f);
+		Assert.Equal(3, LightBombGauge.instance.currentSlot);
 		Assert.Empty(Host.Errors);
 	}
 
@@ -318,6 +363,25 @@ public class PowerTests
 		Host.Run(0.3f);
 		Assert.True(ranged.GetComponent<EnemyDist>().slowFx.Alive());
 		Assert.True(ranged.GetComponent<LifeBar>().health < 100f);
+		Assert.Empty(Host.Errors);
+	}
+
+	// At balance -1 the melee enemy she dashes past is tagged: a hit on it does double damage.
+	[Fact]
+	public void ADashAtBalanceMinusOneTagsTheMeleeForDoubleDamage ()
+	{
+		GameObject player = Play(-1);
+		GameObject melee = GameObject.Find("EnemyCac");
+		player.transform.position = melee.transform.position - new Vector3(0f, 0f, 4f);
+		Host.Step();
+		Host.SetAxis("Vertical", 1f);
+		Host.SetButton("R1", true);
+		Host.Run(0.3f);
+		Host.SetButton("R1", false);
+		Host.SetAxis("Vertical", 0f);
+		Host.Step();
+		melee.SendMessage("TakeDamage", 10f);
+		Assert.Equal(80f, melee.GetComponent<LifeBar>().health);
 		Assert.Empty(Host.Errors);
 	}
 

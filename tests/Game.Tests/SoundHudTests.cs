@@ -72,6 +72,35 @@ public class SoundHudTests
 		Assert.Empty(Host.Errors);
 	}
 
+	// Each ambience fades out over its fadeOutTime, here shorter than its fade-in, and is silent when it pauses.
+	[Fact]
+	public void Rules_AmbiencesFadeOutOverTheirFadeOutTime ()
+	{
+		GameObject player = Play();
+		Object.FindObjectOfType<Amb2d_ExteriorWithTrees>().fadeOutTime = 1f;
+		Object.FindObjectOfType<Amb2d_ExteriorStorm>().fadeOutTime = 1f;
+		Object.FindObjectOfType<Amb2d_ExteriorCorridor>().fadeOutTime = 1f;
+		AudioSource trees = Source("Amb2d_ExteriorWithTrees/WindBase"), stormy = Source("Amb2d_ExteriorStorm/WindStormy");
+		AudioSource corridor = Source("Amb2d_ExteriorCorridor/WindCorridorLoop");
+		Host.Run(3.5f);
+
+		// Onto the bridge (trees out), on to the fourth zone (storm out), back to the bridge (corridor out).
+		Walk(player, 127.5f, 122.5f);
+		Host.Run(1.2f);
+		Assert.False(trees.isPlaying);
+		Assert.True(trees.volume < 0.05f);
+		Walk(player, 147.5f);
+		Host.Run(1.2f);
+		Assert.False(stormy.isPlaying);
+		Assert.True(stormy.volume < 0.05f);
+		Host.Run(1f); // the corridor fades all the way in
+		Walk(player, 137.5f);
+		Host.Run(1.2f);
+		Assert.False(corridor.isPlaying);
+		Assert.True(corridor.volume < 0.05f);
+		Assert.Empty(Host.Errors);
+	}
+
 	[Fact]
 	public void Job31_ZoneMusicStartsAndStopsAtItsTriggers_FightsPlayCombatMusic_LowHpAddsTheSecondLayer ()
 	{
@@ -95,6 +124,7 @@ public class SoundHudTests
 		Assert.Null(GameObject.Find("MUSIC_Trigger_Bridge"));
 
 		// An enemy reports a fight: one of the fight musics fades its first layer in.
+		Walk(player, 92f, 87.5f); // in the third zone: the bridge has no combat music
 		FightMusicPlayer fight = FightMusicPlayer.instance;
 		fight.SetStatusFight(true);
 		Host.Run(1f);
@@ -214,6 +244,11 @@ public class SoundHudTests
 		Host.Step();
 		Assert.DoesNotContain(Host.GuiDraws, d => d.texture == radar.arrow);
 
+		// Behind the camera and outside the blind spot on x only (mirrored, its point is at -0.5, 0.5): an arrow.
+		target.transform.position = cam.ViewportToWorldPoint(new Vector3(0.5f, -0.5f, -10f)) - cam.transform.up * radar.distanceAbove;
+		Host.Step();
+		Assert.Contains(Host.GuiDraws, d => d.texture == radar.arrow);
+
 		Host.Run(3f);
 		Assert.Empty(radar.objects);
 		Assert.Null(target.GetComponent<TimeSinceStarted>());
@@ -329,19 +364,26 @@ public class SoundHudTests
 	[Fact]
 	public void Rules_NoCombatMusicOnTheBridge_AndCombatMusicStopsTheZoneMusic ()
 	{
-		Play();
+		GameObject player = Play();
 		FightMusicPlayer fight = FightMusicPlayer.instance;
-		fight.whereIam = "bridge";
+		Walk(player, 132.5f, 127.5f);
 		fight.SetStatusFight(true);
 		Host.Run(0.5f);
 		Assert.False(fight._isPlayingMusic);
 
-		MusicAmbientLD3 ld3 = MusicAmbientLD3.instance;
-		ld3.PlayMusicLD3();
-		Host.Run(1f);
-		fight.whereIam = "LD3";
+		// Into the third zone while the fight goes on: the combat music stops its music.
+		Walk(player, 92f, 87.5f);
 		Host.Run(2.5f);
 		Assert.True(fight._isPlayingMusic);
-		Assert.False(ld3.audio.isPlaying);
+		Assert.False(MusicAmbientLD3.instance.audio.isPlaying);
+
+		// Once it is over, a fight in the cave stops the cave music.
+		Host.Run(3f);
+		Assert.False(fight._isPlayingMusic);
+		Walk(player, 72f, 67.5f);
+		fight.SetStatusFight(true);
+		Host.Run(2.5f);
+		Assert.True(fight._isPlayingMusic);
+		Assert.False(Source("MusicAmbientCave").isPlaying);
 	}
 }
