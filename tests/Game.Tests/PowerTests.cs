@@ -317,13 +317,11 @@ public class PowerTests
 		Assert.Empty(Host.Errors);
 	}
 
-	// DashEffect: at balance 0 enemies she dashes past are slowed, unhurt; at balance 1 they are hurt too.
-	[Fact]
-	public void DashSlowsEnemiesAtBalanceZero_HurtsThemAtBalanceOne ()
+	// She dashes straight past an enemy from 4 m in front of it.
+	static GameObject DashPast (string enemy)
 	{
-		GameObject player = Play();
-		GameObject melee = GameObject.Find("EnemyCac");
-		player.transform.position = melee.transform.position - new Vector3(0f, 0f, 4f);
+		GameObject e = GameObject.Find(enemy);
+		GameObject.FindWithTag("Player").transform.position = e.transform.position - new Vector3(0f, 0f, 4f);
 		Host.Step();
 		Host.SetAxis("Vertical", 1f);
 		Host.SetButton("R1", true);
@@ -331,17 +329,21 @@ public class PowerTests
 		Host.SetButton("R1", false);
 		Host.SetAxis("Vertical", 0f);
 		Host.Step();
+		return e;
+	}
+
+	// DashEffect: at balance 0 enemies she dashes past are slowed, unhurt; at balance 1 they are hurt too.
+	[Fact]
+	public void DashSlowsEnemiesAtBalanceZero_HurtsThemAtBalanceOne ()
+	{
+		Play();
+		GameObject melee = DashPast("EnemyCac");
 		Assert.True(melee.GetComponent<Cac>().slowFx.Alive());
 		Assert.Equal(100f, melee.GetComponent<LifeBar>().health);
 
 		Host.Run(1f);
 		Balance.instance.balance = 1;
-		GameObject ranged = GameObject.Find("EnemyDist");
-		player.transform.position = ranged.transform.position - new Vector3(0f, 0f, 4f);
-		Host.Step();
-		Host.SetAxis("Vertical", 1f);
-		Host.SetButton("R1", true);
-		Host.Run(0.3f);
+		GameObject ranged = DashPast("EnemyDist");
 		Assert.True(ranged.GetComponent<EnemyDist>().slowFx.Alive());
 		Assert.True(ranged.GetComponent<LifeBar>().health < 100f);
 		Assert.Empty(Host.Errors);
@@ -351,16 +353,8 @@ public class PowerTests
 	[Fact]
 	public void ADashAtBalanceMinusOneTagsTheMeleeForDoubleDamage ()
 	{
-		GameObject player = Play(-1);
-		GameObject melee = GameObject.Find("EnemyCac");
-		player.transform.position = melee.transform.position - new Vector3(0f, 0f, 4f);
-		Host.Step();
-		Host.SetAxis("Vertical", 1f);
-		Host.SetButton("R1", true);
-		Host.Run(0.3f);
-		Host.SetButton("R1", false);
-		Host.SetAxis("Vertical", 0f);
-		Host.Step();
+		Play(-1);
+		GameObject melee = DashPast("EnemyCac");
 		melee.SendMessage("TakeDamage", 10f);
 		Assert.Equal(80f, melee.GetComponent<LifeBar>().health);
 		Assert.Empty(Host.Errors);
