@@ -66,10 +66,9 @@ namespace UnityEngine
 			Vector3 dir = to / d;
 			transform.position += dir * Mathf.Min(speed * dt, d);
 			velocity = dir * Mathf.Min(speed, d / dt);
-			Vector3 flat = new Vector3(dir.x, 0f, dir.z);
 			// It turns toward its way at Unity's default angular speed, 120 degrees a second, rather than at once.
-			float angle = flat.sqrMagnitude > 1e-6f ? Vector3.Angle(transform.forward, flat) : 0f;
-			if (angle > 0f) transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(flat), Mathf.Min(1f, 120f * dt / angle));
+			float angle = Vector3.Angle(transform.forward, dir);
+			if (angle > 0f) transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(dir), Mathf.Min(1f, 120f * dt / angle));
 		}
 	}
 }
