@@ -193,9 +193,10 @@ public class DNManager : MonoBehaviour {
         {
             _dayManager.ActivateTransition();
             _dayCaverneManager.ActivateTransition();
-            // Only the day branch triggers the icy shader, and this path calls it without the null
-            // check used in ActivateTransition.
-            icyShader.ActivateTransition(timerTransitionIcyShader);
+            // Only the day branch triggers the icy shader, when the scene has one, as in
+            // ActivateTransition.
+            if (icyShader != null)
+                icyShader.ActivateTransition(timerTransitionIcyShader);
         }
         else
         {

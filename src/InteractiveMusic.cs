@@ -67,7 +67,7 @@ public class InteractiveMusic : MonoBehaviour
     void Update()
 	{
 
-		if (musicIsPlaying && layer01Source.volume < targetVolume)
+		if (musicIsPlaying && _playerLife.hp > 40 && layer01Source.volume < targetVolume)
 						layer01Source.volume += (Time.deltaTime * (1 / fadeInTime));
 		
 		// At hp 40 or below, layer02 rises and layer01 falls over crossfadeTime. This runs even

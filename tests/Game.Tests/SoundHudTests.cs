@@ -117,7 +117,9 @@ public class SoundHudTests
 		Assert.InRange(music.layer01Source.volume, 0.45f, 0.55f);
 		Assert.Equal(0f, music.layer02Source.volume);
 
-		// Out of its reach (on the sound zones' strip), low hp crossfades to the second layer.
+		// Out of its reach (on the sound zones' strip), low hp crossfades to the second layer,
+		// even with a fade-in no slower than the crossfade.
+		music.fadeInTime = music.crossfadeTime;
 		player.transform.position = new Vector3(0f, 0f, Scenes.SoundZ);
 		player.GetComponent<lifeGauje>().TakeDammage(80f, false, false, null);
 		Host.Run(1.2f);
