@@ -26,9 +26,12 @@ public class Amb2d_Cave : MonoBehaviour
 	// Use this for initialization
 	void Start ()
 	{
-		// The Inspector volume is the fade-in target. These sources are not zeroed here.
+		// The Inspector volume is the fade-in target; the sources start silent so the first play
+		// fades in.
 		waterDripsTargetVolume = waterDrips.audio.volume;
 		droneTargetVolume = drone.audio.volume;
+		waterDrips.audio.volume = 0;
+		drone.audio.volume = 0;
 		windGustsGranulator = windGusts.GetComponent<GranulatorWithMethod>();
 		batsGranulator = bats.GetComponent<GranulatorWithMethod>();
 	}

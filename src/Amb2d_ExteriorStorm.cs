@@ -27,8 +27,9 @@ public class Amb2d_ExteriorStorm : MonoBehaviour
 		windStormyTargetVolume = windStormy.audio.volume;
 		windCorridorTargetVolume = windCorridor.audio.volume;
 		windInTreesTargetVolume = windInTrees.audio.volume;
-		// windCorridor is not zeroed, so it starts at full volume while the other two fade in.
+		// All three start silent so the first play fades them in.
 		windStormy.audio.volume = 0;
+		windCorridor.audio.volume = 0;
 		windInTrees.audio.volume = 0;
 	}
 	

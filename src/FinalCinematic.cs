@@ -8,6 +8,8 @@ public class FinalCinematic : MonoBehaviour {
 	public Texture endFR;
 	public Texture endEN;
 
+	private bool _isPlaying;
+
 	void Start () {
 
 		_dashGaugeBG = GameObject.Find("gauge_BG");
@@ -22,7 +24,8 @@ public class FinalCinematic : MonoBehaviour {
 
 	void OnTriggerEnter(Collider other) {
 
-		if(other.tag == "Player") {
+		if(other.tag == "Player" && !_isPlaying) {
+			_isPlaying = true;
 			StartCoroutine("EndCinematic");
 		}
 

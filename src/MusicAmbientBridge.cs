@@ -37,6 +37,8 @@ public class MusicAmbientBridge : MonoBehaviour {
 
 	public void StopMusicBridge(){
 		musicIsPlaying = false;
+		StopCoroutine("IntroLoopDelay");
+		introSource.Stop();
 		StartCoroutine("StopAudioSources");
 	}
 

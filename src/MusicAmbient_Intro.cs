@@ -31,6 +31,7 @@ public class MusicAmbient_Intro : MonoBehaviour {
 
 	public void PlayAmbientMusicIntro(){
 		musicIsPlaying = true;
+		StopCoroutine("StopAudioSources");
 		gameObject.audio.Play();
 	}
 	
