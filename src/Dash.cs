@@ -307,6 +307,7 @@ public class Dash : MonoBehaviour {
 	/// canDash until it ends.
 	/// </summary>
 	void StopDash() {
+		StopCoroutine("IncreaseFOV");
 		StartCoroutine("DecreaseFOV");
 		this.gameObject.layer = LayerMask.NameToLayer("Player");
 		isDashing = false;
@@ -327,7 +328,7 @@ public class Dash : MonoBehaviour {
 	void CheckGround() {
 		// While dashing on the flat, the hero sinks slowly toward ground more than 0.1 units
 		// below.
-		if(Physics.Raycast(_transform.position,-Vector3.up,out groundHit,LDMask) && groundHit.distance>0.1 && isDashing && !isClimbing && !noGravity) {
+		if(Physics.Raycast(_transform.position,-Vector3.up,out groundHit,float.PositiveInfinity,LDMask.value) && groundHit.distance>0.1 && isDashing && !isClimbing && !noGravity) {
 			_transform.position -=Vector3.up*0.1f*dashSpeed*TimeManager.instance.playerDeltaTime;
 		}
 	}
@@ -375,7 +376,7 @@ public class Dash : MonoBehaviour {
 
 
 		// A wall counts as climbable only if tagged so and within 3 units.
-		if(Physics.Raycast(rayCastOrigin, _transform.forward, out climbHit, LDMask) && climbHit.transform.tag == "climbable" && climbHit.distance < 3) {
+		if(Physics.Raycast(rayCastOrigin, _transform.forward, out climbHit, float.PositiveInfinity, LDMask.value) && climbHit.transform.tag == "climbable" && climbHit.distance < 3) {
 			facingClimbableWall = true;
 			wallInFront = climbHit.transform.gameObject;
 		}else {

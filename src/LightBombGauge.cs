@@ -145,7 +145,7 @@ public class LightBombGauge : MonoBehaviour {
 
         if (Balance.instance.balance < 0)
         {
-            if (currentSlot == 0)
+            if (currentSlot <= 0)
             {
                 while (qte1 < 100)
                 {

@@ -228,6 +228,9 @@ public class ShootManager : MonoBehaviour
                 PlayerDarkAttack_QTE.instance.StopSfxDarkAttack();
                 if (Balance.instance.balance > 0)
                 {
+                    // A light shot still on from before the balance rose is stopped too.
+                    if (_sfxLightShootIsPlaying)
+                        StopAttackLight();
                     if (tempEnemy != null)
                     {
                         if(!darkBurstGiven && canUseDarkPower)

@@ -183,8 +183,9 @@ public class TimeManager : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Restores all three scales to 1 after duration. WaitForSeconds follows Time.timeScale, not
-	/// these scales. Leaves inBulletTime unchanged.
+	/// Restores all three scales to 1 after duration, unless the game is paused then (resuming
+	/// restores them). WaitForSeconds follows Time.timeScale, not these scales. Leaves inBulletTime
+	/// unchanged.
 	/// </summary>
 	public IEnumerator DoBulletTime(float duration)
 	{
@@ -194,6 +195,8 @@ public class TimeManager : MonoBehaviour
 
 		yield return  new WaitForSeconds(duration);
 
+		if(gamePaused)
+			yield break;
 		playerTimeScale = 1;
 		otherTimeScale = 1;
 		camTimeScale = 1;

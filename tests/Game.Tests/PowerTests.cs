@@ -108,6 +108,12 @@ public class PowerTests
 		Host.SetButton("R1", false);
 		Host.Run(0.6f);
 		Assert.True(dash.canDash);
+		// A short dash, let go before the view has widened to 80: the view narrows back all the same.
+		Host.SetButton("R1", true);
+		Host.Run(0.05f);
+		Host.SetButton("R1", false);
+		Host.Run(1f);
+		Assert.True(Camera.main.fieldOfView <= 60f);
 
 		// Facing the climbable wall: the prompt shows, and a dash lifts her up it without draining the gauge.
 		Host.SetAxis("Vertical", 0f);
@@ -124,6 +130,18 @@ public class PowerTests
 		Assert.True(player.transform.position.y > 1f);
 		Host.SetButton("R1", false);
 		Host.Step();
+		Assert.Empty(Host.Errors);
+	}
+
+	// An enemy at the foot of the climbable wall doesn't hide the wall from her: she can still climb it.
+	[Fact]
+	public void AnEnemyBeforeTheClimbableWallLeavesHerTheClimb ()
+	{
+		GameObject player = Play();
+		GameObject.Find("EnemyCac").transform.position = new Vector3(20f, 0f, 3f);
+		player.transform.position = new Vector3(20f, 0f, 1.5f);
+		Host.Step();
+		Assert.True(Dash.instance.canClimb);
 		Assert.Empty(Host.Errors);
 	}
 
@@ -228,6 +246,24 @@ public class PowerTests
 		Assert.Empty(Host.Errors);
 	}
 
+	// With the light shot on at the crystal she swaps to the other trigger and charges it: the balance
+	// turns to 1, and letting go still turns the light shot off.
+	[Fact]
+	public void TheLightShotStopsOnReleaseAfterTheCrystalTurnsTheBalance ()
+	{
+		GameObject player = Play(-1);
+		Cristal.instance.canPushHUD = true;
+		Host.SetAxis("Shot", 1f);
+		Host.Run(0.2f);
+		Host.SetAxis("Shot", -1f);
+		Host.Run(3.2f);
+		Assert.Equal(1, Balance.instance.balance);
+		Host.SetAxis("Shot", 0f);
+		Host.Step();
+		Assert.False(player.transform.FindChild("LightShot").gameObject.activeSelf);
+		Assert.Empty(Host.Errors);
+	}
+
 	[Fact]
 	public void Job18_L1ThrowsALightBombThatStunsAndOpensBarrages_SpendsASlotThatRefills_BarragesHurtHer ()
 	{
@@ -314,6 +350,23 @@ public class PowerTests
 		Assert.Equal(1f, enemy[enemy.clip.name].speed);
 		Assert.False(super.inSuperPouvoir);
 		Assert.Null(GameObject.Find("BtnB(Clone)"));
+		Assert.Empty(Host.Errors);
+	}
+
+	// Paused in bullet time, the game stays still behind the pause menu after the bullet time's end.
+	[Fact]
+	public void PausedInBulletTimeTheGameStaysStill ()
+	{
+		Play();
+		Playing.Press("B");
+		Host.Run(1f);
+		Playing.Press("Start");
+		Host.Run(5f);
+		Assert.True(TimeManager.instance.gamePaused);
+		Assert.Equal(0f, TimeManager.instance.playerTimeScale);
+		Assert.Equal(0f, TimeManager.instance.otherTimeScale);
+		Playing.Press("Start");
+		Assert.Equal(1f, TimeManager.instance.otherTimeScale);
 		Assert.Empty(Host.Errors);
 	}
 
