@@ -192,6 +192,7 @@ public class Dash : MonoBehaviour {
 			_transform.FindChild("Arthya").gameObject.SetActive(false);
 
 			if(canClimb) {
+				StopCoroutine("StopClimb");
 				isClimbing = true;
 				startPosition = _transform.position;
 			}

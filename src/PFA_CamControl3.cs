@@ -193,8 +193,9 @@ public class PFA_CamControl3 : MonoBehaviour
 	
 			else
 			{
-				// Set just before the check, so free-look input is always read in this branch.
-				playerCanRotate = true;
+				// Set just before the check, so free-look input is read in this branch unless the
+				// camera is recentering.
+				playerCanRotate = !ReplaceCamera;
 				
 				if(playerCanRotate)
 				{
@@ -404,6 +405,8 @@ public class PFA_CamControl3 : MonoBehaviour
 				}
 				
 			}
+			else
+				hasResetAngleH = true;
 			//Vertical angle testing
 			if(angleV != 4.6f)
 			{
@@ -429,6 +432,8 @@ public class PFA_CamControl3 : MonoBehaviour
 				}
 				
 			}
+			else
+				hasResetAngleV = true;
 		}
 	}
 	

@@ -33,12 +33,12 @@ public class SfxPlayerDash : MonoBehaviour {
 
 
 	/// <summary>
-	/// The release clip plays on dashStartSource, so it shares that source with the start clips.
+	/// The release clip plays on dashReleaseSource.
 	/// </summary>
 	public void StopSfxDash(){
 		//Release Event
 		dashEventToPlay = Random.Range(0,dashReleaseAssets.Length);
-		dashStartSource.PlayOneShot(dashReleaseAssets[dashEventToPlay]);
+		dashReleaseSource.PlayOneShot(dashReleaseAssets[dashEventToPlay]);
 		
 		dashLoopIsPlaying = false;
 	}

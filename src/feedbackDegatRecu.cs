@@ -35,11 +35,11 @@ public class feedbackDegatRecu : MonoBehaviour
         gameObject.transform.GetChild(2).guiTexture.color = couleurNouvelle;
         gameObject.transform.GetChild(3).guiTexture.color = couleurNouvelle;
 
-        // fadeSpeed must start positive. Once past maxOpacity the sign flips, so the flash then
+        // fadeSpeed must start positive. Once past maxOpacity it turns negative, so the flash then
         // fades out.
         if (gameObject.transform.GetChild(0).guiTexture.color.a > maxOpacity)
         {
-            fadeSpeed = -fadeSpeed;
+            fadeSpeed = -Mathf.Abs(fadeSpeed);
         }
         // Destroyed when alpha drops below 0. A fadeSpeed of 0 never ends.
         if (gameObject.transform.GetChild(0).guiTexture.color.a < 0)
