@@ -40,20 +40,20 @@ public class PauseIngame : MonoBehaviour
 		this.transform.parent.gameObject.SetActive (false);
 	}
 
-	void OnEnabled()
+	void OnEnable()
 	{
 		isChanging = true;
 		isFadeOut = false;
 	}
 
 	/// <summary>
-	/// Sets _loadingGame on its first call, so after any fade step Update stops reading input and
-	/// loads "Main" after 3 seconds.
+	/// A fade-out step sets _loadingGame, so Update then stops reading input and loads "Main" after
+	/// 3 seconds; the fade-in leaves the menu taking input.
 	/// </summary>
 	void fadeGUITXT()
 	{
-		_loadingGame = true;
 		if (isFadeOut) {
+			_loadingGame = true;
 			// Slides the group left at 0.4 units per second until x reaches -0.5, then shows the
 			// loading screen.
 			if(guiParent1.transform.position.x > -0.5f)
@@ -76,12 +76,11 @@ public class PauseIngame : MonoBehaviour
 			{
 				guiParent1.transform.position += new Vector3(0.4f*Time.deltaTime,0,0);
 
-				// Color components are in the 0..1 range, so 255 is far above white; the lerp
-				// moves toward that value.
-				continueTXT.color = Color.Lerp(continueTXT.color, new Color(255,255,255,1), 2 * Time.deltaTime);
-				settingsTXT.color = Color.Lerp(continueTXT.color, new Color(255,255,255,1), 2 * Time.deltaTime);
-				quitTXT.color = Color.Lerp(continueTXT.color, new Color(255,255,255,1), 2 * Time.deltaTime);
-				selector.color = Color.Lerp(continueTXT.color, new Color(255,255,255,1), 2 * Time.deltaTime);
+				// Color components are in the 0..1 range: the lerp moves toward white.
+				continueTXT.color = Color.Lerp(continueTXT.color, Color.white, 2 * Time.deltaTime);
+				settingsTXT.color = Color.Lerp(continueTXT.color, Color.white, 2 * Time.deltaTime);
+				quitTXT.color = Color.Lerp(continueTXT.color, Color.white, 2 * Time.deltaTime);
+				selector.color = Color.Lerp(continueTXT.color, Color.white, 2 * Time.deltaTime);
 				UpdateGUI();
 			}
 			else

@@ -125,7 +125,12 @@ public class HeroineTests
 	{
 		Play();
 		TimeManager time = TimeManager.instance;
+		// Its texts set off to the left, the pause menu slides them in each time it shows, and still takes input.
+		Transform texts = time.pauseGUI.transform.Find("Pause/PauseTexts");
+		texts.position = new Vector3(-0.5f, 0f, 0f);
 		Playing.Press("Start");
+		Host.Run(1.5f);
+		Assert.Equal(0f, texts.position.x, 1);
 		Assert.True(time.gamePaused);
 		Assert.Equal(0f, time.playerTimeScale);
 		Assert.True(GameObject.Find("PauseMenu").activeSelf);
