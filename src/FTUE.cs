@@ -89,7 +89,7 @@ public class FTUE : MonoBehaviour
 
 		// Index 1 is set by FtueEnableDarkPowers. Moving to 2 makes this hide the objective only
 		// once.
-		if(!firstEnemy[0].activeSelf && !firstEnemy[1].activeSelf && _indexObjectives == 1)
+		if((firstEnemy[0] == null || !firstEnemy[0].activeSelf) && (firstEnemy[1] == null || !firstEnemy[1].activeSelf) && _indexObjectives == 1)
 		{
 			ObjectifsImgHolder.instance.Disable();
 			_indexObjectives = 2;

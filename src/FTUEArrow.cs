@@ -13,11 +13,11 @@ public class FTUEArrow : MonoBehaviour {
 	private int screenHeight;
 	private int screenWidth;
 	
-	private int screenAspectRatio;
-	private int textureAspectRatio;
+	private float screenAspectRatio;
+	private float textureAspectRatio;
 	
-	private int scaledHeight;
-	private int scaledWidth;
+	private float scaledHeight;
+	private float scaledWidth;
 
 	public float viewPosXLeft;
 	public float viewPosYDash = 0.7f;
@@ -45,8 +45,8 @@ public class FTUEArrow : MonoBehaviour {
 		screenHeight = Screen.height;
 		screenWidth = Screen.width;
 		
-		screenAspectRatio = screenWidth / screenHeight;
-		textureAspectRatio = textureWidth / textureHeight;
+		screenAspectRatio = (float)screenWidth / screenHeight;
+		textureAspectRatio = (float)textureWidth / textureHeight;
 		
 		scaledWidth = textureWidth * screenAspectRatio;
 		scaledHeight = scaledWidth / textureAspectRatio;
@@ -62,7 +62,7 @@ public class FTUEArrow : MonoBehaviour {
 
 		guiTexture.texture = arrows[1];
 		transform.position = new Vector3(viewPosXLeft, viewPosYDash, 0f);
-		iTween.MoveTo(this.gameObject, iTween.Hash("position", new Vector3(viewPosXLeft + 0.05f, viewPosYDash, 0f), "time", 0.5f, "loopType", "pingPong", "easeType", "easeInOutQuad"));
+		iTween.MoveTo(this.gameObject, iTween.Hash("position", new Vector3(viewPosXLeft + 0.05f, viewPosYDash, 0f), "time", 0.5f, "loopType", "pingPong", "easeType", "easeInOutQuad", "name", "MoveTo"));
 
 		gameObject.SetActive(true);
 	}
@@ -71,7 +71,7 @@ public class FTUEArrow : MonoBehaviour {
 		
 		guiTexture.texture = arrows[1];
 		transform.position = new Vector3(viewPosXLeft, viewPosYStun, 0f);
-		iTween.MoveTo(this.gameObject, iTween.Hash("position", new Vector3(viewPosXLeft + 0.05f, viewPosYStun, 0f), "time", 0.5f, "loopType", "pingPong", "easeType", "easeInOutQuad"));
+		iTween.MoveTo(this.gameObject, iTween.Hash("position", new Vector3(viewPosXLeft + 0.05f, viewPosYStun, 0f), "time", 0.5f, "loopType", "pingPong", "easeType", "easeInOutQuad", "name", "MoveTo"));
 
 		gameObject.SetActive(true);
 	}
@@ -80,7 +80,7 @@ public class FTUEArrow : MonoBehaviour {
 		
 		guiTexture.texture = arrows[0];
 		transform.position = new Vector3(viewPosXRight, viewPosYAttack, 0f);
-		iTween.MoveTo(this.gameObject, iTween.Hash("position", new Vector3(viewPosXRight - 0.05f, viewPosYAttack, 0f), "time", 0.5f, "loopType", "pingPong", "easeType", "easeInOutQuad"));
+		iTween.MoveTo(this.gameObject, iTween.Hash("position", new Vector3(viewPosXRight - 0.05f, viewPosYAttack, 0f), "time", 0.5f, "loopType", "pingPong", "easeType", "easeInOutQuad", "name", "MoveTo"));
 
 		gameObject.SetActive(true);
 	}

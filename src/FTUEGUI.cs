@@ -24,16 +24,16 @@ public class FTUEGUI : MonoBehaviour {
 	private int screenHeight;
 	private int screenWidth;
 	
-	private int screenAspectRatio;
-	private int textureAspectRatioLeft;
+	private float screenAspectRatio;
+	private float textureAspectRatioLeft;
 	
-	private int scaledHeightLeft;
-	private int scaledWidthLeft;
+	private float scaledHeightLeft;
+	private float scaledWidthLeft;
 
-	private int textureAspectRatioRight;
+	private float textureAspectRatioRight;
 	
-	private int scaledHeightRight;
-	private int scaledWidthRight;
+	private float scaledHeightRight;
+	private float scaledWidthRight;
 
 
 	public float viewPosXLeftLight;
@@ -78,10 +78,10 @@ public class FTUEGUI : MonoBehaviour {
 		screenHeight = Screen.height;
 		screenWidth = Screen.width;
 		
-		screenAspectRatio = screenWidth / screenHeight;
-		textureAspectRatioLeft = textureWidthLeft / textureHeightLeft;
+		screenAspectRatio = (float)screenWidth / screenHeight;
+		textureAspectRatioLeft = (float)textureWidthLeft / textureHeightLeft;
 
-		textureAspectRatioRight = textureWidthRight / textureHeightRight;
+		textureAspectRatioRight = (float)textureWidthRight / textureHeightRight;
 		
 		scaledWidthLeft = textureWidthLeft * screenAspectRatio;
 		scaledHeightLeft = scaledWidthLeft / textureAspectRatioLeft;

@@ -15,11 +15,11 @@ public class FTUEImgHolder : MonoBehaviour {
 	private int screenHeight;
 	private int screenWidth;
 	
-	private int screenAspectRatio;
-	private int textureAspectRatio;
+	private float screenAspectRatio;
+	private float textureAspectRatio;
 	
-	private int scaledHeight;
-	private int scaledWidth;
+	private float scaledHeight;
+	private float scaledWidth;
 	
 	public float viewPosX;
 	public float viewPosY = 0.7f;
@@ -43,8 +43,8 @@ public class FTUEImgHolder : MonoBehaviour {
 		screenHeight = Screen.height;
 		screenWidth = Screen.width;
 		
-		screenAspectRatio = screenWidth / screenHeight;
-		textureAspectRatio = textureWidth / textureHeight;
+		screenAspectRatio = (float)screenWidth / screenHeight;
+		textureAspectRatio = (float)textureWidth / textureHeight;
 		
 		scaledWidth = textureWidth * screenAspectRatio;
 		scaledHeight = scaledWidth / textureAspectRatio;

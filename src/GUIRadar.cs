@@ -78,11 +78,11 @@ public class GUIRadar : MonoBehaviour
 			
 				Vector3 position = cam.WorldToViewportPoint(hoverPos); //Conversion avec les coordonnées par rapport aux coordonnées de l'écran
 
-				// Points behind the camera come back mirrored, so x and y are flipped to make the
-				// arrow point the right way.
+				// Points behind the camera come back mirrored around the viewport centre, so x and y
+				// are flipped around 0.5 to make the arrow point the right way.
 				if (position.z < 0) { 
-					position.x *= -1;
-					position.y *= -1;
+					position.x = 1 - position.x;
+					position.y = 1 - position.y;
 				}
 
 				// Behind the camera, points inside the central blindSpot box are skipped, because

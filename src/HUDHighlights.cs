@@ -9,10 +9,10 @@ public class HUDHighlights : MonoBehaviour {
 	int textureWidth;
 	int screenHeight;
 	int screenWidth;
-	int screenAspectRatio;
+	float screenAspectRatio;
 	int textureAspectRatio;
-	int scaledHeight;
-	int scaledWidth;
+	float scaledHeight;
+	float scaledWidth;
 	public float viewPosX;
 	public float viewPosY;
 	
@@ -30,8 +30,8 @@ public class HUDHighlights : MonoBehaviour {
 		textureWidth = 100;
 		screenHeight = Screen.height;
 		screenWidth = Screen.width;
-		// Integer division: a 1920x1080 screen gives 1.
-		screenAspectRatio = screenWidth / screenHeight;
+		// Float division: a 1920x1080 screen gives about 1.78.
+		screenAspectRatio = (float)screenWidth / screenHeight;
 		textureAspectRatio = textureWidth / textureHeight;
 		scaledWidth = textureWidth * screenAspectRatio;
 		scaledHeight = scaledWidth * textureHeight / textureWidth; //Hauteur/largeur a augmenter

@@ -20,10 +20,10 @@ public class IntroHolder : MonoBehaviour {
 	int textureWidth;
 	int screenHeight;
 	int screenWidth;
-	int screenAspectRatio;
-	int textureAspectRatio;
-	int scaledHeight;
-	int scaledWidth;
+	float screenAspectRatio;
+	float textureAspectRatio;
+	float scaledHeight;
+	float scaledWidth;
 	
 	
 	
@@ -40,11 +40,9 @@ public class IntroHolder : MonoBehaviour {
 		textureWidth = (int)myGUITexture.texture.width;
 		screenHeight = Screen.height;
 		screenWidth = Screen.width;
-		// Integer division truncates here, so for example a 1920x1080 screen gives a ratio of 1.
-		// If the texture is narrower than it is tall, textureAspectRatio is 0 and the next line
-		// throws.
-		screenAspectRatio = screenWidth / screenHeight;
-		textureAspectRatio = textureWidth / textureHeight;
+		// Float division keeps fractional ratios: a 1920x1080 screen gives about 1.78.
+		screenAspectRatio = (float)screenWidth / screenHeight;
+		textureAspectRatio = (float)textureWidth / textureHeight;
 		scaledWidth = textureWidth * screenAspectRatio;
 		scaledHeight = scaledWidth / textureAspectRatio; //Hauteur/largeur a augmenter
 		

@@ -89,11 +89,11 @@ public class Menu : MonoBehaviour
 			if (guiParent1.transform.position.x < 0f)
 			{
 				guiParent1.transform.position += new Vector3 (0.4f, 0, 0) * Time.deltaTime;
-				continueTXT.color = Color.Lerp (continueTXT.color, new Color(255f, 255f, 255f, 1f), 2f * Time.deltaTime);
-				newGameTXT.color = Color.Lerp (continueTXT.color, new Color(255f, 255f, 255f, 1f), 2f * Time.deltaTime);
-				settingsTXT.color = Color.Lerp (continueTXT.color, new Color(255f, 255f, 255f, 1f), 2f * Time.deltaTime);
-				quitTXT.color = Color.Lerp (continueTXT.color, new Color(255f, 255f, 255f, 1f), 2f * Time.deltaTime);
-				selector.color = Color.Lerp (continueTXT.color, new Color(255f, 255f, 255f, 1f), 2f * Time.deltaTime);
+				continueTXT.color = Color.Lerp (continueTXT.color, Color.white, 2f * Time.deltaTime);
+				newGameTXT.color = Color.Lerp (continueTXT.color, Color.white, 2f * Time.deltaTime);
+				settingsTXT.color = Color.Lerp (continueTXT.color, Color.white, 2f * Time.deltaTime);
+				quitTXT.color = Color.Lerp (continueTXT.color, Color.white, 2f * Time.deltaTime);
+				selector.color = Color.Lerp (continueTXT.color, Color.white, 2f * Time.deltaTime);
 				UpdateGUI();
 			}
 			else

@@ -16,9 +16,9 @@ public class ObjectifsImgHolder : MonoBehaviour
 
 	int textureHeight, textureWidth;
 	int screenHeight, screenWidth;
-	int screenAspectRatio;
-	int textureAspectRatio;
-	int scaledHeight, scaledWidth;
+	float screenAspectRatio;
+	float textureAspectRatio;
+	float scaledHeight, scaledWidth;
 
 	public float viewPosX;
 	public float viewPosY = 0.7f;
@@ -41,13 +41,10 @@ public class ObjectifsImgHolder : MonoBehaviour
 		textureWidth = guiTexture.texture.width;
 		screenHeight = Screen.height;
 		screenWidth = Screen.width;
-		// Integer division: 1920x1080 gives 1, and a screen taller than wide gives 0, which makes
-		// the scaled size 0.
-		screenAspectRatio = screenWidth / screenHeight;
-		// Throws a divide-by-zero error if the texture is wider than tall.
-		textureAspectRatio = textureWidth / textureHeight;
-		// With ratio 1, scaled width equals the texture width; the division then returns the
-		// texture height.
+		// Float division: 1920x1080 gives about 1.78, and a screen taller than wide less than 1.
+		screenAspectRatio = (float)screenWidth / screenHeight;
+		textureAspectRatio = (float)textureWidth / textureHeight;
+		// The scaled size is the texture's times the screen ratio; the division keeps its proportions.
 		scaledWidth    = textureWidth * screenAspectRatio;
 		scaledHeight    = scaledWidth / textureAspectRatio;
 

@@ -44,8 +44,7 @@ public class Options : MonoBehaviour
 
     public Texture bgVolumeOn, bgVolumeOff;
     /// <summary>
-    /// Percent 0..100, but steps can overshoot: the bounds are checked before subtracting, so 1
-    /// minus 3 gives -2.
+    /// Percent 0..100: a step that would overshoot stops at the bound.
     /// </summary>
     public float volume = 100;
     /// <summary>
@@ -160,7 +159,7 @@ public class Options : MonoBehaviour
             if (Input.GetAxis("Vertical") < -0.4f) //Down
             {
                 // Allows 3 to step to 4, the credits row, which has no left or right action.
-                if (menuItem <= 2)
+                if (menuItem <= 3)
                 {
                     menuItem++;
                     _scriptSFXMenu.PlaySfxHighlight();
@@ -192,7 +191,7 @@ public class Options : MonoBehaviour
                 else if (menuItem == 1 && volume > 0)
                 {
                     _scriptSFXMenu.PlaySfxJauge();
-                    volume -= 2 * _speedVolume; //Change le volume du jeu
+                    volume = Mathf.Max(volume - 2 * _speedVolume, 0); //Change le volume du jeu
                     _speedVolume += 0.5f;
                     UpdateVolume();
                 }
@@ -228,7 +227,7 @@ public class Options : MonoBehaviour
                 else if (menuItem == 1 && volume < 100)
                 {
                     _scriptSFXMenu.PlaySfxJauge();
-                    volume += 2 * _speedVolume; //Change le volume du jeu
+                    volume = Mathf.Min(volume + 2 * _speedVolume, 100); //Change le volume du jeu
                     _speedVolume += 0.5f;
                     UpdateVolume();
                 }

@@ -154,9 +154,8 @@ public class OptionsInGame : MonoBehaviour {
 				{
 					_scriptSFXMenu.PlaySfxJauge();
 					// The step grows each repeat while the stick is held: 2, 3, 4, ... so from 100
-					// it goes 98, 95, 91. The clamp is checked only before the step, so volume can
-					// end below 0 or above 100.
-					volume = volume - 2*_speedVolume;
+					// it goes 98, 95, 91, and stops at 0.
+					volume = Mathf.Max(volume - 2*_speedVolume, 0);
 					_speedVolume = _speedVolume + 0.5f;
 					UpdateVolume();
 				}
@@ -197,7 +196,7 @@ public class OptionsInGame : MonoBehaviour {
 				else if(menuItem == 1 && volume < 100)
 				{
 					_scriptSFXMenu.PlaySfxJauge();
-					volume = volume + 2*_speedVolume;
+					volume = Mathf.Min(volume + 2*_speedVolume, 100);
 					_speedVolume = _speedVolume + 0.5f;
 					UpdateVolume();
 				}

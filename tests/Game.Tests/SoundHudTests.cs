@@ -224,7 +224,8 @@ public class SoundHudTests
 
 		GUITexture highlight = GameObject.Find("HUDHighlights").guiTexture;
 		Assert.Equal("HighlightNeutral", highlight.texture.name);
-		Assert.Equal(new Rect(0f, -130f, 100f, 260f), highlight.pixelInset);
+		// 100x260 scaled by the 16:9 screen's ratio (1280x720), not by a truncated 1.
+		Assert.Equal("(x:0.00, y:-231.11, width:177.78, height:462.22)", highlight.pixelInset.ToString());
 		Assert.Equal("v0.9", GameObject.Find("VersionNumber").guiText.text);
 		Assert.Equal("Peut dasher : ", GameObject.Find("DashInfosLabel").guiText.text);
 		GUIText dashInfos = GameObject.Find("DashInfosLabel/DashInfos").guiText;
@@ -252,10 +253,14 @@ public class SoundHudTests
 		Host.Step();
 		Assert.DoesNotContain(Host.GuiDraws, d => d.texture == radar.arrow);
 
-		// Behind the camera and outside the blind spot on x only (mirrored, its point is at -0.5, 0.5): an arrow.
+		// Behind the camera, mirrored around the centre: above it, outside the blind spot on y only (its point
+		// is at 0.5, 1.5), the arrow sits at the top edge; to its right, outside on x only, at the right edge.
 		target.transform.position = cam.ViewportToWorldPoint(new Vector3(0.5f, -0.5f, -10f)) - cam.transform.up * radar.distanceAbove;
 		Host.Step();
-		Assert.Contains(Host.GuiDraws, d => d.texture == radar.arrow);
+		Assert.Equal(0f, Host.GuiDraws.Single(d => d.texture == radar.arrow).rect.y);
+		target.transform.position = cam.transform.position - cam.transform.forward * 10f + cam.transform.right * 7f - cam.transform.up * radar.distanceAbove;
+		Host.Step();
+		Assert.Equal(cam.pixelWidth - 30f, Host.GuiDraws.Single(d => d.texture == radar.arrow).rect.x);
 
 		Host.Run(3f);
 		Assert.Empty(radar.objects);

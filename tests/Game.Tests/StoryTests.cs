@@ -47,6 +47,9 @@ public class StoryTests
 		Assert.True(gui.enabled && FTUEArrow.instance.gameObject.activeSelf);
 		Host.Run(2f);
 		Assert.True(gui.leftGUI.transform.position.x > -1f);
+		// On the 16:9 screen (1280x720) the 64-pixel prompts, arrow, pop-up and objective are scaled by 16/9, not a truncated 1.
+		foreach (GUITexture g in new[] { gui.leftGUI, gui.rightGUI, FTUEArrow.instance.guiTexture, FTUEImgHolder.instance.myGUITexture, ObjectifsImgHolder.instance.myGUITexture })
+			Assert.Equal(64f * 16f / 9f, g.pixelInset.width, 2);
 		Host.SetButton("R1", true);
 		Host.Run(0.5f);
 		Assert.Equal(0f, time.playerTimeScale);
@@ -129,6 +132,7 @@ public class StoryTests
 		Host.Run(1.2f);
 		Assert.Equal("IntroScreen", IntroHolder.instance.myGUITexture.texture.name);
 		Assert.Equal(0.5f, IntroHolder.instance.transform.position.x, 2);
+		Assert.Equal(64f * 16f / 9f, IntroHolder.instance.myGUITexture.pixelInset.width, 2); // the 16:9 screen's ratio, not a truncated 1
 		Put(heroine, Scenes.IntroZones[1]);
 		Host.Run(1.2f);
 		Assert.Equal(1.5f, IntroHolder.instance.transform.position.x, 2);
