@@ -125,7 +125,7 @@ public class HeroineTests
 	{
 		Play();
 		TimeManager time = TimeManager.instance;
-		// Its texts set off to the left, the pause menu slides them in each time it shows, and still takes input.
+		// Its texts set off to the left, the pause menu slides them in as it shows, and still takes input.
 		Transform texts = time.pauseGUI.transform.Find("Pause/PauseTexts");
 		texts.position = new Vector3(-0.5f, 0f, 0f);
 		Playing.Press("Start");
