@@ -117,7 +117,7 @@ public static partial class Scenes
 		Add<AnimEvents>(model);
 		Rig(model, DistRig);
 		GameObject shooter = Part("Shooter", e, new Vector3(0f, 1.5f, 0.6f));
-		Add<IADistance>(e, a => { a.covers = covers; a.waypoints = new Waypoint[0]; a.shooter = shooter; a.enemyShot = dark ? s_darkBullet : s_lightBullet; });
+		Add<IADistance>(e, a => { a.covers = covers; a.waypoints = new Waypoint[0]; a.shooter = shooter; a.enemyShot = dark ? s_darkBullet : s_lightBullet; a.layers = LayerMask.GetMask("Default", "LD"); });
 		Add<EnemyDist>(e, d => { d.DistSounds = s_distSounds; d.slowFx = SlowFx(e); });
 		EnemyLife(e);
 		e.transform.position = at;
@@ -231,7 +231,7 @@ public static partial class Scenes
 		Add<IaDIST>(iaDist, a =>
 		{
 			a.StunTXT = stunText; a.shooter = iaShooter; a.enemyShot = s_darkBullet; a.covers = oldCovers; a.slowFx = SlowFx(iaDist);
-			a.distancePlayer = 20f; a.berserkTime = 3f; a.berserkCoefSpeed = 2f; a.slowTime = 3f;
+			a.distancePlayer = 20f; a.berserkTime = 3f; a.berserkCoefSpeed = 2f; a.slowCoefSpeed = 4f; a.slowTime = 3f;
 			a.walkPath = new Transform[0]; a.stayTime = new float[0];
 		});
 		EnemyLife(iaDist);

@@ -651,14 +651,14 @@ public class EnemyIA : MonoBehaviour {
     private void AttackSnipe()
     {
         // Positions the prefab itself before cloning, so the clone inherits the pose; the shooter
-        // assignment after Instantiate goes to the prefab, not the clone.
+        // is set on the clone.
         enemyShot.transform.position = shooter.transform.position;
         enemyShot.transform.rotation = new Quaternion(shooter.transform.rotation.x, shooter.transform.rotation.y, shooter.transform.rotation.z, shooter.transform.rotation.w);
 
         enemyShot.GetComponent<MoveThis>().translationSpeedZ = shotSpeed;
 
-        Instantiate(enemyShot);
-        enemyShot.GetComponent<enemyBulletScript>().shooter = this.gameObject;
+        GameObject bullet = Instantiate(enemyShot) as GameObject;
+        bullet.GetComponent<enemyBulletScript>().shooter = this.gameObject;
 
         timer = 0f;
         animManager.UpdateAnimState("AtkLeft");
@@ -669,8 +669,8 @@ public class EnemyIA : MonoBehaviour {
         enemyShot.transform.position = shooter.transform.position;
         enemyShot.transform.rotation = new Quaternion(shooter.transform.rotation.x, shooter.transform.rotation.y, shooter.transform.rotation.z, shooter.transform.rotation.w);
 
-        Instantiate(enemyShot);
-        enemyShot.GetComponent<enemyBulletScript>().shooter = this.gameObject;
+        GameObject bullet = Instantiate(enemyShot) as GameObject;
+        bullet.GetComponent<enemyBulletScript>().shooter = this.gameObject;
 
         timer = 0f;
         animManager.UpdateAnimState("AtkLeft");

@@ -416,7 +416,7 @@ public class IACac : MonoBehaviour
 
 	/// <summary>
 	/// Picks the cover farthest from the player. With an empty covers array the destination is
-	/// null.
+	/// left as it was.
 	/// </summary>
 	void GoToCover()
 	{
@@ -436,7 +436,7 @@ public class IACac : MonoBehaviour
 			}
 		}
 
-		_navhMesh.destination = coverToReach.transform.position;
+		if (coverToReach != null) {_navhMesh.destination = coverToReach.transform.position;}
 	}
 
 	/// <summary>

@@ -304,9 +304,9 @@ public class IADistance : MonoBehaviour
 		Vector3 forward = base.transform.forward;
 		float num = Vector3.Angle(from, forward);
 		// Aggro triggers in three ways: inside the view cone and within distanceOfView, within
-		// aggroDistance times the multiplier with a clear line on layer mask 9, or within
+		// aggroDistance times the multiplier with a clear line past the obstacle layers, or within
 		// aggroDistance regardless of sight.
-		if ((num < this.fieldOView / 2f && Vector3.Distance(this._currentTransform.position, this._target.position) < this.distanceOfView) || (Vector3.Distance(this._currentTransform.position, this._target.position) < this.aggroDistance * this._multiplicatorAggro && !Physics.Linecast(this._currentTransform.position, this._target.position, 9)) || Vector3.Distance(this._currentTransform.position, this._target.position) < this.aggroDistance)
+		if ((num < this.fieldOView / 2f && Vector3.Distance(this._currentTransform.position, this._target.position) < this.distanceOfView) || (Vector3.Distance(this._currentTransform.position, this._target.position) < this.aggroDistance * this._multiplicatorAggro && !Physics.Linecast(this._currentTransform.position, this._target.position, this.layers)) || Vector3.Distance(this._currentTransform.position, this._target.position) < this.aggroDistance)
 		{
 			this._isWaiting = false;
 			this.UpdateState("attack");
@@ -439,9 +439,8 @@ public class IADistance : MonoBehaviour
 	private void AttackTarget()
 	{
 		bool flag = false;
-		// Mask 0 hits no layer, so this linecast always returns false and the shooting branch is
-		// always taken.
-		if (!Physics.Linecast(this._currentTransform.position, this._target.position, 0))
+		// Shoots only with a clear line past the obstacle layers; otherwise it chases or gives up.
+		if (!Physics.Linecast(this._currentTransform.position, this._target.position, this.layers))
 		{
 			flag = true;
 			this.shooter.transform.LookAt(this._target.position);
@@ -469,7 +468,7 @@ public class IADistance : MonoBehaviour
 		for (int i = 0; i < this.covers.Length; i++)
 		{
 			// Picks the cover farthest from the player. An empty covers array leaves this null,
-			// and the destination assignment below then throws.
+			// and the destination is then left as it was.
 			if (i == 0)
 			{
 				gameObject = this.covers[0].gameObject;
@@ -481,7 +480,10 @@ public class IADistance : MonoBehaviour
 		}
 		this.shooter.transform.LookAt(this._target.position);
 		this._currentTransform.rotation = new Quaternion(base.gameObject.transform.rotation.x, this.shooter.transform.rotation.y, base.gameObject.transform.rotation.z, this.shooter.transform.rotation.w);
-		this._navhMesh.destination = gameObject.transform.position;
+		if (gameObject != null)
+		{
+			this._navhMesh.destination = gameObject.transform.position;
+		}
 	}
 
 	private void CheckDistSafeZone()
@@ -501,16 +503,15 @@ public class IADistance : MonoBehaviour
 
 	/// <summary>
 	/// Positions and configures the prefab asset itself before instantiating it, so the clone
-	/// inherits those settings. The shooter reference is set on the prefab after the clone is made,
-	/// so it reaches only later shots.
+	/// inherits those settings. The shooter reference is set on the clone.
 	/// </summary>
 	public void InstantiateBullet()
 	{
 		this.enemyShot.transform.position = this.shooter.transform.position;
 		this.enemyShot.transform.rotation = new Quaternion(this.shooter.transform.rotation.x, this.shooter.transform.rotation.y, this.shooter.transform.rotation.z, this.shooter.transform.rotation.w);
 		this.enemyShot.GetComponent<MoveThis>().translationSpeedZ = this.shotSpeed;
-		UnityEngine.Object.Instantiate(this.enemyShot);
-		this.enemyShot.GetComponent<enemyBulletScript>().shooter = base.gameObject;
+		GameObject bullet = UnityEngine.Object.Instantiate(this.enemyShot) as GameObject;
+		bullet.GetComponent<enemyBulletScript>().shooter = base.gameObject;
 	}
 
 	private enum State

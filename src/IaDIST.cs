@@ -90,7 +90,7 @@ public class IaDIST : MonoBehaviour {
 	IEnumerator SlowedByDash(float duration)
 	{
 		Debug.Log("Début slow par dash");
-		navAgent.speed = navAgent.speed / berserkCoefSpeed;
+		navAgent.speed = navAgent.speed / slowCoefSpeed;
 		yield return new WaitForSeconds(duration);
 		Debug.Log("Fin slow par dash");
 		navAgent.speed = refSpeed;
@@ -105,21 +105,21 @@ public class IaDIST : MonoBehaviour {
 		{
 			navAgent.speed = ApplyBulletTimeSpeed(navAgent.speed);
 		}
-		else
+		else if (speedHasChanged)
 		{
 			navAgent.speed = refSpeed;
 			speedHasChanged = false;
 		}
 		
 
-		// The flag is not cleared until the coroutine ends, so a new coroutine starts every frame
-		// while it stays set.
+		// Each flag is cleared as its coroutine starts, so one coroutine runs per setting.
 		if (isBerserk) {
+			isBerserk = false;
 			StartCoroutine("BerserkMode",berserkTime);
 
 		}
 		if (isSlowed) {
-
+			isSlowed = false;
 			StartCoroutine("SlowedByDash",slowTime);
 			slowFx.StartEffect();
 		}
@@ -294,10 +294,8 @@ public class IaDIST : MonoBehaviour {
 				enemyShot.transform.position = shooter.transform.position;
 				enemyShot.transform.rotation = new Quaternion(shooter.transform.rotation.x,shooter.transform.rotation.y,shooter.transform.rotation.z,shooter.transform.rotation.w);
 				enemyShot.GetComponent<MoveThis>().translationSpeedZ = shotSpeed;
-				Instantiate(enemyShot);
-				// This sets the shooter on the template after Instantiate, so the new bullet gets
-				// whatever the template held before the change.
-				enemyShot.GetComponent<enemyBulletScript>().shooter = gameObject;
+				GameObject bullet = Instantiate(enemyShot) as GameObject;
+				bullet.GetComponent<enemyBulletScript>().shooter = gameObject;
 
 				timer = 0;
 			}
@@ -308,8 +306,8 @@ public class IaDIST : MonoBehaviour {
 			{
 				enemyShot.transform.position = shooter.transform.position;
 				enemyShot.transform.rotation = new Quaternion(shooter.transform.rotation.x,shooter.transform.rotation.y,shooter.transform.rotation.z,shooter.transform.rotation.w);
-				Instantiate(enemyShot);
-				enemyShot.GetComponent<enemyBulletScript>().shooter = gameObject;
+				GameObject bullet = Instantiate(enemyShot) as GameObject;
+				bullet.GetComponent<enemyBulletScript>().shooter = gameObject;
 
 				timer = 0;
 			}
@@ -320,13 +318,13 @@ public class IaDIST : MonoBehaviour {
 	// IS STUNNED
 	void BeStunned()
 	{
-		// A zero vector marks "no last position yet", so the position is stored and the agent
-		// halted only on the first stunned frame.
+		// A zero vector marks "no last position yet", so the position is stored only on the first
+		// stunned frame; the agent is halted on every stunned frame.
 		if(lastPlayerPosition == Vector3.zero)
 		{
 			lastPlayerPosition = player.transform.position;
-			GetComponent<NavMeshAgent>().Stop();
 		}
+		GetComponent<NavMeshAgent>().Stop();
 
 		currentStunTime += Time.deltaTime;
 		StunTXT.SetActive(true);

@@ -25,25 +25,25 @@ public class instantiateEnemy : MonoBehaviour {
 		//gauche
 		if(  Input.GetAxis( "HorizontalArrow") < 0  )
 		{
-			GameObject temp = Instantiate( cacLumiere, feedBackRaycast.transform.position, new Quaternion(0,0,0,0)) as GameObject;
+			GameObject temp = Instantiate( cacLumiere, feedBackRaycast.transform.position, Quaternion.identity) as GameObject;
 			temp.name = cacLumiere.name;
 			canInvoke = false;
 		}
 		else if(  Input.GetAxis( "HorizontalArrow") > 0  )
 		{
-				GameObject temp2 = Instantiate( cacOmbre, feedBackRaycast.transform.position, new Quaternion(0,0,0,0)) as GameObject;
+				GameObject temp2 = Instantiate( cacOmbre, feedBackRaycast.transform.position, Quaternion.identity) as GameObject;
 				temp2.name = cacOmbre.name;
 				canInvoke = false;
 		}
 		else if(  Input.GetAxis( "VerticalArrow") < 0  )
 		{
-				GameObject temp3 = Instantiate( distOmbre, feedBackRaycast.transform.position, new Quaternion(0,0,0,0)) as GameObject;
+				GameObject temp3 = Instantiate( distOmbre, feedBackRaycast.transform.position, Quaternion.identity) as GameObject;
 				temp3.name = distOmbre.name;
 				canInvoke = false;
 		}
 		else if(  Input.GetAxis( "VerticalArrow") > 0  )
 		{
-			GameObject temp4 = Instantiate( distLumiere, feedBackRaycast.transform.position, new Quaternion(0,0,0,0)) as GameObject;
+			GameObject temp4 = Instantiate( distLumiere, feedBackRaycast.transform.position, Quaternion.identity) as GameObject;
 			temp4.name = distLumiere.name;
 			canInvoke = false;
 		}

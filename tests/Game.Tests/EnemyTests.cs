@@ -93,7 +93,7 @@ public class EnemyTests
 		// The shot clip's event fires a bullet from the gun that flies and hurts her.
 		Host.Run(0.6f);
 		GameObject bullet = GameObject.Find("EnemyBulletDark(Clone)");
-		Assert.NotNull(bullet);
+		Assert.Equal(dist, bullet.GetComponent<enemyBulletScript>().shooter);
 		Assert.True(bullet.GetComponentInChildren<SfxShootEnemyDistance>().audio.isPlaying);
 		Vector3 from = bullet.transform.position;
 		Host.Step();
@@ -122,6 +122,33 @@ public class EnemyTests
 		Host.Run(1f);
 		Assert.False(dist.GetComponent<EnemyDist>()._isStunned);
 		Assert.Equal("attacking", ai.GetState());
+		Assert.Empty(Host.Errors);
+	}
+
+	// A wall between them: the ranged enemy comes for her rather than shoot through it.
+	[Fact]
+	public void RangedEnemyBehindAWallComesForHer ()
+	{
+		GameObject player = Play(Scenes.RangedSpot + new Vector3(0f, 0f, 15f));
+		GameObject wall = new GameObject("Wall");
+		wall.layer = LayerMask.NameToLayer("LD");
+		wall.transform.position = Scenes.RangedSpot + new Vector3(0f, 1f, 7f);
+		wall.AddComponent<BoxCollider>().size = new Vector3(6f, 2f, 0.5f);
+		Host.Run(0.5f);
+		Assert.True(Flat(GameObject.Find("EnemyDist"), player) < 13f);
+	}
+
+	// With no covers, out of reach above the melee one or inside the ranged one's safe zone, they go on without errors.
+	[Fact]
+	public void EnemiesWithoutCoversGoOn ()
+	{
+		GameObject player = Play(Scenes.MeleeSpot + new Vector3(0f, 0f, 5f));
+		GameObject.Find("EnemyCac").GetComponent<IACac>().covers = new GameObject[0];
+		GameObject.Find("EnemyDist").GetComponent<IADistance>().covers = new GameObject[0];
+		player.transform.position += new Vector3(0f, 10f, 0f);
+		Host.Run(0.5f);
+		player.transform.position = Scenes.RangedSpot + new Vector3(-2f, 0f, 6f);
+		Host.Run(0.5f);
 		Assert.Empty(Host.Errors);
 	}
 
@@ -230,6 +257,7 @@ public class EnemyTests
 		Host.Run(1f);
 		Assert.Equal(2, casterAI.state);
 		Assert.True(Count("EnemyBulletDark(Clone)") > 0);
+		Assert.All(Object.FindObjectsOfType<enemyBulletScript>(), b => Assert.Equal(caster, b.shooter));
 
 		// A dark shot on a dark enemy ('e') makes it berserk: faster fire.
 		Object.Instantiate(Scenes.DarkShot, caster.transform.position + Vector3.up, Quaternion.identity);
@@ -289,11 +317,17 @@ public class EnemyTests
 	[Fact]
 	public void IaDistSpotsShootsTakesCoverAndSearchesAfterAStun ()
 	{
-		GameObject player = Play(Scenes.OldIaDistSpot + new Vector3(0f, 0f, 15f));
+		GameObject player = Play(Scenes.OldIaDistSpot + new Vector3(0f, 0f, 22f));
 		IaDIST ai = GameObject.Find("OldIaDist").GetComponent<IaDIST>();
+		NavMeshAgent agent = ai.GetComponent<NavMeshAgent>();
+		// It runs for her at its run speed, then shoots from within 20 m.
 		Host.Step();
-		Assert.Equal(2, ai.state);
+		Assert.Equal(1, ai.state);
+		Host.Step();
+		Assert.Equal(12f, agent.speed);
+		Assert.True(Until(() => ai.state == 2, 1f));
 		Assert.True(Until(() => Count("EnemyBulletDark(Clone)") >= 2, 1.5f));
+		Assert.All(Object.FindObjectsOfType<enemyBulletScript>(), b => Assert.Equal(ai.gameObject, b.shooter));
 		Assert.True(Until(() => lifeGauje.instance.hp < 100f, 1f));
 		// Closer than 10 m: cover, still shooting.
 		player.transform.position = Scenes.OldIaDistSpot + new Vector3(0f, 0f, 5f);
@@ -301,12 +335,23 @@ public class EnemyTests
 		Assert.Equal(4, ai.state);
 		Host.Step();
 		Assert.Equal("OldCover", ai.coverToReach.name);
+		// Stunned on its way to cover: it stays put.
 		ai.isStunned = true;
 		Host.Step();
+		Vector3 pinned = ai.transform.position;
 		Assert.True(ai.StunTXT.activeSelf);
-		Host.Run(5.1f);
+		Host.Run(1f);
+		Assert.Equal(pinned, ai.transform.position);
+		Host.Run(4.1f);
 		Assert.False(ai.StunTXT.activeSelf);
 		Assert.False(ai.isStunned);
+		// Berserk doubles its speed once; a slow then divides it by its own coefficient (4).
+		ai.isBerserk = true;
+		Host.Run(0.1f);
+		Assert.Equal(24f, agent.speed);
+		ai.isSlowed = true;
+		Host.Step();
+		Assert.Equal(6f, agent.speed);
 		Assert.Empty(Host.Errors);
 	}
 
