@@ -168,7 +168,7 @@ public class IaDIST : MonoBehaviour {
 		{
 			for(int i = 0 ; i < GameObject.FindGameObjectsWithTag("Enemy").Length ; i++) // COD'S CALL
 			{
-				if(Vector3.Distance (transform.position, GameObject.FindGameObjectsWithTag("Enemy")[i].transform.position) < callArea)
+				if(Vector3.Distance (transform.position, GameObject.FindGameObjectsWithTag("Enemy")[i].transform.position) < callArea && GameObject.FindGameObjectsWithTag("Enemy")[i].GetComponent<EnemyIA>() != null)
 				{
 					GameObject.FindGameObjectsWithTag("Enemy")[i].GetComponent<EnemyIA>().state = 1;
 				}

@@ -320,6 +320,7 @@ public class EnemyTests
 		GameObject player = Play(Scenes.OldIaDistSpot + new Vector3(0f, 0f, 22f));
 		IaDIST ai = GameObject.Find("OldIaDist").GetComponent<IaDIST>();
 		NavMeshAgent agent = ai.GetComponent<NavMeshAgent>();
+		ai.tag = "Enemy"; // its call to its allies passes over itself
 		// It runs for her at its run speed, then shoots from within 20 m.
 		Host.Step();
 		Assert.Equal(1, ai.state);
