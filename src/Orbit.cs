@@ -67,18 +67,18 @@ public class Orbit : MonoBehaviour
 			// clamped.
 			Orbit.ClampAngle(this.ySmooth, this.yMinLimit, this.yMaxLimit);
 			this.posSmooth = (this.target.position + this.player.position) / 2f;
-			Vector3 position = new Vector3(this.target.position.x, this.player.position.y, this.target.position.z);
+			Vector3 targetFocus = new Vector3(this.target.position.x, this.player.position.y, this.target.position.z);
 			// Uses the player's own height so the player turns only around the y axis toward the
 			// target.
-			this.player.LookAt(position);
+			this.player.LookAt(targetFocus);
 			base.transform.LookAt(this.player.position);
-			float y = this.player.eulerAngles.y;
-			float y2 = this.player.position.y + 2f;
-			float y3 = base.transform.eulerAngles.y;
-			float num = base.transform.position.y;
-			y3 = Mathf.LerpAngle(y3, y, this.rotationDamping * Time.deltaTime);
-			num = Mathf.Lerp(num, y2, this.heightDamping * Time.deltaTime);
-			Quaternion rotation = Quaternion.Euler(0f, y3, 0f);
+			float wantedRotationAngle = this.player.eulerAngles.y;
+			float wantedHeight = this.player.position.y + 2f;
+			float currentRotationAngle = base.transform.eulerAngles.y;
+			float currentHeight = base.transform.position.y;
+			currentRotationAngle = Mathf.LerpAngle(currentRotationAngle, wantedRotationAngle, this.rotationDamping * Time.deltaTime);
+			currentHeight = Mathf.Lerp(currentHeight, wantedHeight, this.heightDamping * Time.deltaTime);
+			Quaternion rotation = Quaternion.Euler(0f, currentRotationAngle, 0f);
 			base.transform.position = this.player.position;
 			base.transform.position -= rotation * Vector3.forward * this.distance;
 			// The damped value computed above is unused; height is applied as an absolute world y.
