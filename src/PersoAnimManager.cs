@@ -113,16 +113,16 @@ public class PersoAnimManager : MonoBehaviour
 		{
 			this.UpdateBooleans();
 		}
-		bool flag = ThirdPersonControllerCS.instance.IsGrounded();
+		bool grounded = ThirdPersonControllerCS.instance.IsGrounded();
 		// Only a drop of more than 0.3 units below the last grounded height counts as a fall, so
 		// small steps do not trigger the falling clip. The early return also skips the speed
 		// updates below.
-		if (!flag && this.lastPosY - this.parentPos.position.y > 0.3f)
+		if (!grounded && this.lastPosY - this.parentPos.position.y > 0.3f)
 		{
 			this.LaunchAnim(this.falling);
 			return;
 		}
-		if (flag)
+		if (grounded)
 		{
 			this.lastPosY = this.parentPos.position.y;
 		}
