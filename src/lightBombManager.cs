@@ -119,8 +119,7 @@ public class lightBombManager : MonoBehaviour {
 			// Both enemy types are assumed: without Cac the target must have EnemyDist or this
 			// throws.
 			if(Input.GetButtonDown("L1") && canShootLightBomb  && this.GetComponent<ShootManager>().tempEnemy != null && ShootManager.instance.canUseAttack && ShootManager.instance.canUsePowers && LightBombGauge.instance.currentSlot > 0){
-				GameObject tmp = this.GetComponent<ShootManager>().tempEnemy;
-				focusedEnemy = tmp;
+				focusedEnemy = this.GetComponent<ShootManager>().tempEnemy;
 				if (focusedEnemy.GetComponent<Cac>() != null) {
 					focusedEnemy.GetComponent<Cac>().SetStunValue(true);
 				} else {
