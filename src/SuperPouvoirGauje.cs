@@ -104,11 +104,11 @@ public class SuperPouvoirGauje : MonoBehaviour {
 	/// </summary>
 	private IEnumerator DecreaseAmount(float limitValue)
 	{
-		float decreaseDuration = hp/bulletTimeDuration;
+		float decreaseSpeed = hp/bulletTimeDuration;
 		inSuperPouvoir = true;
 		while(hp > limitValue)
 		{
-			hp -=decreaseDuration* Time.deltaTime;
+			hp -=decreaseSpeed* Time.deltaTime;
 			yield return null;
 		}
 		inSuperPouvoir = false;
