@@ -29,8 +29,8 @@ public class LightExplosionBehaviour : MonoBehaviour {
 				col.gameObject.GetComponent<EnemyDist>().SetStunValue(true);
 			}
 		}
-		Collider[] cols2 = Physics.OverlapSphere(transform.position, AoE, LightBarrageLayer);
-		foreach (Collider col in cols2) {
+		Collider[] barrageCols = Physics.OverlapSphere(transform.position, AoE, LightBarrageLayer);
+		foreach (Collider col in barrageCols) {
 			if(Balance.instance.balance == -1)
 				col.gameObject.transform.FindChild("CollisionBox").GetComponent<LightBarrageDamages>().StartCoroutine("Hide");
 		}
