@@ -244,14 +244,11 @@ public class Cristal : MonoBehaviour {
     /// </summary>
     public Rect sizeGUI(Rect originalRect)
     {
-        Rect newRect = new Rect();
-
         float rate = Screen.width / 1080f;
         originalRect.width *= rate;
         originalRect.height *= rate;
-        newRect = originalRect;
 
-        return newRect;
+        return originalRect;
     }
     #endregion
 
