@@ -25,7 +25,7 @@ public class Cristal : MonoBehaviour {
 
     public bool isCharging;
     float originalAnimSpeed;
-    // Checker pour dÃ©lai avant attaque
+    // Checker pour délai avant attaque
     public bool lockLightAttackAfterWarp;
     public bool canCharge;
     bool cristalTutoPushed = false;
@@ -76,7 +76,7 @@ public class Cristal : MonoBehaviour {
     }
     #endregion
 
-    #region Ficelle Cristal // changz apparence du cristal selon son Ã©tat
+    #region Ficelle Cristal // changz apparence du cristal selon son état
     /// <summary>
     /// cristalFX[0] is shown when dark and cristalFX[1] when light; an empty crystal shows neither.
     /// </summary>
@@ -103,7 +103,7 @@ public class Cristal : MonoBehaviour {
             
     }
     #endregion
-    #region CustomWarp // Warp spÃ©cial pour FTUE
+    #region CustomWarp // Warp spécial pour FTUE
     /// <summary>
     /// Places the crystal by hand on warp point 4 or 5 (dark) or 5 or 6 (light), filled, with
     /// nbWarps forced to 4.
@@ -237,7 +237,7 @@ public class Cristal : MonoBehaviour {
     }
     #endregion
 
-    #region sizeGUI // HUD semblable quel que soit la rÃ©folution
+    #region sizeGUI // HUD semblable quel que soit la réfolution
     /// <summary>
     /// Scales width and height by screen width over 1080 and leaves x and y unchanged; at 2160
     /// pixels wide a 100x50 rect becomes 200x100.
@@ -252,7 +252,7 @@ public class Cristal : MonoBehaviour {
     }
     #endregion
 
-    #region OnTriggerStay // GÃ¨re apparition HUD + Tuto
+    #region OnTriggerStay // Gère apparition HUD + Tuto
     void OnTriggerStay(Collider other)
     {
         if (other.gameObject.tag == "Player")

@@ -24,7 +24,7 @@ public class ShootManager : MonoBehaviour
     Transform _transform;
 
     public bool hasShooted = false;
-    bool shootSoundPlayed = false; // Le son de tire est-il jouÃ© ?
+    bool shootSoundPlayed = false; // Le son de tire est-il joué ?
 
     public float damageLightPerTick;
     public float damageDarkPerTick;
@@ -130,14 +130,14 @@ public class ShootManager : MonoBehaviour
         }
         // The search runs twice when it succeeds; both calls see the same enemies array, so they
         // return the same enemy.
-        if (CheckEnemyLifeToDisplay() != null && !TimeManager.instance.inCinematic) // Si l'ennemi et sa vie sont Ã  afficher = non null
+        if (CheckEnemyLifeToDisplay() != null && !TimeManager.instance.inCinematic) // Si l'ennemi et sa vie sont à afficher = non null
         {
-            tempEnemy = CheckEnemyLifeToDisplay(); // On rÃ©cupÃ¨re l'ennemi concernÃ©
-            enemyLifeHUD.DisplayEnemyLife( tempEnemy.GetComponent<LifeBar>().health ); // on met Ã  jour la vie transmise au script
+            tempEnemy = CheckEnemyLifeToDisplay(); // On récupère l'ennemi concerné
+            enemyLifeHUD.DisplayEnemyLife( tempEnemy.GetComponent<LifeBar>().health ); // on met à jour la vie transmise au script
         }
         else
         {
-            // On annule les appels Ã  la fonction ou on la blind pour quand elle ne sera plus appelÃ©e, elle arrÃªte d'update la vie voire carrÃ©ment d'en
+            // On annule les appels à la fonction ou on la blind pour quand elle ne sera plus appelée, elle arrête d'update la vie voire carrément d'en
             //appeler une nouvelle
             enemyLifeHUD.Hide();
             tempEnemy = null;
@@ -170,7 +170,7 @@ public class ShootManager : MonoBehaviour
                     // instancesSigne blocks repeats until release resets it to 0. The first time
                     // ever, the tutorial signal, event and bullet time are shown instead of the
                     // regular marker.
-                    if(burstTimer > 1.5f && instancesSigne == 0) // premiere frame passÃ©e
+                    if(burstTimer > 1.5f && instancesSigne == 0) // premiere frame passée
                     {
                     	if(!ftuePushed)
                     	{
@@ -200,7 +200,7 @@ public class ShootManager : MonoBehaviour
 
                 // This flag keeps the looping sound from restarting every frame; StopAttackLight
                 // clears it.
-                if(!_sfxLightShootIsPlaying){ // Si pas dÃ©jÃ  en cours de lecture
+                if(!_sfxLightShootIsPlaying){ // Si pas déjà en cours de lecture
                     _sfxLightShootIsPlaying = true;
                     _scriptSfxLightAoe.PlaySfxLightAoe(); // Jouer le son
                 }
@@ -309,7 +309,7 @@ public class ShootManager : MonoBehaviour
     /// Returns the first enemy whose position falls in the centre screen window, with nothing on
     /// enemyLayer between it and the camera; returns null if there is none.
     /// </summary>
-    GameObject CheckEnemyLifeToDisplay() // Fonction de raycast vers le bas, vers tout les ennemi Ã  la ref
+    GameObject CheckEnemyLifeToDisplay() // Fonction de raycast vers le bas, vers tout les ennemi à la ref
     {
         foreach (GameObject enemi in enemies)
         {
@@ -354,15 +354,15 @@ public class ShootManager : MonoBehaviour
     /// True when the object's collider bounds touch the main camera frustum. The object must have a
     /// collider.
     /// </summary>
-    private bool IsOnScreen(GameObject ob) // Fonction savoir si le GO est sur l'Ã©cran, Appeller Ã  l'interieur d'un ForEach
+    private bool IsOnScreen(GameObject ob) // Fonction savoir si le GO est sur l'écran, Appeller à l'interieur d'un ForEach
     {
         Plane[] cam_planes_ = GeometryUtility.CalculateFrustumPlanes(Camera.main);
 
         if (GeometryUtility.TestPlanesAABB(cam_planes_, ob.collider.bounds))
         {
-            // le joueur voit l'objet (sur lequel etait placÃ© ShootManager) et son collider au mini
+            // le joueur voit l'objet (sur lequel etait placé ShootManager) et son collider au mini
             return true;
-            // sinon (if false) cela signifie que le joueur ne voit pas l'objet (de cet instant), ou son collider si utiliser en conditions supplÃ©mentaires te telles que en tant que condition d'execution d'une fonction
+            // sinon (if false) cela signifie que le joueur ne voit pas l'objet (de cet instant), ou son collider si utiliser en conditions supplémentaires te telles que en tant que condition d'execution d'une fonction
         }
         return false;
     }
