@@ -116,8 +116,7 @@ public class IADistance : MonoBehaviour
 
 	private void UpdateStatus()
 	{
-		IADistance.State currentState = this._currentState;
-		switch (currentState)
+		switch (this._currentState)
 		{
 		case IADistance.State.Idle:
 			this.OnIdle();
@@ -140,8 +139,7 @@ public class IADistance : MonoBehaviour
 
 	public void UpdateState(string state)
 	{
-		string a = state;
-		switch (a)
+		switch (state)
 		{
 		case "idle":
 			this._currentState = IADistance.State.Idle;
@@ -247,26 +245,26 @@ public class IADistance : MonoBehaviour
 	private void WaitUntilNextWaypoint()
 	{
 		this._waypointWait += TimeManager.instance.otherDeltaTime;
-		Quaternion quaternion = this._currentWaypointTransform.rotation;
+		Quaternion lookRotation = this._currentWaypointTransform.rotation;
 		// Turns smoothly to face the waypoint's orientation during the wait; the factor 4 sets the
 		// turn rate.
-		base.transform.rotation = Quaternion.Lerp(base.transform.rotation, quaternion, 4f * TimeManager.instance.otherDeltaTime);
+		base.transform.rotation = Quaternion.Lerp(base.transform.rotation, lookRotation, 4f * TimeManager.instance.otherDeltaTime);
 		if (this._waypointWait > this.waypoints[this._currentWaypoint].waitTimer)
 		{
 			this._isWaiting = false;
 			this._scriptDist.UpdateStatus();
 			this._waypointWait = 0f;
-			int currentWaypoint;
+			int nextWaypoint;
 			// Wraps to the first waypoint after the last one, so patrols loop.
 			if (this._currentWaypoint < this.waypoints.Length - 1)
 			{
-				currentWaypoint = this._currentWaypoint + 1;
+				nextWaypoint = this._currentWaypoint + 1;
 			}
 			else
 			{
-				currentWaypoint = 0;
+				nextWaypoint = 0;
 			}
-			this._currentWaypoint = currentWaypoint;
+			this._currentWaypoint = nextWaypoint;
 			this._currentWaypointTransform = this.waypoints[this._currentWaypoint].waypoint.transform;
 		}
 	}
@@ -282,8 +280,7 @@ public class IADistance : MonoBehaviour
 	public string GetState()
 	{
 		string result = string.Empty;
-		IADistance.State currentState = this._currentState;
-		switch (currentState)
+		switch (this._currentState)
 		{
 		case IADistance.State.Idle:
 			result = "idle";
@@ -300,13 +297,13 @@ public class IADistance : MonoBehaviour
 
 	private void CheckIfPlayerInRange()
 	{
-		Vector3 from = this._target.position - base.transform.position;
+		Vector3 targetDir = this._target.position - base.transform.position;
 		Vector3 forward = base.transform.forward;
-		float num = Vector3.Angle(from, forward);
+		float angle = Vector3.Angle(targetDir, forward);
 		// Aggro triggers in three ways: inside the view cone and within distanceOfView, within
 		// aggroDistance times the multiplier with a clear line past the obstacle layers, or within
 		// aggroDistance regardless of sight.
-		if ((num < this.fieldOView / 2f && Vector3.Distance(this._currentTransform.position, this._target.position) < this.distanceOfView) || (Vector3.Distance(this._currentTransform.position, this._target.position) < this.aggroDistance * this._multiplicatorAggro && !Physics.Linecast(this._currentTransform.position, this._target.position, this.layers)) || Vector3.Distance(this._currentTransform.position, this._target.position) < this.aggroDistance)
+		if ((angle < this.fieldOView / 2f && Vector3.Distance(this._currentTransform.position, this._target.position) < this.distanceOfView) || (Vector3.Distance(this._currentTransform.position, this._target.position) < this.aggroDistance * this._multiplicatorAggro && !Physics.Linecast(this._currentTransform.position, this._target.position, this.layers)) || Vector3.Distance(this._currentTransform.position, this._target.position) < this.aggroDistance)
 		{
 			this._isWaiting = false;
 			this.UpdateState("attack");
@@ -401,21 +398,20 @@ public class IADistance : MonoBehaviour
 		where Vector3.Distance(this._currentTransform.position, go.transform.position) < this.callArea
 		where go != this.gameObject
 		select go).ToArray<GameObject>();
-		GameObject[] array = enemies;
-		for (int i = 0; i < array.Length; i++)
+		for (int i = 0; i < enemies.Length; i++)
 		{
-			GameObject go2 = array[i];
+			GameObject go = enemies[i];
 			// Stunned allies are skipped, so a call for help does not wake them.
-			if (go2.GetComponent<IADistance>() != null && !go2.GetComponent<EnemyDist>()._isStunned)
+			if (go.GetComponent<IADistance>() != null && !go.GetComponent<EnemyDist>()._isStunned)
 			{
-				go2.GetComponent<IADistance>().UpdateState("attack");
-				go2.GetComponent<IADistance>().GetNavhMesh().destination = this._target.position;
+				go.GetComponent<IADistance>().UpdateState("attack");
+				go.GetComponent<IADistance>().GetNavhMesh().destination = this._target.position;
 			}
-			if (go2.GetComponent<IACac>() != null && !go2.GetComponent<Cac>()._isStunned)
+			if (go.GetComponent<IACac>() != null && !go.GetComponent<Cac>()._isStunned)
 			{
-				go2.GetComponent<IACac>().UpdateState("attack");
-				go2.GetComponent<IACac>().GetNavhMesh().destination = this._target.position;
-				go2.transform.LookAt(this._target);
+				go.GetComponent<IACac>().UpdateState("attack");
+				go.GetComponent<IACac>().GetNavhMesh().destination = this._target.position;
+				go.transform.LookAt(this._target);
 			}
 		}
 		yield return new WaitForSeconds(3f);
@@ -438,11 +434,11 @@ public class IADistance : MonoBehaviour
 
 	private void AttackTarget()
 	{
-		bool flag = false;
+		bool hasLineOfSight = false;
 		// Shoots only with a clear line past the obstacle layers; otherwise it chases or gives up.
 		if (!Physics.Linecast(this._currentTransform.position, this._target.position, this.layers))
 		{
-			flag = true;
+			hasLineOfSight = true;
 			this.shooter.transform.LookAt(this._target.position);
 			// Copies only the y and w quaternion components from the shooter, which keeps the body
 			// roughly upright while it faces the target.
@@ -450,11 +446,11 @@ public class IADistance : MonoBehaviour
 			this._navhMesh.Stop();
 			this._scriptDist.UpdateStatus();
 		}
-		if (!flag && Vector3.Distance(base.gameObject.transform.position, this._target.position) < this.distanceOfView)
+		if (!hasLineOfSight && Vector3.Distance(base.gameObject.transform.position, this._target.position) < this.distanceOfView)
 		{
 			this._navhMesh.destination = this._target.position;
 		}
-		else if (!flag)
+		else if (!hasLineOfSight)
 		{
 			this._isAttacking = false;
 			this.UpdateState("idle");
@@ -464,25 +460,25 @@ public class IADistance : MonoBehaviour
 
 	private void GoToCover()
 	{
-		GameObject gameObject = null;
+		GameObject coverToReach = null;
 		for (int i = 0; i < this.covers.Length; i++)
 		{
 			// Picks the cover farthest from the player. An empty covers array leaves this null,
 			// and the destination is then left as it was.
 			if (i == 0)
 			{
-				gameObject = this.covers[0].gameObject;
+				coverToReach = this.covers[0].gameObject;
 			}
-			else if (Vector3.Distance(this.covers[i].transform.position, this._target.position) > Vector3.Distance(gameObject.transform.position, this._target.position))
+			else if (Vector3.Distance(this.covers[i].transform.position, this._target.position) > Vector3.Distance(coverToReach.transform.position, this._target.position))
 			{
-				gameObject = this.covers[i].transform.gameObject;
+				coverToReach = this.covers[i].transform.gameObject;
 			}
 		}
 		this.shooter.transform.LookAt(this._target.position);
 		this._currentTransform.rotation = new Quaternion(base.gameObject.transform.rotation.x, this.shooter.transform.rotation.y, base.gameObject.transform.rotation.z, this.shooter.transform.rotation.w);
-		if (gameObject != null)
+		if (coverToReach != null)
 		{
-			this._navhMesh.destination = gameObject.transform.position;
+			this._navhMesh.destination = coverToReach.transform.position;
 		}
 	}
 
