@@ -346,8 +346,8 @@ public class IACac : MonoBehaviour
 		if (!_isCallingBackUp) {_scriptCac.CacSounds.GetComponent<Sfx_EnemyCacSounds>().PlaySfxCall() ;}
 		_isCallingBackUp = true;
 		_multiplicatorAggro = 10f;
-		GameObject[] _enemies = GameObject.FindGameObjectsWithTag("Enemy").Where( go => Vector3.Distance(_currentTransform.position, go.transform.position) < callArea && go != gameObject ).ToArray();
-		foreach (var go in _enemies)
+		GameObject[] enemies = GameObject.FindGameObjectsWithTag("Enemy").Where( go => Vector3.Distance(_currentTransform.position, go.transform.position) < callArea && go != gameObject ).ToArray();
+		foreach (var go in enemies)
 		{
 			// Ranged allies are checked through EnemyDist and melee allies through Cac; stunned
 			// allies are skipped.
