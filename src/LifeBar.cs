@@ -7,8 +7,8 @@ public class LifeBar : MonoBehaviour {
     public GameObject fxDeath;
 
     private bool damageGiven;
-	private Cac _scriptIACac;
-	private EnemyDist _scriptIADist;
+	private Cac _scriptCac;
+	private EnemyDist _scriptDist;
 	[Tooltip("Multiplicateur si l'ennemi est taggué")]
 	public float damageMultiplicator;
 	private float lastHealth;
@@ -23,11 +23,11 @@ public class LifeBar : MonoBehaviour {
 		player = GameObject.FindGameObjectWithTag("Player");
         if (GetComponent<Cac>() != null)
         {
-            _scriptIACac = GetComponent<Cac>();
+            _scriptCac = GetComponent<Cac>();
         }
         else
         {
-			_scriptIADist = GetComponent<EnemyDist>();
+			_scriptDist = GetComponent<EnemyDist>();
         }
 	}
 	
@@ -63,13 +63,13 @@ public class LifeBar : MonoBehaviour {
         // it.
         if (health <= 0)
         {
-            if (_scriptIACac != null)
+            if (_scriptCac != null)
             {
-                _scriptIACac.slowFx.GetComponent<PKFxFX>().StopEffect();
+                _scriptCac.slowFx.GetComponent<PKFxFX>().StopEffect();
             }
-            else if (_scriptIADist != null)
+            else if (_scriptDist != null)
             {
-                _scriptIADist.slowFx.GetComponent<PKFxFX>().StopEffect();
+                _scriptDist.slowFx.GetComponent<PKFxFX>().StopEffect();
             }
             Dash.instance.t = Dash.instance.t + Dash.instance.currentDashDuration;
             if (ShootManager.instance.tempEnemy == gameObject)
@@ -87,20 +87,20 @@ public class LifeBar : MonoBehaviour {
 
     void TakeDamage(float damage)
     {
-        if (_scriptIACac != null)
+        if (_scriptCac != null)
         {
             // Tagged enemies take multiplied damage. Any hit also makes the enemy engage the
             // player.
-            if (_scriptIACac.GetStatusTagged())
+            if (_scriptCac.GetStatusTagged())
             {
                 damage *= damageMultiplicator;
             }
 
             GetComponent<IACac>().OnTarget();
         }
-        else if (_scriptIADist != null)
+        else if (_scriptDist != null)
         {
-            if (_scriptIADist.GetStatusTagged())
+            if (_scriptDist.GetStatusTagged())
             {
                 damage *= damageMultiplicator;
             }
