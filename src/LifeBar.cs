@@ -42,17 +42,17 @@ public class LifeBar : MonoBehaviour {
 		// happen in between.
 		if(lastHealth != health && !dmgFX){
 			dmgFX = true;
-			GameObject go = BloodPooler.instance.GetPooledObject();
-			go.transform.rotation = Quaternion.identity;
+			GameObject blood = BloodPooler.instance.GetPooledObject();
+			blood.transform.rotation = Quaternion.identity;
 			
-			go.SetActive(true);
+			blood.SetActive(true);
 
 			// The sixth character of the object name picks where the blood spawns; the name needs
 			// at least six characters.
 			if(gameObject.name[5] == 'C'){
-				go.transform.position = transform.position;
+				blood.transform.position = transform.position;
 			}else{
-				go.transform.position = transform.position + Vector3.up;
+				blood.transform.position = transform.position + Vector3.up;
 			}
 
 			StartCoroutine("RefreshBlood");
