@@ -4,9 +4,9 @@ public class LaunchVideo : MonoBehaviour
 {
 	private void Start()
 	{
-		Renderer component = base.GetComponent<Renderer>();
+		Renderer videoRenderer = base.GetComponent<Renderer>();
 		// Requires the material's main texture to be a MovieTexture, otherwise the cast throws.
-		MovieTexture movieTexture = (MovieTexture)component.material.mainTexture;
+		MovieTexture movieTexture = (MovieTexture)videoRenderer.material.mainTexture;
 		Screen.showCursor = false;
 		// Toggles playback: pauses a movie that is already playing, otherwise starts it.
 		if (movieTexture.isPlaying)
