@@ -36,8 +36,8 @@ public class IntroHolder : MonoBehaviour {
 		
 		iTween.Init(gameObject);
 		
-		textureHeight = (int)myGUITexture.texture.height;
-		textureWidth = (int)myGUITexture.texture.width;
+		textureHeight = myGUITexture.texture.height;
+		textureWidth = myGUITexture.texture.width;
 		screenHeight = Screen.height;
 		screenWidth = Screen.width;
 		// Float division keeps fractional ratios: a 1920x1080 screen gives about 1.78.
