@@ -62,7 +62,7 @@ public class GUIRadar : MonoBehaviour
 		{
 			xCenter = cam.pixelWidth / 2f;
 			yCenter = cam.pixelHeight / 2f;
-			screenSlope = (float)cam.pixelHeight / (float)cam.pixelWidth;
+			screenSlope = (float)cam.pixelHeight / cam.pixelWidth;
 			halfSize = ArrowSize / 2;
 			foreach (GameObject obj in objects)
 			{
