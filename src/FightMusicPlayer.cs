@@ -31,7 +31,7 @@ public class FightMusicPlayer : MonoBehaviour
 	
 		_isPlayingMusic = true;
 		// The int Range excludes its max, so the index stays within musics.
-		_currentMusic = (int)Random.Range(0, musics.Length);
+		_currentMusic = Random.Range(0, musics.Length);
 
 		musics[_currentMusic].PlayMusic();
 

@@ -38,7 +38,7 @@ public class Granulator : MonoBehaviour
 	void Granulate ()
 	{
 		// The int Range excludes its max. audioAssets must not be empty.
-		fileToPlay = (int)Random.Range(0, audioAssets.Length);
+		fileToPlay = Random.Range(0, audioAssets.Length);
 		gameObject.audio.PlayOneShot(audioAssets[fileToPlay]);
 	}
 

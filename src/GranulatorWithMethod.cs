@@ -32,7 +32,7 @@ public class GranulatorWithMethod : MonoBehaviour
 	void Granulate ()
 	{
 		// The int Range excludes its max. audioAssets must not be empty.
-		fileToPlay = (int)Random.Range(0, audioAssets.Length);
+		fileToPlay = Random.Range(0, audioAssets.Length);
 		gameObject.audio.PlayOneShot(audioAssets[fileToPlay]);
 	}
 
