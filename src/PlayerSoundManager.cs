@@ -5,12 +5,12 @@ public class PlayerSoundManager : MonoBehaviour {
 	public GameObject playerSoundManager;
 
 	void Awake () {
-		GameObject temp;
+		GameObject spawnedSoundManager;
 
 		// The sound manager is made a child so it follows the player.
-		temp = Instantiate (playerSoundManager, transform.position,Quaternion.identity) as GameObject;
+		spawnedSoundManager = Instantiate (playerSoundManager, transform.position,Quaternion.identity) as GameObject;
 
-		temp.transform.parent = transform;
+		spawnedSoundManager.transform.parent = transform;
 	}
 	
 	// Update is called once per frame
